@@ -1,0 +1,72 @@
+using System;
+using System.Linq.Expressions;
+using md.Types;
+using md.Engine;
+
+namespace CalreTix.Writebacks.Leg {
+	/// <summary>
+	/// An opening balance per account, with 24 period budgets. Budget101 to Budget112 and Budget201
+	/// to Budget212 follow the positions 2 to 25 in order.
+	/// </summary>
+	public class LegAccountOpeningBal_v2 : BasicBase {
+[From(0)]
+	[FK("LegAccountSpecial", true)]
+		public string AccountCode { get; set; }
+/// <summary>
+/// Nullable, so a row may leave the financial year start unset.
+/// </summary>
+[From(1)]
+		public DateTime? StartOfFinancialYear { get; set; }
+/// <summary>
+/// Decimal, not nullable, so a missing budget value becomes zero rather than null.
+/// </summary>
+[From(2)]
+		public decimal Budget101 { get; set; }
+[From(3)]
+		public decimal Budget102 { get; set; }
+[From(4)]
+		public decimal Budget103 { get; set; }
+[From(5)]
+		public decimal Budget104 { get; set; }
+[From(6)]
+		public decimal Budget105 { get; set; }
+[From(7)]
+		public decimal Budget106 { get; set; }
+[From(8)]
+		public decimal Budget107 { get; set; }
+[From(9)]
+		public decimal Budget108 { get; set; }
+[From(10)]
+		public decimal Budget109 { get; set; }
+[From(11)]
+		public decimal Budget110 { get; set; }
+[From(12)]
+		public decimal Budget111 { get; set; }
+[From(13)]
+		public decimal Budget112 { get; set; }
+[From(14)]
+		public decimal Budget201 { get; set; }
+[From(15)]
+		public decimal Budget202 { get; set; }
+[From(16)]
+		public decimal Budget203 { get; set; }
+[From(17)]
+		public decimal Budget204 { get; set; }
+[From(18)]
+		public decimal Budget205 { get; set; }
+[From(19)]
+		public decimal Budget206 { get; set; }
+[From(20)]
+		public decimal Budget207 { get; set; }
+[From(21)]
+		public decimal Budget208 { get; set; }
+[From(22)]
+		public decimal Budget209 { get; set; }
+[From(23)]
+		public decimal Budget210 { get; set; }
+[From(24)]
+		public decimal Budget211 { get; set; }
+[From(25)]
+		public decimal Budget212 { get; set; }
+	}
+}

@@ -1,0 +1,35 @@
+using ZalroVik.Aspects;
+
+namespace CalreTix.Writebacks.Leg
+{
+    /// <summary>
+    /// Holds only the descriptive and ABN fields of a company; the GST fields are in the v4 layout.
+    /// </summary>
+    public class LegCompany_v3: BasicBase
+    {
+        [From(0)]        
+        [Uniq]
+        public string FullCompanyCode { get; set; }
+
+        [From(1)]
+        public string Description { get; set; }
+
+        [From(2)]
+        public string Selection { get; set; }
+
+        [From(3)]
+        [FK(typeof(TaxABNDetails), true)]
+        public string Abn { get; set; }
+
+        /// <summary>
+        /// Hides the base FK so a reference to this row is checked against LegCompany.
+        /// </summary>
+        public static new DataChecker FK
+        {
+            get
+            {
+                return new DataChecker<LegCompany>("Unknown <fname> '<value>'");
+            }
+        }
+	}
+}

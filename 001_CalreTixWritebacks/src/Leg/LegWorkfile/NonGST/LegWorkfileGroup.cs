@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+
+namespace CalreTix.Writebacks.Leg.LegWorkfile.NonGST
+{
+	/// <summary>
+	/// Rows sharing date, notes and both references form one group.
+	/// </summary>
+	public class LegWorkfileGroup : LegWorkfileGroupBase<LegWorkfileEntry>
+	{
+		[Uniq]
+		[From(6)]
+		public override string GroupNotes { get; set; }
+		[Uniq]
+		[From(7)]
+		public override string Reference1 { get; set; }
+		[Uniq]
+		[From(8)]
+		public override string Reference2 { get; set; }
+		[Uniq]
+		[From(5)]
+		public override DateTime GroupDate { get; set; }
+		[From(9)]
+		public DateTime WorkfileDate { get; set; }
+
+		// Validate Group Amounts
+		public override void ValidateAmounts(Connection conn)
+		{
+			// Debits and credits must cancel; the error shows the difference, for example 0.50.
+			var total = Items.Sum(x => x.Amount);
+
+			if (total != 0)
+				Writebacks.AddError(conn, this, () => GroupNotes, String.Format("Total Amount in group \"{0}\" does not equal 0. Difference is {1}", GroupNotes, total));
+		}
+
+		protected override void OnValidate(Connection conn, System.Collections.Generic.Dictionary<System.Reflection.PropertyInfo, DataChecker> dataCheckerCache)
+		{
+			base.OnValidate(conn, dataCheckerCache);
+
+			// The posting period is checked against the workfile date, not the group date.
+			ValidateDates(conn, WorkfileDate);
+		}
+	}
+
+
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+using System.Linq.Expressions;
+using System.Reflection;
+
+using md.Types;
+using md.Types.Attributes;
+using md.Library.DataModel;
+
+namespace CalreTix.Writebacks.Ros
+{
+    /// <summary>
+    /// Roster grid shift import row; the base form of the shift check, without leave type.
+    /// </summary>
+    public class RosterGrid : BasicBase
+    {
+        [From(0)]
+        public string Overwrite { get; set; }
+
+        [From(1)]
+        public int? RosterType { get; set; }
+
+        [From(2)]
+        [FK("PayPeriodSchedule")]
+        public string ScheduleCode { get; set; }
+
+        [From(3)]
+        [FK("RosDomain")]
+        public string DomainCode { get; set; }
+
+        [From(4)]
+        public DateTime? ShiftDay { get; set; }
+
+        [From(5)]
+        [FK(typeof(CalreTix.Writebacks.Common.Person))]
+        public string PersonId { get; set; }
+
+        [From(6)]
+        public int PositionY { get; set; }
+
+        [From(7)]
+        public string ShiftDescription { get; set; }
+
+        [From(8)]
+        public int? InCharge { get; set; }
+
+        [From(9)]
+        public DateTime? StartTime { get; set; }
+
+        [From(10)]
+        public DateTime? EndTime { get; set; }
+
+        [From(11)]
+        public DateTime? MiscBreaks { get; set; }
+
+        [From(12)]
+        [FK(typeof(CalreTix.Writebacks.Pay.PayClassification))]
+        public string ClassificationCode { get; set; }
+
+        [From(13)]
+        [FK(typeof(CalreTix.Writebacks.Pay.PayCostCentre))]
+        public string CostCentreCode { get; set; }
+
+        [From(14)]
+        [FK(typeof(CalreTix.Writebacks.Common.Location))]
+        public string LocationCode { get; set; }
+
+        [From(15)]
+        [FK(typeof(CalreTix.Writebacks.Pay.PaySplit))]
+        public string SplitCode { get; set; }
+
+        [From(16)]
+        public DateTime? Break1Start { get; set; }
+
+        [From(17)]
+        public DateTime? Break1End { get; set; }
+
+        public void SetStartTime(string value, Connection conn)
+        {
+            // The field expression lets a failed conversion be reported against StartTime.
+            StartTime = ConvertDateTime(conn, this, value, () => StartTime);
+        }
+
+        public void SetEndTime(string value, Connection conn)
+        {
+            EndTime = ConvertDateTime(conn, this, value, () => EndTime);
+        }
+
+        public void SetMiscBreaks(string value, Connection conn)
+        {
+            MiscBreaks = ConvertDateTime(conn, this, value, () => MiscBreaks);
+        }
+
+        public void SetBreak1Start(string value, Connection conn)
+        {
+            Break1Start = ConvertDateTime(conn, this, value, () => Break1Start);
+        }
+
+        public void SetBreak1End(string value, Connection conn)
+        {
+            Break1End = ConvertDateTime(conn, this, value, () => Break1End);
+        }
+
+        public void SetOverwrite(string value, Connection conn)
+        {
+            // "Yes" or "Y" store "Y", which alone disables the existing shift check.
+            CreateConversion(conn, () => Overwrite)
+                .Add("Y", new string[] { "Yes", "Y" })
+                .Add("N", new string[] { "No", "N" })
+                .Convert(this, value, true, true);
+        }
+
+        public void SetRosterType(string value, Connection conn)
+        {
+            RosterType = new LookupChecker(this, conn, "RosterType", "RosRoster")
+                .Check(value, () => RosterType);
+        }
+
+        public void SetInCharge(string value, Connection conn)
+        {
+            InCharge = new LookupChecker(this, conn, "InCharge", "RosRosterGrid")
+                .Check(value, () => InCharge);
+        }
+
+        protected override void OnValidate(Connection conn, Dictionary<PropertyInfo, DataChecker> dataCheckerCache)
+        {
+            // Base validation runs before the existing shift lookup.
+            base.OnValidate(conn, dataCheckerCache);
+
+            ValidateOverwite(conn);
+        }
+
+        /// <summary>
+        /// Null values become DBNull.Value so the procedure receives SQL NULL.
+        /// </summary>
+        private object IsNull<T>(T? value) where T : struct
+        {
+            if (value.HasValue)
+                return value.Value;
+            return DBNull.Value;
+        }
+
+        /// <summary>
+        /// Checks whether the shift already exists, and if so adds an error
+        /// </summary>
+        private void ValidateOverwite(Connection conn)
+        {
+            // A null Overwrite throws here, so it must be converted before validation.
+            if (Overwrite.Equals("Y")) return;
+
+            // Passes all shift fields except leave type; the procedure decides what counts as a
+            // match.
+            object result = conn.ExecuteScalarProc("_RosterGridValidate_WB", cmd => cmd
+                .AddParam("@Overwrite", Overwrite)
+                .AddParam("@RosterType", IsNull(RosterType), DbType.Int32)
+                .AddParam("@PayPeriodScheduleCode", ScheduleCode)
+                .AddParam("@DomainCode", DomainCode)
+                .AddParam("@ShiftDay", IsNull(ShiftDay), DbType.Date)
+                .AddParam("@PersonId", PersonId)
+                .AddParam("@PositionY", PositionY)
+                .AddParam("@ShiftDescription", ShiftDescription)
+                .AddParam("@InCharge", IsNull(InCharge), DbType.Int32)
+                .AddParam("@StartTime", IsNull(StartTime), DbType.DateTime)
+                .AddParam("@EndTime", IsNull(EndTime), DbType.DateTime)
+                .AddParam("@MiscBreaks", IsNull(MiscBreaks), DbType.DateTime)
+                .AddParam("@ClassificationCode", ClassificationCode)
+                .AddParam("@CostCentreCode", CostCentreCode)
+                .AddParam("@LocationCode", LocationCode)
+                .AddParam("@SplitCode", SplitCode)
+                .AddParam("@Break1Start", IsNull(Break1Start), DbType.DateTime)
+                .AddParam("@Break1End", IsNull(Break1End), DbType.DateTime)
+                );
+
+            // Only a short 0 from the procedure blocks the row; anything else is accepted.
+            if (result is short && (short)result == 0)
+                AddError(conn, this, () => RosterType, string.Format("A shift already exists for {0} '{5}' for {1} '{6}' on {2} '{7}' in {3} '{8}'. Set {4} to Yes to overwite.",
+                    GetFriendlyName<string>(conn, () => ScheduleCode),
+                    GetFriendlyName<string>(conn, () => DomainCode),
+                    GetFriendlyName<DateTime?>(conn, () => ShiftDay),
+                    GetFriendlyName<int>(conn, () => PositionY),
+                    GetFriendlyName<string>(conn, () => Overwrite),
+                    ScheduleCode,
+                    !string.IsNullOrEmpty(DomainCode)?DomainCode:"Global",
+                    ShiftDay.HasValue?ShiftDay.Value.ToShortDateString():"",PositionY ));
+        }
+
+    }
+}

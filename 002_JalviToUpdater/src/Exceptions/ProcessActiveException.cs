@@ -1,0 +1,11 @@
+using System;
+
+namespace JalviTo.Updater.Exceptions
+{
+    public class ProcessActiveException : Exception
+    {
+        public ProcessActiveException(string message) : base(message)
+        {
+        }
+    }
+}
