@@ -18,14 +18,26 @@ namespace CalreTix.Writebacks
         /// An int default clears both the char and string flags.
         /// </summary>
         public DbEnumAttribute(int defaultValue) { DefaultValue = defaultValue; IsChar = false; IsStr = false; }
-        public DbEnumAttribute( char defaultValue, bool isChar = false) { DefaultCharValue = defaultValue; IsChar = isChar; IsStr = false; }
+        public DbEnumAttribute( char defaultValue, bool isChar = false, bool required = false) { DefaultCharValue = defaultValue; IsChar = isChar; IsStr = false; Required = required; }
         public DbEnumAttribute( string defaultValue, bool isStr = false) { DefaultStrValue = defaultValue; IsStr = isStr; IsChar = false; }
+        public DbEnumAttribute(DbEnumCheckType checkType) { CheckType = checkType; }
 
         public string DefaultStrValue { get; private set; }
         public char? DefaultCharValue { get; private set; }
         public int? DefaultValue { get; private set; }
         public bool IsChar { get; private set; }
         public bool IsStr { get; private set; }
+        public bool Required { get; private set; }
+        public DbEnumCheckType CheckType { get; private set; }
+    }
+
+    public enum DbEnumCheckType
+    {
+        Default,
+        /// <summary>
+        /// The value is stored as given, without looking it up.
+        /// </summary>
+        NotInDb
     }
 
     public class UniqAttribute : Attribute
@@ -44,15 +56,16 @@ namespace CalreTix.Writebacks
         /// <summary>
         /// Nulls are allowed unless the caller passes false.
         /// </summary>
-        public FKAttribute(Type type, bool nulls = true) { Type = type; AllowNulls = nulls; }
+        public FKAttribute(Type type, bool nulls = true, bool required = false, bool allowNull = true, bool isNullable = true) { Type = type; AllowNulls = nulls && allowNull && isNullable && !required; }
         /// <summary>
         /// Reference names a static property on ForeignKeys that supplies the checker.
         /// </summary>
-        public FKAttribute(string reference, bool nulls = true) { Reference = reference; AllowNulls = nulls; }
+        public FKAttribute(string reference, bool nulls = true, bool required = false, bool allowNull = true, bool isNullable = true) { Reference = reference; AllowNulls = nulls && allowNull && isNullable && !required; }
 
         public string Reference { get; private set; }
         public Type Type { get; private set; }
         public bool AllowNulls { get; private set; }
+        public bool IsDynamicFK { get; set; }
     }
 
     public class FromAttribute : Attribute

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Data;
 using md.Query.Command.Objects;
 using md.Types.Writeback;
-using md.Writebacks;
 
 namespace CalreTix.Writebacks
 {
@@ -42,16 +41,24 @@ namespace CalreTix.Writebacks
             return this;
         }
 
-        public void Convert(BasicBase instance, string value, bool caseInsensitive = true, bool trim = true)
+        /// <summary>
+        /// ignoreCase is caseInsensitive by its other name. With addNulls or emptyIsDefault, blank input
+        /// that matches nothing leaves the default; with tryDirectString, a value's own text matches it;
+        /// with allowUnconvertableValues, input that matches nothing is left without an error.
+        /// </summary>
+        public void Convert(BasicBase instance, string value, bool caseInsensitive = true, bool trim = true, bool ignoreCase = true,
+            bool addNulls = false, bool emptyIsDefault = false, bool tryDirectString = false, bool allowUnconvertableValues = false)
         {
+            caseInsensitive = caseInsensitive && ignoreCase;
             // Trimming happens before matching, so " M " matches "M" by default.
             if (trim && value != null)
                 value = value.Trim();
             // The first match wins when the same display text was added for two values.
-            var item = m_items.FirstOrDefault(x => x.Display.EqualTo(value, caseInsensitive));
+            var item = m_items.FirstOrDefault(x => x.Display.EqualTo(value, caseInsensitive))
+                ?? (tryDirectString ? m_items.FirstOrDefault(x => System.Convert.ToString(x.Value).EqualTo(value, caseInsensitive)) : null);
             if(item != null)
                 Setter(item.Value);
-            else
+            else if (!allowUnconvertableValues && !((addNulls || emptyIsDefault) && string.IsNullOrEmpty(value)))
                 Conn.AddError(instance, Property, GetError());
         }
 
@@ -336,7 +343,7 @@ namespace CalreTix.Writebacks
             LookupChecker genderChecker = new LookupChecker(this, conn, "Gender", "Person", true, false);
             if (!string.IsNullOrEmpty(value))
             {
-                object gender = genderChecker.Check(value, null, true);
+                object gender = genderChecker.Check(value, (string)null, true);
                 if (gender != null)
                 { 
                     return Convert.ToString(gender);

@@ -1,7 +1,7 @@
 using md.Query.Command.Objects;
-using md.Writebacks;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -120,6 +120,45 @@ namespace CalreTix.Writebacks
                 if (!string.IsNullOrEmpty(s))
                     return s;
             return null;
+        }
+
+        /// <summary>
+        /// Adds a positional parameter and hands the command back, so calls can be chained.
+        /// </summary>
+        public static IDbCommand AddParam(this IDbCommand cmd, string name, object value, DbType? type = null)
+        {
+            var param = cmd.CreateParameter();
+            param.ParameterName = name;
+            param.Value = value ?? DBNull.Value;
+            if (type != null)
+                param.DbType = type.Value;
+            cmd.Parameters.Add(param);
+            return cmd;
+        }
+
+        public static IDbCommand ParameterAdd(this IDbCommand cmd, string name, string sourceColumn, object value, DbType type)
+        {
+            cmd.AddParam(name, value, type);
+            ((IDataParameter)cmd.Parameters[cmd.Parameters.Count - 1]).SourceColumn = sourceColumn;
+            return cmd;
+        }
+
+        /// <summary>
+        /// The table of a row class: its name without a trailing layout version such as _v2.
+        /// </summary>
+        public static string GetTableName(this Type type)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(type.Name, @"_v\d+$", "");
+        }
+
+        public static void AddError<T>(this Connection conn, BasicBase instance, Expression<Func<T>> property, string errorMessage)
+        {
+            Writebacks.AddError(conn, instance, property, errorMessage);
+        }
+
+        public static void AddError<T>(this BasicBase instance, Connection conn, Expression<Func<T>> property, string errorMessage)
+        {
+            Writebacks.AddError(conn, instance, property, errorMessage);
         }
     }
 }

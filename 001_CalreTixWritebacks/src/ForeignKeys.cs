@@ -3,11 +3,8 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq.Expressions;
 using CalreTix.Common;
-using md.Job;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
-using CalreTix.Writebacks.Abstract;
 using static CalreTix.Common.Is;
 
 namespace CalreTix.Writebacks {

@@ -19,7 +19,7 @@ namespace CalreTix.Writebacks
         public Table<TGroup> Groups { get; set; }
         public Table<TType> Items { get; set; }
 
-        public Grouping(Connection conn, bool aggregate) : this(conn, new Table<TType>(conn), aggregate) { }
+        public Grouping(Connection conn, bool trimRows) : this(conn, new Table<TType>(conn), trimRows) { }
 
         private Grouping(Connection conn, Table<TType> items, bool aggregate)
         {

@@ -1,9 +1,6 @@
 using System;
-using CalreTix.Writebacks.Abstract;
-using md.Job;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
 
 namespace CalreTix.Writebacks {
     /// <summary>

@@ -1,8 +1,5 @@
-using CalreTix.Writebacks.Abstract;
-using md.Job;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
 
 namespace CalreTix.Writebacks {
     /// <summary>

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
-using CalreTix.Writebacks.Abstract;
-using md.Job;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
 using System.Linq;
 using System.Data;
 using System.Linq.Expressions;
-using static CalreTix.Common.Group;
 using static CalreTix.Common.Is;
 
 namespace CalreTix.Writebacks {

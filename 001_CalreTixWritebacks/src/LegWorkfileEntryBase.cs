@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CalreTix.Writebacks.Abstract;
-using md.Job;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
 using CalreTix.Writebacks.Leg;
 using System.Linq.Expressions;
 using System.Data;

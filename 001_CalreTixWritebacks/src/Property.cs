@@ -53,7 +53,7 @@ namespace CalreTix.Writebacks
             {
                 // An unknown or missing lookup value falls back to the attribute's default of the
                 // matching kind (char, string or other).
-                obj = new LookupChecker(Object, conn, Info.Name, null, column.IsChar, column.IsStr).Check((string)obj, null, false)
+                obj = new LookupChecker(Object, conn, Info.Name, null, column.IsChar, column.IsStr).Check((string)obj, (string)null, false)
                     ?? (column.IsChar ? (object)column.DefaultCharValue : column.IsStr ? column.DefaultStrValue : column.DefaultValue);
 
                 obj = column.IsChar ? Convert.ToChar(obj) : column.IsStr ? Convert.ToString(obj) : obj;

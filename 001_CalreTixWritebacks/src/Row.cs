@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using md.Types;
 using md.Types.Writeback;
-using md.Utility;
 
 namespace CalreTix.Writebacks {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using CareSys.Reflection;
 using QuavoRia.Business.Common;
 using md.Types;
 

@@ -1,5 +1,4 @@
 using System;
-using md.Job;
 using System.Linq;
 using CalreTix.Writebacks.Base.Attributes;
 using md.Types;

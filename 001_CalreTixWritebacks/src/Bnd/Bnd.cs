@@ -243,7 +243,7 @@ namespace CalreTix.Writebacks.Bnd
                 .Add(12292, "Transfer")
                 .Add(12296, "Interest Refund")
                 .Add(12300, "Other Charge")
-                .Convert(this, value, allowUnconvertableValues : true, checkConversionsFile: true);
+                .Convert(this, value, allowUnconvertableValues : true);
         }
 
         protected override void OnValidate(Connection conn, Dictionary<PropertyInfo, DataChecker> dataCheckerCache)

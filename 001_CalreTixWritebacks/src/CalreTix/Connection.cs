@@ -8,7 +8,6 @@ using md.Connection;
 using md.Library;
 using md.Schema.Process;
 using md.Schema.State;
-using md.Security;
 using md.Types;
 using md;
 using CalreTix.Writebacks;

@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using CalreTix.Writebacks;
 using md.Library;
-using md.Library.Logging;
 using md.Schema.Process;
 using md.Schema.State;
-using md.Security;
 using md.Types;
 
 namespace CalreTix

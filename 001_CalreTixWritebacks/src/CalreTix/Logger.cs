@@ -4,7 +4,6 @@ using System.IO;
 using System.Security.Cryptography.X509Certificates;
 
 using md;
-using md.Engine;
 using CalreTix.Writebacks;
 using System.Collections.Generic;
 

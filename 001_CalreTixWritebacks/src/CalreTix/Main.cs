@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using CalreTix.Writebacks;
 using md;
 using md.Library;
-using Uni = md.Schema.Unique;
-using L = md.Library.Lib;
 
 namespace CalreTix
 {
@@ -40,11 +38,11 @@ namespace CalreTix
             }
         }
 
-        public static Connection.Template.Item CloneConnectionDetails(Connection.Template.Item connectionTemplate)
+        public static md.Connection.Template.Item CloneConnectionDetails(md.Connection.Template.Item connectionTemplate)
         {
             // Deep copy by round-tripping through XML, so edits to the clone never reach the
             // shared template. Only members that survive XML serialization are carried over.
-            return (Connection.Template.Item)Serialize.XmlStringRead(Serialize.XmlStringWrite(connectionTemplate), typeof(Connection.Template.Item));
+            return (md.Connection.Template.Item)Serialize.XmlStringRead(Serialize.XmlStringWrite(connectionTemplate), typeof(md.Connection.Template.Item));
         }
 		
 		public static void UserLogon(Connection conn)
@@ -64,7 +62,7 @@ namespace CalreTix
 		public static void TableLogon(Connection conn)
 		{	
 			// Table has loaded, update sqlStatement object to use the new database chosen on connect screen
-			Connection.ItemInstance instance = conn.GetConnectionInstance();
+			md.Connection.ItemInstance instance = conn.GetConnectionInstance();
 			if( instance == null )
 				return;
 
@@ -84,7 +82,7 @@ namespace CalreTix
         /// <param name="product">
         /// A <see cref="md.Schema.Product.Item"/>
         /// </param>
-        public static void Startup(Schema.Product.Item product)
+        public static void Startup(md.Schema.Product.Item product)
         {
             Version assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
             
@@ -94,11 +92,11 @@ namespace CalreTix
 
             try
             {
-                Connection.Template.Item connectionTemplate = product.GetTemplate();
+                md.Connection.Template.Item connectionTemplate = product.GetTemplate();
 
                 // Gives every connection a name unique to this process, e.g. "JalraNex -
                 // PID:4120".
-                connectionTemplate.property.Add(new Schema.Property.Item(
+                connectionTemplate.property.Add(new md.Schema.Property.Item(
                                                     "ConnectionName",
                 										string.Empty,
                 										"JalraNex - PID:" + Process.GetCurrentProcess().Id,
@@ -133,24 +131,24 @@ namespace CalreTix
 
                 // Retrieve the default state item to apply to current DSN
                 //  (from whichever DSN is default).
-				Schema.State.Item stateItemToApply = GetDefaultState(product, defaultCon);
+				md.Schema.State.Item stateItemToApply = GetDefaultState(product, defaultCon);
 
                 //Need to know what the default connection will be.
                 if (stateItemToApply != null)
                     product.stateValues.Add(stateItemToApply);
 
 				//Add helper sql for lookups onto Care's StateDatabaseLookupSQL
-                product.stateValues.Add(new Schema.State.Item("DatabaseLookupSql", dbSQL));
+                product.stateValues.Add(new md.Schema.State.Item("DatabaseLookupSql", dbSQL));
 
                 //Add lookup strip
-                product.stateValues.Add(new Schema.State.Item(
+                product.stateValues.Add(new md.Schema.State.Item(
                     "DatabaseLookupValid",
                     s_connections.Select(y => y.Code).Aggregate(",") + (defaultCon != null ? ",default," : "")));
 
                 // Case-insensitive whole-value match with surrounding whitespace allowed, e.g.
                 // codes A and B give ^\s*(?i)(A|B|default)\s*$. DSN codes go in unescaped, so
                 // regex characters in a code change the pattern.
-                product.stateValues.Add(new Schema.State.Item(
+                product.stateValues.Add(new md.Schema.State.Item(
                     "DatabaseLookupValidRegEx",
                     @"^\s*(?i)(" + s_connections.Select(y => y.Code).Aggregate("|") + (defaultCon != null ? "|default" : "") + @")\s*$"));
 
@@ -189,9 +187,9 @@ namespace CalreTix
         #endregion Startup
 
         #region Startup Helper Functions
-        public static string GetDefaultDSN(Schema.Product.Item product)
+        public static string GetDefaultDSN(md.Schema.Product.Item product)
         {
-            Connection.Template.Item conn = product.GetTemplate();
+            md.Connection.Template.Item conn = product.GetTemplate();
             var dsns = GetDSNs(product);
             var defaultDSN = conn.GetPropertyValue("Default");
 
@@ -201,7 +199,7 @@ namespace CalreTix
             return defaultDSN;
         }
 
-        private static ZalroVikConnectionItem SetupConnectionItem(Schema.Product.Item product, Connection.Template.Item connectionTemplate, string dsnValue)
+        private static ZalroVikConnectionItem SetupConnectionItem(md.Schema.Product.Item product, md.Connection.Template.Item connectionTemplate, string dsnValue)
         {
             // Every log line until the finally block is tagged with the DSN, e.g. "'Main' -
             // Testing DSN".
@@ -211,7 +209,7 @@ namespace CalreTix
             Log.String("Testing DSN");
 
             //Clone connection details so we can "modify" dsn and "DSN" connection details instead of base db
-            Connection.Template.Item newConnTemplate = CloneConnectionDetails(connectionTemplate);
+            md.Connection.Template.Item newConnTemplate = CloneConnectionDetails(connectionTemplate);
 
             //Next line sets the connection to new dsn that is being setup
             newConnTemplate.property.Update("DSN-1", dsnValue);
@@ -225,11 +223,11 @@ namespace CalreTix
                                                Code = dsnValue,
 
                                                ConnectionTemplate = connectionTemplate,
-                                               ConnDetails = new Connection.ItemDetails(newConnTemplate),
+                                               ConnDetails = new md.Connection.ItemDetails(newConnTemplate),
                                            };
 
             //Now create an instance of this connection that can be used throughout this method
-            Connection.ItemInstance connInstance = newCon.ConnDetails.CreateInstance();
+            md.Connection.ItemInstance connInstance = newCon.ConnDetails.CreateInstance();
 
             try
 			{
@@ -337,7 +335,7 @@ namespace CalreTix
             }
         }
 
-        public static void DoUpgrade(Connection.ItemInstance conn, bool doLog, out string failedscript)
+        public static void DoUpgrade(md.Connection.ItemInstance conn, bool doLog, out string failedscript)
         {
             failedscript = null;
 
@@ -397,7 +395,7 @@ namespace CalreTix
         }
 		
         // This iteration creates get up to 20 fields
-        private static void SetupResidentScratchpad(string dsnValue, Connection.ItemInstance conn, Schema.State.Item stateItem)
+        private static void SetupResidentScratchpad(string dsnValue, md.Connection.ItemInstance conn, md.Schema.State.Item stateItem)
         {
             // Builds 120 names in i, then type, then suffix order, e.g. TextField01Desc,
             // TextField01Used, DateField01Desc … NumbField20Used.
@@ -413,12 +411,12 @@ namespace CalreTix
                 // setup table adds none. A missing column throws and fails the DSN.
                 while (dr.Read())
                     residentScratchpadColumns
-                        .Select(z => new Schema.State.ItemColumn(z, dr.GetValue(dr.GetOrdinal(z))))
+                        .Select(z => new md.Schema.State.ItemColumn(z, dr.GetValue(dr.GetOrdinal(z))))
                         .ForEach(x => stateItem.Add(x));
             }
         }
 		
-        private static void SetupEmployeeScratchpad(string dsnValue, Connection.ItemInstance conn, Schema.State.Item stateItem)
+        private static void SetupEmployeeScratchpad(string dsnValue, md.Connection.ItemInstance conn, md.Schema.State.Item stateItem)
         {
             // Builds 60 names, e.g. Field01Desc, Field01Used, Field01Type … Field20Type.
             var employeeScratchpadColumns = 1.UpTo(20)
@@ -428,15 +426,15 @@ namespace CalreTix
             {
                 while (dr.Read())
                     employeeScratchpadColumns
-                        .Select(z => new Schema.State.ItemColumn(z, dr.GetValue(dr.GetOrdinal(z))))
+                        .Select(z => new md.Schema.State.ItemColumn(z, dr.GetValue(dr.GetOrdinal(z))))
                         .ForEach(x => stateItem.Add(x));
             }
         }
 
-        private static Schema.State.Item CreateStateItem(string dsnValue, ZalroVikConnectionItem newCon, Connection.ItemInstance conn)
+        private static md.Schema.State.Item CreateStateItem(string dsnValue, ZalroVikConnectionItem newCon, md.Connection.ItemInstance conn)
         {
 			//Make new container to stick everything into
-			Schema.State.Item newState = new Schema.State.Item("Db-" + newCon.Dsn);
+			md.Schema.State.Item newState = new md.Schema.State.Item("Db-" + newCon.Dsn);
 
 			//Add in things at top level
 			newState.Add("Code", newCon.Dsn);
@@ -483,7 +481,7 @@ namespace CalreTix
         }
 
 
-		private static Schema.State.Item GetDefaultState(Schema.Product.Item product, ZalroVikConnectionItem defaultCon)
+		private static md.Schema.State.Item GetDefaultState(md.Schema.Product.Item product, ZalroVikConnectionItem defaultCon)
         {
             if (defaultCon == null)
                 return null;
@@ -493,19 +491,19 @@ namespace CalreTix
                 .FirstOrDefault(x => x.code == "Db-" + defaultCon.Dsn);
 
             // Create the default to user typed/default DSN
-            Schema.State.Item newDefaultState = new Schema.State.Item("Db-default");
+            md.Schema.State.Item newDefaultState = new md.Schema.State.Item("Db-default");
 
             if (defaultState != null)
             {
                 // Build out default state pulling the values from the DSN default state
-                foreach (Schema.State.ItemColumn prop in defaultState.itemColumn)
-                    newDefaultState.Add(new Schema.State.ItemColumn(prop.subCode, prop.value));
+                foreach (md.Schema.State.ItemColumn prop in defaultState.itemColumn)
+                    newDefaultState.Add(new md.Schema.State.ItemColumn(prop.subCode, prop.value));
             }
 
             return newDefaultState;
         }
 
-        private static void CleanUp(Schema.Product.Item product)
+        private static void CleanUp(md.Schema.Product.Item product)
         {            
             bool enableLogging;
             // Runs only when EnableLogging parses as true. A missing or unparseable value skips
@@ -514,10 +512,10 @@ namespace CalreTix
                 return;
 
             const int MAX_LOG_FILES_TO_KEEP = 100;
-            const string LOG_FILE_PATTERN = "JalraNex Connection Log*.txt";
+            const string LOG_FILE_PATTERN = "SharperLight Connection Log*.txt";
             
             string commonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            string logPath = Path.Combine(commonAppData, "QuavoRia");
+            string logPath = Path.Combine(commonAppData, "Example Vendor");
           
             if (!Directory.Exists(logPath))
                 return;
@@ -543,12 +541,12 @@ namespace CalreTix
         }
         
     
-		public static string[] GetDSNs(Schema.Product.Item product)
+		public static string[] GetDSNs(md.Schema.Product.Item product)
         {
 			return GetDSNs(product.GetTemplate());
         }
 
-        public static string[] GetDSNs(Connection.Template.Item connectionTemplate)
+        public static string[] GetDSNs(md.Connection.Template.Item connectionTemplate)
         {
             // Reads keys DSN-1 to DSN-19 (assuming UpTo is inclusive). Union removes duplicates
             // but keeps first-seen order, so individual keys come before DSN-List entries. Values

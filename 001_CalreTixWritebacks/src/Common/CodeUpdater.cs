@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Connection = md.Engine.OdbcConnection;
 using md.Types;
 using System.Reflection;
 using System.Linq.Expressions;

@@ -1,5 +1,4 @@
 using md.Types;
-using Connection = md.Engine.OdbcConnection;
 
 namespace CalreTix.Writebacks.Common
 {

@@ -1,4 +1,3 @@
-using Connection = md.Engine.OdbcConnection;
 using md.Types;
 using CalreTix.Writebacks.Crd;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Connection = md.Engine.OdbcConnection;
 using md.Types;
 using System.Reflection;
 using System.Linq.Expressions;

@@ -1,5 +1,4 @@
 using System;
-using Connection = md.Engine.OdbcConnection;
 using md.Types;
 
 namespace CalreTix.Writebacks.Crd

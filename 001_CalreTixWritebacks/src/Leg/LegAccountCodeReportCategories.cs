@@ -1,4 +1,3 @@
-using ZalroVik.Aspects;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

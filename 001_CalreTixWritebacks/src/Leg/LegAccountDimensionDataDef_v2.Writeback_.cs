@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Reflection;
 using md.Types;
-using md.Engine;
 
 namespace CalreTix.Writebacks.Leg {
 	/// <summary>

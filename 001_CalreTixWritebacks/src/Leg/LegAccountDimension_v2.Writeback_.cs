@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using md.Types;
-using md.Engine;
 
 namespace CalreTix.Writebacks.Leg {
 	/// <summary>

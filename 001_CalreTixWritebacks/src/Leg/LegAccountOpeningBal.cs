@@ -1,8 +1,6 @@
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using md.Library.WppCollections;
-using static md.Library.Common;
 
 namespace CalreTix.Writebacks.Leg
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using md.Types;
-using md.Engine;
 
 namespace CalreTix.Writebacks.Leg {
 	/// <summary>

@@ -1,4 +1,3 @@
-using ZalroVik.Aspects;
 
 namespace CalreTix.Writebacks.Leg
 {

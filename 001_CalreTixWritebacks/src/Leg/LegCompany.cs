@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using static md.Library.Common;
 
 
 namespace CalreTix.Writebacks.Leg

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using md.Library.WppCollections;
-using static md.Library.Common;
 
 
 namespace CalreTix.Writebacks.Leg

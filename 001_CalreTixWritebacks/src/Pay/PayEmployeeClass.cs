@@ -1,19 +1,9 @@
 using System;
 using md.Types;
-using md.Engine;
 
-using CalreTix.Writebacks.Ext;
 using CalreTix.Writebacks.Leg;
 using CalreTix.Writebacks.Crd;
-using CalreTix.Writebacks.Crm;
-using CalreTix.Writebacks.Cln;
-using CalreTix.Writebacks.Flt;
-using CalreTix.Writebacks.Dco;
-using CalreTix.Writebacks.Jbm;
-using CalreTix.Writebacks.Pmg;
 using CalreTix.Writebacks.Pay;
-using CalreTix.Writebacks.Jbs;
-using CalreTix.Writebacks.Sec;
 using md.Library;
 using CalreTix.Writebacks.Common;
 

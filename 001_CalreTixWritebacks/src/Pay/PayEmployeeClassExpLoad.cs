@@ -40,7 +40,7 @@ namespace CalreTix.Writebacks.Pay
         {
             // Maps the incoming text through the PayEmployeeClass ExpTypeFlag lookup; when the
             // checker yields null the flag falls back to 0.
-            ExpTypeFlag = (int?)new LookupChecker(this, conn, "ExpTypeFlag", "PayEmployeeClass", false, false).Check(value, null, false) ?? 0;
+            ExpTypeFlag = (int?)new LookupChecker(this, conn, "ExpTypeFlag", "PayEmployeeClass", false, false).Check(value, (string)null, false) ?? 0;
         }
 
         protected override void OnValidate(Connection conn, Dictionary<System.Reflection.PropertyInfo, DataChecker> dataCheckerCache)

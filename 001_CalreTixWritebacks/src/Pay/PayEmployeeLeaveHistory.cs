@@ -10,7 +10,7 @@ namespace CalreTix.Writebacks.Pay
     {
         [From(0), FK(typeof(PayEmployee))]
         public string EmployeeId { get; set; }
-        [From(1), FK(typeof(PayLeaveType))]
+        [From(1), FK("PayLeaveType")]
         public string LeaveTypeCode { get; set; }
         [From(2)]
         public DateTime? StartDate { get; set; }

@@ -12,7 +12,7 @@ namespace CalreTix.Writebacks.Pay
         [From(0), FK(typeof(Common.Person), true)]
         public string PersonId { get; set; }
         [From(1)]
-        [FK(typeof(PayLeaveType), true)]
+        [FK("PayLeaveType", true)]
         public string LeaveTypeCode { get; set; }
         [From(2)]
         [FK(typeof(PayClassification), true)]

@@ -44,7 +44,7 @@ namespace CalreTix.Writebacks.PayCurrentPay
             // already rounded to two places.
             decimal realTotal = CurrentPayItems.Rows.Sum(x => x.Object.Total);
             conn.ExecuteScalarProc("_PayCurrentHeaderInsert_WB", cmd => cmd.AddParam("PersonId", PersonId).AddParam("RealTotal", realTotal));
-            CurrentPayItems.Save(conn, bypassMetaDataOnly: false);
+            CurrentPayItems.Save(conn, useTransactions: false);
             return CurrentPayItems.Rows.Length;
         }
 

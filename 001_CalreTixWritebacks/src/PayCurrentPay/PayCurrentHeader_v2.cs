@@ -46,7 +46,7 @@ namespace CalreTix.Writebacks.PayCurrentPay
             // The header is written before its items, so the procedure sees the expected total
             // before the item rows arrive.
             conn.ExecuteScalarProc("_PayCurrentHeader_v2Insert_WB", cmd => cmd.AddParam("PersonId", PersonId).AddParam("RealTotal", realTotal));
-            CurrentPayItems.Save(conn, bypassMetaDataOnly: false);
+            CurrentPayItems.Save(conn, useTransactions: false);
             return CurrentPayItems.Rows.Length;
         }
 

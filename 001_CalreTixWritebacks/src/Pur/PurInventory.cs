@@ -1,9 +1,8 @@
 using System;
 
-using ZalroVik.Utility;
+using CalreTix.Common;
 using CalreTix.Writebacks.Crd;
 using md.Library;
-using md.Engine;
 using CalreTix.Writebacks.Leg;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 
-using ZalroVik.Utility;
 using md.Library;
 using CalreTix.Writebacks.Crd;
 using System.Reflection;

@@ -1,4 +1,3 @@
-using ZalroVik.Utility;
 using md.Library;
 
 

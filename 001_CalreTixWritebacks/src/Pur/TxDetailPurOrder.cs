@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using ZalroVik.Utility;
-using Md.Writeback;
 using md.Library;
 using md.Types;
 using System.Reflection;
@@ -33,10 +31,10 @@ namespace CalreTix.Writebacks.Pur
         [From(17)]
         public string HasGST { get; set; }
 
-        [From(18), FK(typeof(Writebacks.Leg.LegAccount), true)]
+        [From(18), FK(typeof(Leg.LegAccount), true)]
         public string LegAccountCode { get; set; }
 
-        [From(19), FK(typeof(Writebacks.Crd.CrdDissection), true)]
+        [From(19), FK(typeof(Crd.CrdDissection), true)]
         public string CrdDissectionCode { get; set; }
 
         [From(20)]

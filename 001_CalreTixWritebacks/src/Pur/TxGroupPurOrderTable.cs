@@ -1,8 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using CalreTix.Writebacks.Bills;
 using CalreTix.Writebacks.Crd;
-using CalreTix.Writebacks.Pub;
 
 namespace CalreTix.Writebacks.Pur
 {

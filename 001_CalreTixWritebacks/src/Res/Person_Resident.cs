@@ -1,5 +1,4 @@
 using System;
-using ZalroVik.Utility;
 using md.Library;
 using md.Types;
 

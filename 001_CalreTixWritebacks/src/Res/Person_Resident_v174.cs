@@ -1,14 +1,11 @@
 using System;
 using CalreTix.Writebacks.Leg;
-using md.Engine;
 using md.Types;
 using md.Types.Writeback;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
-using md.Library.Validation;
 using md.Library;
-using md.Library.Extensions;
 
 namespace CalreTix.Writebacks.Res
 {

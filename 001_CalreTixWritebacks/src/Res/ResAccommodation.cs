@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using md.Engine;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;

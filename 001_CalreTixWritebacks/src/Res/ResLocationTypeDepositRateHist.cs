@@ -1,4 +1,3 @@
-using md.Engine;
 using System;
 
 namespace CalreTix.Writebacks.Res

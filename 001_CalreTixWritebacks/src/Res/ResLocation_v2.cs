@@ -1,4 +1,3 @@
-using md.Engine;
 
 namespace CalreTix.Writebacks.Res
 {

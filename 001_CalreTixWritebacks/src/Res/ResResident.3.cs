@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using md.Types;
-using Md.Writeback;
-using ZalroVik.Utility;
 using System.Reflection;
 using md.Library;
 
@@ -105,7 +103,7 @@ namespace CalreTix.Writebacks.Res
         /// <summary>
         /// Checked against bank records once SetBSB has normalised the raw value.
         /// </summary>
-        [From(56), FK(typeof(Writebacks.Pay.PayBank), true)]
+        [From(56), FK(typeof(PayBank), true)]
         public string BSB { get; set; }
 
         [From(57), DbEnum]

@@ -1,6 +1,4 @@
 using System;
-using md.Engine;
-using ServerSideFramework;
 using System.Collections.Generic;
 using System.Reflection;
 

@@ -1,4 +1,3 @@
-using md.Engine;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -8,7 +8,7 @@ namespace CalreTix.Writebacks.Res
     /// </summary>
     public class ResResidentAHRCS_Basic : BasicBase
     {
-        [From(0), FK(typeof(Person_Resident.Person_Resident), true)]
+        [From(0), FK(typeof(Person_Resident), true)]
         public string PersonCode { get; set; }
 
         [From(1), FK(typeof(ResAccommodation), true)]

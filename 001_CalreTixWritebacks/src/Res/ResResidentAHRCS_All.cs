@@ -1,10 +1,8 @@
 using System;
 
-using ZalroVik.Utility;
+using CalreTix.Common;
 using md.Types;
 using md.Library;
-using md.Engine;
-using CalreTix.Writebacks.Acc;
 
 
 namespace CalreTix.Writebacks.Res

@@ -4,7 +4,6 @@ using md.Library;
 
 using md.Types;
 using md.Types.Writeback;
-using md.Types.Binding;
 
 namespace CalreTix.Writebacks.Res
 {

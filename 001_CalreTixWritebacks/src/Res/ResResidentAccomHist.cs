@@ -1,4 +1,3 @@
-using CalreTix.Writebacks.Person_Resident;
 
 namespace CalreTix.Writebacks.Res
 {

@@ -1,6 +1,4 @@
-using md.Engine;
 using md.Types.Writeback;
-using ServerSideFramework;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,7 +1,6 @@
-using ZalroVik.Utility;
+using CalreTix.Common;
 using md.Types;
 using md.Library;
-using md.Engine;
 
 
 namespace CalreTix.Writebacks.Res

@@ -3,7 +3,6 @@ using md.Library;
 
 using md.Types;
 using md.Types.Writeback;
-using md.Types.Binding;
 
 namespace CalreTix.Writebacks.Res
 {

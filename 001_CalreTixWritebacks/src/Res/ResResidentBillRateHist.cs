@@ -1,6 +1,5 @@
 using System;
 
-using ZalroVik.Utility;
 using md.Library;
 
 

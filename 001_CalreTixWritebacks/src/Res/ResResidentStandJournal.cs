@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using ZalroVik.Utility;
 using md.Library;
 using System.Reflection;
 

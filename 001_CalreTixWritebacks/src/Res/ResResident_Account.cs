@@ -1,5 +1,4 @@
 using System;
-using md.Engine;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using CalreTix.Writebacks.Leg;
-using md.Engine;
 using md.Library;
-using md.Library.Extensions;
 using md.Types;
 using md.Types.Writeback;
 

@@ -1,4 +1,3 @@
-using md.Engine;
 using md.Types;
 using System;
 using System.Collections.Generic;

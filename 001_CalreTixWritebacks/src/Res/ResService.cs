@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using ZalroVik.Utility;
 using md.Types;
 using md.Library;
 

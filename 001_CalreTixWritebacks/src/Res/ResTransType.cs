@@ -1,6 +1,5 @@
 using System;
 
-using ZalroVik.Utility;
 using md.Types;
 using md.Library;
 using CalreTix.Writebacks.Leg;

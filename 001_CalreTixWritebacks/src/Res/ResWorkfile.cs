@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using md.Engine;
 using md.Library;
-using md.Library.Extensions;
-using md.Library.Validation;
 using md.Types;
 using md.Types.Writeback;
 using System.Reflection;
-using md.Library.Subroutine;
 
 namespace CalreTix.Writebacks.Res
 {
@@ -32,7 +28,7 @@ namespace CalreTix.Writebacks.Res
 
 		public static ResWorkfile Create(List<DataRecordItem> source, Connection conn)
 		{
-			var ret = new Row<ResWorkfile>(source[0], conn).Object;
+			var ret = new Row<ResWorkfile>(source[0], conn, 0).Object;
 
 			// RowCount 0 or less means use every row; for example RowCount 3 on a 10-row sheet
 			// takes rows 0 to 2 only.

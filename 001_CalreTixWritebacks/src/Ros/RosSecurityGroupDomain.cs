@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 
-using md.Library.DataModel;
 using md.Types;
-using md.Types.Attributes;
 
 namespace CalreTix.Writebacks.Ros
 {

@@ -6,8 +6,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 
 using md.Types;
-using md.Types.Attributes;
-using md.Library.DataModel;
 
 namespace CalreTix.Writebacks.Ros
 {
@@ -177,7 +175,7 @@ namespace CalreTix.Writebacks.Ros
             // A clash is reported only when the procedure returns a short equal to 0; other
             // results pass.
             if (result is short && (short)result == 0)
-                AddError(conn, this, () => RosterType, string.Format("A shift already exists for {0} '{5}' for {1} '{6}' on {2} '{7}' in {3} '{8}'. Set {4} to Yes to overwite.",
+                Writebacks.AddError(conn, this, () => RosterType, string.Format("A shift already exists for {0} '{5}' for {1} '{6}' on {2} '{7}' in {3} '{8}'. Set {4} to Yes to overwite.",
                     GetFriendlyName<string>(conn, () => ScheduleCode),
                     GetFriendlyName<string>(conn, () => DomainCode),
                     GetFriendlyName<DateTime?>(conn, () => ShiftDay),

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using md.Types.Transform;
 using System.Reflection;
 
 namespace CalreTix.Writebacks.Schedule

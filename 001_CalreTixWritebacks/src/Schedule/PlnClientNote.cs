@@ -1,4 +1,3 @@
-using md.Types.Transform;
 using md.Types.Writeback;
 
 namespace CalreTix.Writebacks.Schedule

@@ -5,8 +5,6 @@ using System.Text;
 using System.Reflection;
 
 using md.Types;
-using md.Library.DataModel;
-using md.Types.Attributes;
 
 namespace CalreTix.Writebacks.Schedule
 {

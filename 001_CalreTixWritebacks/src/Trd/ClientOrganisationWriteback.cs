@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using md.Types.Transform;
 using System.Reflection;
 using System.ComponentModel;
 using System.Linq.Expressions;

@@ -19,7 +19,7 @@ namespace JalviTo.Updater.FTP
             string Version = Common.SharperLight.Product.GetInstalledVersion().StripStops();
             string metaDataFolder = MetaData.GetMetaDataFolder();
             var sourceUri = new Uri(Server.JalviTo_ResolvedStorage.CombineWeb(Version, "ZalroVik.zip"));
-            var backupLocation = MetaData.GetBackupFolder().Combine(NewMetadataVersion.Version + "-zalrovik.meta");
+            var backupLocation = MetaData.GetBackupFolder().Combine(NewMetadataVersion.Version + "-zalrovik.Meta");
 
             WebClient client = new WebClient();
 

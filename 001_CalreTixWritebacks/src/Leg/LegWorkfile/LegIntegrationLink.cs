@@ -2,8 +2,6 @@ using System;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using md.Library.WppCollections;
-using static md.Library.Common;
 
 
 namespace CalreTix.Writebacks.Leg.LegWorkfile

@@ -6,8 +6,6 @@ using System.Data;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using md.Library.WppCollections;
-using static md.Library.Common;
 
 
 namespace CalreTix.Writebacks.Leg.LegWorkfile

@@ -5,10 +5,8 @@ using System.Data;
 using md.Types;
 using md.Types.Writeback;
 using md.Library;
-using static md.Library.Common;
 using System.Collections.Generic;
 using System.Linq;
-using md.Library.WppCollections;
 
 
 namespace CalreTix.Writebacks.Leg.LegWorkfile

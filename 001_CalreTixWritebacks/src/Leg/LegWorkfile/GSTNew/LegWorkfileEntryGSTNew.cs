@@ -1,6 +1,5 @@
 using CalreTix.Common;
 using CalreTix.Writebacks.Base.Attributes;
-using md.Engine;
 using md.Types;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CalreTix.Writebacks.Base.Attributes;
-using md.Engine;
 using System;
 using System.Collections.Generic;
 using System.Data;

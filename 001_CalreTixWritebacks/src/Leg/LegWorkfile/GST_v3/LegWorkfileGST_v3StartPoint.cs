@@ -1,5 +1,4 @@
 using CalreTix.Writebacks.Base.Attributes;
-using md.Engine;
 using md.Types;
 using System;
 

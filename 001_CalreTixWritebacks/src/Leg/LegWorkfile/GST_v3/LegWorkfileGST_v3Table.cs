@@ -1,6 +1,5 @@
 using CalreTix.Writebacks.Base;
 using CalreTix.Writebacks.Base.Attributes;
-using md.Engine;
 using System;
 
 namespace CalreTix.Writebacks.Leg.LegWorkfile.GST_v3

@@ -132,8 +132,8 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.MultiGroupGST
         {
             // The error template fills in the property name and the offending value, for example
             // "AccountCode '1234' is not a Posting Account".
-            LegAccount.FK.Change(pname: "<pname> '<value>' is not a Posting Account", additionalWhere: "AND AccountType = 0")
-               .Check(conn, this, getMethod, validateProperty: true);
+            LegAccount.FK.Change(error: "<pname> '<value>' is not a Posting Account", extra: "AND AccountType = 0")
+               .Check(conn, this, getMethod, allowNulls: true);
         }
 
         private void ValidateAmounts(Connection conn)

@@ -292,7 +292,7 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 			var tax = GetABNGetter(conn).Get(comp.TaxABNDetailsUniq);
 			if (tax == null) return legAccountUniq;
 
-			legAccountUniq = Get.Coalesce(legAccountUniq, taxABNLegAccountUniqGetter(tax));
+			legAccountUniq = Extensions.Coalesce(legAccountUniq, taxABNLegAccountUniqGetter(tax));
 
 			return legAccountUniq;
 		}

@@ -1,0 +1,2 @@
+// WinForms under Mono needs its tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
