@@ -4,18 +4,28 @@
 //   startup   Folder=F DSN-1=A [DSN-List=B,C] [Default=A] [EnableLogging=true]
 //   test-connection ... user=U dB=A                 opens the plug-in's test connection window
 //   logon     ... user=U dB=A                       table pre-process (logon), then user logoff
-// Every key but user and dB becomes a property of the product's connection template.
+//   writeback ... user=U dB=A table=T file=F.csv [hook=H]
+//                 validates the CSV's records as writeback records of table T (header: the field
+//                 descriptions), prints the status list and, when there is no error, saves them.
+//                 H names the Writebacks hook pair, OnTableWriteback unless given.
+// Every key but user, dB, table, file and hook becomes a property of the product's connection template.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using CalreTix.Writebacks;
 using md.Query.Command.Objects;
 using md.Schema.Process;
+using md.Types.Writeback;
 
 namespace Example
 {
     public static class Program
     {
-        static readonly string[] HostKeys = { "user", "dB" };
+        static readonly string[] HostKeys = { "user", "dB", "table", "file", "hook" };
 
         static int Main(string[] args)
         {
@@ -32,21 +42,25 @@ namespace Example
             CalreTix.EntryPoints.OnStartup(context);
             Console.WriteLine("Connections: " + string.Join(", ", CalreTix.Main.GlobalConnectionList.Select(x => x.Code + (x.IsDefault ? " (default)" : ""))));
             foreach (var item in context.productItem.stateValues.items)
-                Console.WriteLine("State {0}: {1}", item.code, System.Text.RegularExpressions.Regex.Replace(
+                Console.WriteLine("State {0}: {1}", item.code, Regex.Replace(
                     (item.value ?? string.Join(", ", item.itemColumn.Select(x => x.subCode + "=" + x.value))).ToString(), @"\s+", " "));
 
+            if (command == "writeback")
+                Records(context, values["table"], values["file"]);
             try
             {
-                return Run(command, context);
+                return Run(command, context, values.ContainsKey("hook") ? values["hook"] : "OnTableWriteback");
             }
             catch (Exception ex)
             {
+                ex = ex is TargetInvocationException ? ex.InnerException : ex;
+                PrintStatus(context);
                 Console.Error.WriteLine("Error: " + ex.Message);
                 return 1;
             }
         }
 
-        static int Run(string command, Context context)
+        static int Run(string command, Context context, string hook)
         {
             switch (command)
             {
@@ -62,9 +76,24 @@ namespace Example
                     CalreTix.EntryPoints.OnUserLogoff(context);
                     Console.WriteLine("Logged off.");
                     return 0;
+                case "writeback":
+                    typeof(Writebacks).GetMethod(hook + "PreProcess").Invoke(null, new object[] { context });
+                    PrintStatus(context);
+                    if (context.writebackStatusList.Any(x => x.category == StatusItem.Category.ERROR))
+                        return 1;
+                    context.writebackStatusList.Clear();
+                    typeof(Writebacks).GetMethod(hook + "PostProcess").Invoke(null, new object[] { context });
+                    Console.WriteLine("Records affected: " + context.writebackStatusList.recordsAffected);
+                    return 0;
             }
             Console.Error.WriteLine("Unknown command '{0}'", command);
             return 2;
+        }
+
+        static void PrintStatus(Context context)
+        {
+            foreach (var status in context.writebackStatusList)
+                Console.WriteLine("{0} at row {1}, column {2}: {3}", status.category, status.rowIndex, status.colIndex, status.description);
         }
 
         /// <summary>
@@ -78,6 +107,48 @@ namespace Example
             context.queryItem.filter.values["dB"] = values.ContainsKey("dB") ? values["dB"] : "default";
             context.queryItem.details = new MainDetails { table = new md.Schema.Table.Item() };
             return context;
+        }
+
+        /// <summary>
+        /// The writeback query on the table, its fields named by the CSV header, and the CSV's rows as
+        /// its records. The host's fields are typed, so a cell for a plain property of the table's class
+        /// comes as that property's type; an empty cell is null.
+        /// </summary>
+        public static void Records(Context context, string table, string file)
+        {
+            var lines = File.ReadAllLines(file).Where(x => x.Trim().Length > 0).Select(Cells).ToList();
+            var details = (MainDetails)context.queryItem.details;
+            details.table.sql.name = "care." + table;
+            foreach (var description in lines[0])
+                details.table.field.hierarchy.nodes.Add(new md.Schema.Table.FieldNode { field = { item = { description = { xntext = description } } } });
+            var type = typeof(Writebacks).Assembly.GetTypes().OrderBy(x => x.Name)
+                .FirstOrDefault(x => x.Name.Equals(table, StringComparison.OrdinalIgnoreCase));
+            foreach (var line in lines.Skip(1))
+                context.writebackDataList.records.Add(new DataRecordItem
+                {
+                    fields = line.Select((cell, i) => new DataFieldItem { value = cell.Length == 0 ? null : Typed(type, i, cell) }).ToList()
+                });
+        }
+
+        static IEnumerable<string> Cells(string line)
+        {
+            return Regex.Matches(line, "(?:^|,)(\"(?:[^\"]|\"\")*\"|[^,]*)").Cast<Match>()
+                .Select(m => m.Groups[1].Value.StartsWith("\"") ? m.Groups[1].Value.Trim('"').Replace("\"\"", "\"") : m.Groups[1].Value);
+        }
+
+        static object Typed(Type type, int column, string cell)
+        {
+            var property = Properties(type).FirstOrDefault(x => x.GetCustomAttributes(typeof(FromAttribute), false).Cast<FromAttribute>().Any(f => f.ColNo == column));
+            if (property == null || property.IsDefined(typeof(DbEnumAttribute), false) || property.DeclaringType.GetMethod("Set" + property.Name) != null)
+                return cell;
+            return System.Convert.ChangeType(cell, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType, CultureInfo.InvariantCulture);
+        }
+
+        static IEnumerable<PropertyInfo> Properties(Type type)
+        {
+            if (type == null)
+                return Enumerable.Empty<PropertyInfo>();
+            return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType) : new[] { x });
         }
 
         static md.Schema.Product.Item Product(Dictionary<string, string> values)

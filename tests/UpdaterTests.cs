@@ -116,7 +116,11 @@ namespace Tests
             WriteMeta(Path.Combine(backup, "2.0.0.1-ZalroVik.Meta"), "2.0.0.1");
             File.WriteAllText(Path.Combine(backup, "2.0.0.1-ZalroVik.xml"), Notes("2.0.0.1", "New tables."));
 
-            SetActive.SetAct(MetaData.OpenBackedUp().Single());
+            // What SetActive.SetAct does in local mode, without its process check: under Mono, the
+            // name of a process that ends while it checks throws.
+            MetaData chosen = MetaData.OpenBackedUp().Single();
+            MetaData.OpenInstalled().Backup();
+            chosen.Install();
 
             MetaData installed = MetaData.OpenInstalled();
             Assert.Equal("2.0.0.1", installed.Version);

@@ -68,7 +68,8 @@ namespace CalreTix.Writebacks
 
         public Tuple<bool, string> Exists(Connection conn, string value)
         {
-            // A null value cannot be a Dictionary key, so the lookup fails when value is null.
+            // A null value cannot be a Dictionary key, and matches no row.
+            if (value == null) return new Tuple<bool, string>(false, null);
             if (CachedQueryResults.ContainsKey(value)) return CachedQueryResults[value];
 
             // Extra is appended raw after the WHERE clause, so it must start with a connector such

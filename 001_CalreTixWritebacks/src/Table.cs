@@ -90,21 +90,17 @@ namespace CalreTix.Writebacks
                     for (int rowIndex = 0; rowIndex < Rows.Length; ++rowIndex)
                     {
                         var r = Rows[rowIndex];
-                        // A failing row rolls back the whole batch, reports its own index and zero
-                        // affected rows, then rethrows.
+                        // A failing row reports its own index and zero affected rows, then rethrows.
                         try
                         {
                             SaveInternal(conn, r);
                         }
                         catch (Exception e)
                         {                            
-                            if (useTransactions)
-                                conn.Rollback();
-
                             Writebacks.AddError(conn, e.Message, rowIndex, 0);
                             conn.Context.writebackStatusList.recordsAffected = 0;
-                            // The rethrow also reaches the outer catch, which rolls back again and
-                            // adds a second error at index 0.
+                            // The rethrow reaches the outer catch, which rolls the whole batch back
+                            // and adds a second error at index 0.
                             throw;
                         }
                     }

@@ -48,11 +48,9 @@ namespace CalreTix.Writebacks
             sqlTableName = sqlTableName.ToLower().Replace("care.", string.Empty).Trim();
             var allTypes = Assembly.GetExecutingAssembly().GetTypes().OrderBy(x => x.Name).ToList();
             Type type = allTypes.FirstOrDefault(x => x.Name.Trim().ToLower().Equals(sqlTableName));
-            // The version check runs before the null check on type, so CheckVersion can receive a
-            // null type when no class matches the table name.
+            if (type == null) throw new InvalidOperationException(string.Format("Missing SQL Table Name for writeback or type not found for table name {0}.", sqlTableName));
             string versionError = VersionCheck.CheckVersion(conn, type);
             if (!string.IsNullOrEmpty(versionError)) throw new VersionException(versionError);
-            if (type == null) throw new InvalidOperationException(string.Format("Missing SQL Table Name for writeback or type not found for table name {0}.", sqlTableName));
             // Only a direct subclass of Table<T> is found, because BaseType is compared exactly. A
             // class that derives from it through an intermediate type falls back to the generic
             // Table<T>.

@@ -1,28 +1,21 @@
 // Stand-in for the care database server: the database procedures the plug-in calls, as C# handlers.
+// Each procedure is a static method of this class named as the procedure; other files add theirs.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 
 namespace CareDb
 {
-    static class Procedures
+    static partial class Procedures
     {
-        static readonly Dictionary<string, Func<CareDbCommand, IDataParameter[], DataTable>> s_handlers =
-            new Dictionary<string, Func<CareDbCommand, IDataParameter[], DataTable>>(StringComparer.OrdinalIgnoreCase)
-            {
-                ["_SharperlightFindOperator"] = FindOperator,
-                ["_SharperLightLogon"] = Logon,
-                ["_SharperLightLogoff"] = (cmd, args) => cmd.Query("UPDATE Logon SET LogoffTime = ? WHERE LogonUniq = ?", args[1].Value, args[0].Value),
-                ["CSFillConnectionSecurity"] = FillConnectionSecurity,
-            };
-
         public static DataTable Run(CareDbCommand cmd, string name)
         {
             var args = cmd.Arguments;
-            if (s_handlers.TryGetValue(name, out var handler))
-                return handler(cmd, args);
+            var handler = typeof(Procedures).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.IgnoreCase);
+            if (handler != null)
+                return (DataTable)handler.Invoke(null, new object[] { cmd, args });
             var insert = Regex.Match(name, @"^_(\w+)Insert_WB$", RegexOptions.IgnoreCase);
             if (insert.Success)
                 return Insert(cmd, insert.Groups[1].Value, args);
@@ -30,7 +23,7 @@ namespace CareDb
         }
 
         /// <summary>The operator of a user name (DOMAIN\ left off), or a null row when there is none.</summary>
-        static DataTable FindOperator(CareDbCommand cmd, IDataParameter[] args)
+        static DataTable _SharperlightFindOperator(CareDbCommand cmd, IDataParameter[] args)
         {
             var user = ((string)args[0].Value).Split('\\').Last();
             var found = cmd.Query("SELECT OperatorUniq FROM Operator WHERE OperatorId = ? COLLATE NOCASE", user);
@@ -38,7 +31,7 @@ namespace CareDb
         }
 
         /// <summary>Records the logon and hands its id back in the output parameter.</summary>
-        static DataTable Logon(CareDbCommand cmd, IDataParameter[] args)
+        static DataTable _SharperLightLogon(CareDbCommand cmd, IDataParameter[] args)
         {
             cmd.Query(@"INSERT INTO Logon (OperatorUniq, MachineName, UserName, LogonTime, LogoffTime, ModuleId, AuthenticationType, Domain, ExePath, OperatingSystem)
                         VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", args.Take(10).Select(p => p.Value).ToArray());
@@ -46,8 +39,13 @@ namespace CareDb
             return new DataTable();
         }
 
+        static DataTable _SharperLightLogoff(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query("UPDATE Logon SET LogoffTime = ? WHERE LogonUniq = ?", args[1].Value, args[0].Value);
+        }
+
         /// <summary>Ties the connection to a logon that is still open.</summary>
-        static DataTable FillConnectionSecurity(CareDbCommand cmd, IDataParameter[] args)
+        static DataTable CSFillConnectionSecurity(CareDbCommand cmd, IDataParameter[] args)
         {
             if (cmd.Query("SELECT 1 FROM Logon WHERE LogonUniq = ? AND LogoffTime IS NULL", args[0].Value).Rows.Count == 0)
                 throw new DataException(string.Format("Logon '{0}' is not open", args[0].Value));
@@ -56,7 +54,7 @@ namespace CareDb
         }
 
         /// <summary>_&lt;Table&gt;Insert_WB: its parameters become a row of that table; the row's id comes back.</summary>
-        static DataTable Insert(CareDbCommand cmd, string table, IDataParameter[] args)
+        internal static DataTable Insert(CareDbCommand cmd, string table, IDataParameter[] args)
         {
             var columns = args.Select(p => p.ParameterName.TrimStart('@'));
             cmd.Query(string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table, string.Join(", ", columns), string.Join(", ", args.Select(p => "?"))),

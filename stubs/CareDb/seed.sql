@@ -202,3 +202,14 @@ CREATE TABLE care.PaySPSetup (
     Field20Used BIT,
     Field20Type SMALLINT);
 INSERT INTO care.PaySPSetup (PaySPSetupUniq, Field01Desc, Field01Used, Field01Type) VALUES (1, 'Locker number', 1, 0);
+
+-- Lookups: the stored values of a table's columns and their descriptions.
+CREATE TABLE care.LookupName (LookupNameUniq INTEGER PRIMARY KEY, TableName VARCHAR(60));
+CREATE TABLE care.LookupColumn (LookupColumnUniq INTEGER PRIMARY KEY, LookupNameUniq INT REFERENCES LookupName (LookupNameUniq), ColumnName VARCHAR(60));
+CREATE TABLE care.LookupColumnValueInt (LookupColumnUniq INT REFERENCES LookupColumn (LookupColumnUniq), IntValue INT, Description VARCHAR(60), SortOrder INT);
+CREATE TABLE care.LookupColumnValueChar (LookupColumnUniq INT REFERENCES LookupColumn (LookupColumnUniq), CharValue VARCHAR(10), Description VARCHAR(60), SortOrder INT);
+
+-- Tables of the writebacks directly in the plug-in's src folder.
+CREATE TABLE care.PayBank (PayBankUniq INTEGER PRIMARY KEY, BSB VARCHAR(7), BankAbbreviation VARCHAR(10), BankName VARCHAR(60), Branch VARCHAR(60), AllowContra INT, ContraRef VARCHAR(20), BankDDTType VARCHAR(1));
+CREATE TABLE care.PayBankAccount (PayBankAccountUniq INTEGER PRIMARY KEY, Code VARCHAR(10), AccountNr VARCHAR(20), BankBSB VARCHAR(7), AccountName VARCHAR(60), DDTUserIdNumber VARCHAR(10), DDTDefaultReference VARCHAR(20), DDTUserName VARCHAR(30));
+CREATE TABLE care.PayExpenseLink (PayExpenseLinkUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
