@@ -79,6 +79,23 @@ namespace Tests
         }
 
         [Fact]
+        public void StartupExtractsTheTools()
+        {
+            var tools = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "JalraNex", "Tools");
+            if (Directory.Exists(tools))
+                Directory.Delete(tools, true);
+
+            Start(m_folder, "DSN-1=Main");
+
+            Assert.Equal(new[] { "DotNetZip.dll", "JalviTo.Common.dll", "JalviTo.Writebacks.exe", "Updater.exe", "WebChannel.exe" },
+                Directory.GetFiles(tools).Select(Path.GetFileName).OrderBy(x => x));
+            var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            foreach (var built in new[] { "JalviTo.Common/bin/{0}/net48/JalviTo.Common.dll", "002_JalviToUpdater/bin/{0}/net48/Updater.exe", "003_JalviToWebChannel/bin/{0}/net48/WebChannel.exe" })
+                Assert.Equal(File.ReadAllBytes(Path.Combine(output.FullName, "../../../..", string.Format(built, output.Parent.Name))),
+                    File.ReadAllBytes(Path.Combine(tools, Path.GetFileName(built))));
+        }
+
+        [Fact]
         public void UpgradeRunsOnlyWhenTheDatabaseIsOlder()
         {
             Start(m_folder, "DSN-1=Main");

@@ -54,14 +54,16 @@ namespace CareDb
         /// <summary>A KEY JOIN B becomes A JOIN B ON the foreign key declared between the two tables.</summary>
         static string KeyJoins(CareDbCommand cmd, string sql)
         {
-            var keyJoin = new Regex(@"(\w+)\s+KEY\s+JOIN\s+(\w+)", RegexOptions.IgnoreCase);
+            var keyJoin = new Regex(@"\bKEY\s+JOIN\s+(\w+)", RegexOptions.IgnoreCase);
             Match m;
             while ((m = keyJoin.Match(sql)).Success)
             {
-                string a = m.Groups[1].Value, b = m.Groups[2].Value;
+                // A is the table joined last before this KEY JOIN.
+                string a = Regex.Match(sql.Substring(0, m.Index), @"\b(?:FROM|JOIN)\s+(\w+)", RegexOptions.IgnoreCase | RegexOptions.RightToLeft).Groups[1].Value;
+                string b = m.Groups[1].Value;
                 var on = ForeignKey(cmd, b, a) ?? ForeignKey(cmd, a, b)
                     ?? throw new DataException(string.Format("There is no foreign key between '{0}' and '{1}'", a, b));
-                sql = sql.Substring(0, m.Index) + a + " JOIN " + b + " ON " + on + sql.Substring(m.Index + m.Length);
+                sql = sql.Substring(0, m.Index) + "JOIN " + b + " ON " + on + sql.Substring(m.Index + m.Length);
             }
             return sql;
         }

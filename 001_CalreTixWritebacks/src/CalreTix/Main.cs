@@ -598,7 +598,7 @@ namespace CalreTix
                                 {
                                     "JalviTo.Common.dll",
                                     "JalviTo.Writebacks.exe",
-                                    "Ionic.Zip.dll",
+                                    "DotNetZip.dll",
                                     "Updater.exe",
                                     "WebChannel.exe"
                                 };

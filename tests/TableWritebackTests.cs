@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using CalreTix.Exceptions;
+using CalreTix.Writebacks;
+using CareDb;
+using md.Schema.Process;
+using md.Types.Writeback;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The generic table writeback: records validated by the pre-process and saved by the post-process.
+    /// </summary>
+    public class TableWritebackTests : IDisposable
+    {
+        readonly string m_folder = Path.Combine(Path.GetTempPath(), "caredb-" + Guid.NewGuid());
+
+        public TableWritebackTests()
+        {
+            CareDbConnection.Create(m_folder, "Main");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_folder, true);
+        }
+
+        Context Writeback(string table, params string[] csv)
+        {
+            var file = Path.Combine(m_folder, table + ".csv");
+            File.WriteAllLines(file, csv);
+            var context = PluginStartTests.Start(m_folder, "DSN-1=Main", "user=admin", "dB=Main");
+            Example.Program.Records(context, table, file);
+            return context;
+        }
+
+        object Query(string sql) => PluginStartTests.Query(m_folder, "Main", sql);
+
+        const string BankHeader = "BSB,Abbreviation,Bank,Branch,Allow Contra,Contra Reference,DDT Type";
+
+        [Fact]
+        public void AValidBatchIsSaved()
+        {
+            var context = Writeback("PayBank", BankHeader, "062000,CBA,Commonwealth,Sydney,Single,C1,Normal", "062 001,CBA,Commonwealth,Perth,None,,Blank");
+
+            Writebacks.OnTableWritebackPreProcess(context);
+            Assert.Empty(context.writebackStatusList);
+            Writebacks.OnTableWritebackPostProcess(context);
+
+            Assert.Equal(2, context.writebackStatusList.recordsAffected);
+            Assert.Equal("062-000|1|S,062-001|0| ", Query("SELECT group_concat(BSB || '|' || AllowContra || '|' || BankDDTType) FROM PayBank"));
+        }
+
+        [Fact]
+        public void AnUnknownForeignKeyIsReportedAtItsRowAndColumn()
+        {
+            var context = Writeback("PayBankAccount", "Code,Account Number,Bank BSB,Account Name,DDT User,DDT Reference,DDT User Name",
+                "OPS,123,,Operating,,,", "BAD,999,999-999,Bad,,,");
+
+            Writebacks.OnTableWritebackPreProcess(context);
+
+            var error = Assert.Single(context.writebackStatusList);
+            Assert.Equal(StatusItem.Category.ERROR, error.category);
+            Assert.Equal(new[] { 1, 2 }, new[] { error.rowIndex, error.colIndex });
+            Assert.Equal("Unknown Code '999-999'", error.description);
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM PayBankAccount"));
+        }
+
+        [Fact]
+        public void ALookupDescriptionIsStoredAsItsValue()
+        {
+            var context = Writeback("HrmPosition", "Code,Description,Incumbents,Review,From,To,Full or Part Time,Permanent or Casual,Notes,Level,Group,Stream,Status,Asco,Reports To,Profile",
+                "NUR,Nurse,2,2026-01-31,,,part time,Casual,,,,,,,,", "COOK,Cook,1,,,,Fulltime,Casual,,,,,,,,");
+
+            Writebacks.OnTableWritebackPreProcess(context);
+
+            var error = Assert.Single(context.writebackStatusList);
+            Assert.Equal(new[] { 1, 6 }, new[] { error.rowIndex, error.colIndex });
+            Assert.Equal("Can only be one of these options: Full Time or Part Time", error.description);
+
+            context.writebackDataList.records.RemoveAt(1);
+            Writebacks.OnTableWritebackPostProcess(context);
+            Assert.Equal("2|2|2026-01-31 00:00:00", Query("SELECT FullPart || '|' || PermCasual || '|' || Review FROM HrmPosition"));
+        }
+
+        [Fact]
+        public void ARowThatFailsToSaveRollsTheBatchBack()
+        {
+            Query("CREATE TRIGGER care.NoPerth BEFORE INSERT ON PayBank WHEN NEW.Branch = 'Perth' BEGIN SELECT RAISE(ABORT, 'Perth refused'); END");
+            var context = Writeback("PayBank", BankHeader, "062000,CBA,Commonwealth,Sydney,Single,C1,Normal", "062001,CBA,Commonwealth,Perth,None,,Blank");
+
+            Assert.ThrowsAny<Exception>(() => Writebacks.OnTableWritebackPostProcess(context));
+
+            Assert.Contains(context.writebackStatusList, x => x.rowIndex == 1 && x.description.Contains("Perth refused"));
+            Assert.Equal(0, context.writebackStatusList.recordsAffected);
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM PayBank"));
+        }
+
+        [Fact]
+        public void AVersionedTableIsRefusedOnAnOlderDatabase()
+        {
+            Query("UPDATE version SET version = '90700'");
+            var context = Writeback("LegWorkfileT", "Date");
+
+            var refused = Assert.Throws<VersionException>(() => Writebacks.OnTableWritebackPreProcess(context));
+            Assert.Equal("This writeback can only be used on databases greater than version 90804.046. Your database version is 90700.", refused.Message);
+        }
+
+        [Fact]
+        public void AnUnknownTableIsRefused()
+        {
+            var context = Writeback("NoSuchTable", "Code");
+
+            var refused = Assert.Throws<InvalidOperationException>(() => Writebacks.OnTableWritebackPreProcess(context));
+            Assert.Equal("Missing SQL Table Name for writeback or type not found for table name nosuchtable.", refused.Message);
+        }
+    }
+}
