@@ -14,19 +14,10 @@ namespace Tests
     /// <summary>
     /// The plug-in's start, test-connection and logon jobs, through its entry points on the stand-ins.
     /// </summary>
-    public class PluginStartTests : IDisposable
+    public class PluginStartTests : CareDbTests
     {
-        readonly string m_folder = Path.Combine(Path.GetTempPath(), "caredb-" + Guid.NewGuid());
-
-        public PluginStartTests()
+        public PluginStartTests() : base("Main", "Second")
         {
-            CareDbConnection.Create(m_folder, "Main");
-            CareDbConnection.Create(m_folder, "Second");
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_folder, true);
         }
 
         internal static Context Start(string folder, params string[] args)

@@ -13,30 +13,11 @@ namespace Tests
     /// <summary>
     /// The generic table writeback: records validated by the pre-process and saved by the post-process.
     /// </summary>
-    public class TableWritebackTests : IDisposable
+    public class TableWritebackTests : CareDbTests
     {
-        readonly string m_folder = Path.Combine(Path.GetTempPath(), "caredb-" + Guid.NewGuid());
-
-        public TableWritebackTests()
+        public TableWritebackTests() : base("Main")
         {
-            CareDbConnection.Create(m_folder, "Main");
         }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_folder, true);
-        }
-
-        Context Writeback(string table, params string[] csv)
-        {
-            var file = Path.Combine(m_folder, table + ".csv");
-            File.WriteAllLines(file, csv);
-            var context = PluginStartTests.Start(m_folder, "DSN-1=Main", "user=admin", "dB=Main");
-            Example.Program.Records(context, table, file);
-            return context;
-        }
-
-        object Query(string sql) => PluginStartTests.Query(m_folder, "Main", sql);
 
         const string BankHeader = "BSB,Abbreviation,Bank,Branch,Allow Contra,Contra Reference,DDT Type";
 
