@@ -18,7 +18,7 @@ namespace CalreTix.Writebacks
         /// An int default clears both the char and string flags.
         /// </summary>
         public DbEnumAttribute(int defaultValue) { DefaultValue = defaultValue; IsChar = false; IsStr = false; }
-        public DbEnumAttribute( char defaultValue, bool isChar = false, bool required = false) { DefaultCharValue = defaultValue; IsChar = isChar; IsStr = false; Required = required; }
+        public DbEnumAttribute( char defaultValue, bool isChar = true, bool required = false) { DefaultCharValue = defaultValue; IsChar = isChar; IsStr = false; Required = required; }
         public DbEnumAttribute( string defaultValue, bool isStr = false) { DefaultStrValue = defaultValue; IsStr = isStr; IsChar = false; }
         public DbEnumAttribute(DbEnumCheckType checkType) { CheckType = checkType; }
 

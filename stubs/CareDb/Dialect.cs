@@ -13,6 +13,7 @@ namespace CareDb
             sql = Regex.Replace(sql, @"\bdb_property\s*\(\s*'name'\s*\)", m => Quote(cmd.CareConnection.Database), RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bproperty\s*\(\s*'machinename'\s*\)", m => Quote(Environment.MachineName), RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bproperty\s*\(\s*'name'\s*\)", m => Quote("CareDb"), RegexOptions.IgnoreCase);
+            sql = OutsideQuotes(sql, @"\bsys\.", m => "");
             sql = KeyJoins(cmd, sql);
             return Limits(sql);
         }

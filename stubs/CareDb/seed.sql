@@ -221,3 +221,181 @@ INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Full Time', 1
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Part Time', 2 FROM care.LookupColumn WHERE ColumnName = 'FullPart';
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Permanent', 1 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Casual', 2 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
+
+-- Ast, Bnd, Common and Crd: tables of the asset, bond, person, operator and security group, code
+-- update, supplier and dissection writebacks, and the lookups their checks read.
+CREATE TABLE care.AstCategory (AstCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.AstGroupDesc (AstGroupDescUniq INTEGER PRIMARY KEY, GroupDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.AstAsset (
+    AstAssetUniq INTEGER PRIMARY KEY, AssetId VARCHAR(20), Description VARCHAR(60), AstTypeCode VARCHAR(10), AstCategoryCode VARCHAR(10),
+    OrderDate DATETIME, PurchaseDate DATETIME, PurchaseAmount DECIMAL(18,2), Subsidy DECIMAL(18,2), DisposalDate DATETIME,
+    DisposalAmount DECIMAL(18,2), ReplacementCost DECIMAL(18,2), LastDepreciationDate DATETIME, LastDepreciationAmount DECIMAL(18,2),
+    CurrentValue DECIMAL(18,2), RevalueDate DATETIME, RevalueAmount DECIMAL(18,2), ExpiryDate DATETIME, BaseRate DECIMAL(18,2),
+    ActualRate DECIMAL(18,2), LabelQuantity INT, AstGroupDescCode VARCHAR(10), LocationCode VARCHAR(10), OrganisationCode VARCHAR(10),
+    LocationText VARCHAR(60), Method VARCHAR(1), RateType VARCHAR(1), TotalYears DECIMAL(18,2), FlagManualRate INT, BarCode VARCHAR(30),
+    SerialNumber VARCHAR(30), Model VARCHAR(30), Notes VARCHAR(255), MaintenanceHistory VARCHAR(255), AccountCodeOrigCost VARCHAR(30),
+    AccountCodeAcqClear VARCHAR(30), AccountCodeDepr VARCHAR(30), AccountCodeDispDeb VARCHAR(30), AccountCodeDispCrd VARCHAR(30),
+    AccountCodeDispClear VARCHAR(30), AccountCodeSubsProv VARCHAR(30), AccountCodeDeprExp VARCHAR(30), AccountCodeGainDisp VARCHAR(30),
+    AccountCodeLossDisp VARCHAR(30), AccountCodeSubs VARCHAR(30), CrdDissCodeDeprExp VARCHAR(10), CrdDissCodeGainDisp VARCHAR(10),
+    CrdDissCodeLossDisp VARCHAR(10), CrdDissCodeSubs VARCHAR(10), AccountCodeRevaluationReserve VARCHAR(30),
+    AccountCodeRevaluationLoss VARCHAR(30), ParentAssetCode VARCHAR(20));
+
+CREATE TABLE care.BndAccomAgreement (
+    BndAccomAgreementUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), AgreementDate DATETIME, AccommodationCode VARCHAR(10),
+    LocationCode VARCHAR(10), HasHardship INT, ArrivalDate DATETIME, EffectiveDate DATETIME, Assets DECIMAL(18,2), Interest DECIMAL(18,2),
+    TerminationDate DATETIME, PrevAgreementDate DATETIME);
+CREATE TABLE care.BndBondAgreement (
+    BndBondAgreementUniq INTEGER PRIMARY KEY, BndAccomAgreementUniq VARCHAR(10), TransferPeriod INT, PrevPeriod INT, BondValue DECIMAL(18,2),
+    BondType INT, LumpSumAmount DECIMAL(18,2), LumpSumEquivalent DECIMAL(18,2), AnnualRetention DECIMAL(18,2),
+    TransferAnnualRetention DECIMAL(18,2), PaymentAnnualRetention DECIMAL(18,2), PeriodicPaymentInterval INT,
+    PeriodicTransferRetentions DECIMAL(18,2), PeriodicPayRetentionsDuring DECIMAL(18,2), PeriodicPayRetentionsAfter DECIMAL(18,2),
+    PostInterestFlag INT, PeriodOfGraceLumpSumPayment INT, PeriodOfGracePeriodicPayment INT, MinMonths INT,
+    ResBillAccommodationCode VARCHAR(10), PayDue INT, NotificationDate DATETIME, RefundedAmount DECIMAL(18,2), RefundType INT,
+    RefundDate DATETIME, RefundDateLimit DATETIME);
+CREATE TABLE care.BndLumpSumPayment (
+    BndLumpSumPaymentUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, PaymentMethod INT, PaymentDate DATETIME,
+    Description VARCHAR(60), Amount DECIMAL(18,2), CreditCardTransaction INT, CardNumber VARCHAR(20), CardExpiry DATETIME,
+    CardName VARCHAR(60), ChequeNumber VARCHAR(20), ChequeDrawer VARCHAR(60), ChequeDate DATETIME, ChequeBankName VARCHAR(60),
+    ChequeBSBBranch VARCHAR(60));
+CREATE TABLE care.BndLumpSumPaySchedule (BndLumpSumPayScheduleUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, Amount DECIMAL(18,2), DueDate DATETIME);
+CREATE TABLE care.BndLedger (
+    BndLedgerUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, TransactionType INT, Amount DECIMAL(18,2),
+    AppliedDate DATETIME, Description VARCHAR(60));
+
+CREATE TABLE care.MaritalType (MaritalTypeUniq INTEGER PRIMARY KEY, MaritalTypeId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.AddressType (AddressTypeUniq INTEGER PRIMARY KEY, AddressTypeId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.StateType (StateTypeUniq INTEGER PRIMARY KEY, StateTypeId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.Person (
+    PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(40), MiddleName VARCHAR(40), Surname VARCHAR(40),
+    PrefName VARCHAR(40), Gender VARCHAR(1), Title VARCHAR(10), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(20),
+    WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), Email VARCHAR(60), BillingAddressType VARCHAR(10));
+CREATE TABLE care.PersonAddress (
+    PersonAddressUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60),
+    Address3 VARCHAR(60), SuburbCode VARCHAR(40), PostCode VARCHAR(10), PhoneNumber VARCHAR(20), PhoneNumber2 VARCHAR(20), PhoneNumber3 VARCHAR(20));
+CREATE TABLE care.PersonContact (
+    PersonContactUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), Title VARCHAR(10), Firstname VARCHAR(40), Surname VARCHAR(40),
+    HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), FaxNumber VARCHAR(20), OtherPhone VARCHAR(20), Email VARCHAR(60));
+CREATE TABLE care.RelationshipType (RelationshipTypeUniq INTEGER PRIMARY KEY, RelationshipTypeId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PersonRelationship (
+    PersonRelationshipUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationPersonId VARCHAR(20), RelationshipTypeId VARCHAR(10),
+    NextOfKin INT, Description VARCHAR(60));
+CREATE TABLE care.PersonRelationshipExtended (
+    PersonRelationshipExtendedUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationshipTypeId VARCHAR(10), NextOfKin INT,
+    Description VARCHAR(60), FirstName VARCHAR(40), Surname VARCHAR(40), HomePhone VARCHAR(20), MobilePhone VARCHAR(20),
+    WorkPhone VARCHAR(20), Email VARCHAR(60), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60),
+    Address3 VARCHAR(60), Suburb VARCHAR(40), PostCode VARCHAR(10));
+CREATE TABLE care.PersonPoliceCheck (
+    PersonPoliceCheckUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), PoliceCheckAuthority INT, PoliceCheckCompleted INT, DueDate DATETIME,
+    ReferenceNumber VARCHAR(30), DateIssued DATETIME, DateRenewalDue DATETIME, ConvictionsRecorded INT, ClearanceLevel INT,
+    DateInvestigationCompleted DATETIME, Notes VARCHAR(255));
+CREATE TABLE care.Suburb (
+    SuburbUniq INTEGER PRIMARY KEY, Suburb VARCHAR(40), State VARCHAR(10), PostCode VARCHAR(10), City VARCHAR(40), Comments VARCHAR(255),
+    DeliveryOffice VARCHAR(40), Type VARCHAR(1), PostCodeBook VARCHAR(1), ParcelZone VARCHAR(10), PreSortIndicator VARCHAR(10));
+
+CREATE TABLE care.LocationType (LocationTypeUniq INTEGER PRIMARY KEY, LocationTypeId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.Location (LocationUniq INTEGER PRIMARY KEY, LocationId VARCHAR(10), Description VARCHAR(60), LocationType VARCHAR(10), ParentLocationCode VARCHAR(10));
+CREATE TABLE care.CSMSSiteCode (CSMSSiteCodeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+ALTER TABLE care.Operator ADD COLUMN WindowUserId VARCHAR(60);
+ALTER TABLE care.Operator ADD COLUMN LogonPermission INT;
+ALTER TABLE care.Operator ADD COLUMN SecurityGroupCode VARCHAR(10);
+ALTER TABLE care.Operator ADD COLUMN SiteCode VARCHAR(10);
+ALTER TABLE care.Operator ADD COLUMN FirstName VARCHAR(40);
+ALTER TABLE care.Operator ADD COLUMN MiddleName VARCHAR(40);
+ALTER TABLE care.Operator ADD COLUMN Surname VARCHAR(40);
+ALTER TABLE care.Operator ADD COLUMN Title VARCHAR(10);
+ALTER TABLE care.Operator ADD COLUMN Email VARCHAR(60);
+CREATE TABLE care.SecurityGroup (SecurityGroupUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), WindowsGroup VARCHAR(60));
+CREATE TABLE care.SecurityGroupOperator (SecurityGroupOperatorUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), OperatorUniq VARCHAR(10));
+CREATE TABLE care.SecurityGroupPur (
+    SecurityGroupPurUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), WindowsGroup VARCHAR(60), ParentSecurityGroup VARCHAR(10),
+    CanCreate BIT, CanAuthorise BIT, CanPrint BIT, BudgetByPurchaseOrder DECIMAL(18,2), BudgetBySupplierByMonth DECIMAL(18,2), BudgetByMonth DECIMAL(18,2));
+CREATE TABLE care.SecurityGroupPurLink (SecurityGroupPurLinkUniq INTEGER PRIMARY KEY, SecurityGroupCode VARCHAR(10), ParentSecurityGroupCode VARCHAR(10));
+CREATE TABLE care.SecurityGroupPurLocation (SecurityGroupPurLocationUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), PurLocationUniq VARCHAR(10));
+CREATE TABLE care.SecurityGroupPurCrdSupplier (SecurityGroupPurCrdSupplierUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), OrganisationUniq VARCHAR(10));
+CREATE TABLE care.SecurityGroupPurCrdDissection (SecurityGroupPurCrdDissectionUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), CrdDissectionUniq VARCHAR(10));
+CREATE TABLE care.SecurityGroupPurLegAccount (SecurityGroupPurLegAccountUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), LegAccountUniq VARCHAR(10));
+-- The server's catalogue (sys.SysTable, sys.SysColumn), read by the code update's checks.
+CREATE VIEW care.SysTable AS SELECT rowid AS table_id, name AS table_name FROM sqlite_master WHERE type = 'table';
+CREATE VIEW care.SysColumn AS SELECT t.table_id, c.name AS column_name, CAST(substr(c.type, instr(c.type, '(') + 1) AS INT) AS width
+    FROM SysTable t, pragma_table_info(t.table_name) c;
+
+CREATE TABLE care.Organisation (
+    OrganisationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), StreetAddress1 VARCHAR(60), StreetAddress2 VARCHAR(60),
+    StreetAddress3 VARCHAR(60), StreetAddressSuburb VARCHAR(40), StreetAddressPostCode VARCHAR(10), PostalAddress1 VARCHAR(60),
+    PostalAddress2 VARCHAR(60), PostalAddress3 VARCHAR(60), PostalAddressSuburb VARCHAR(40), PostalAddressPostCode VARCHAR(10),
+    ContactName VARCHAR(60), PhoneNumber VARCHAR(20), FaxNumber VARCHAR(20), MobileNumber VARCHAR(20), Email VARCHAR(60));
+CREATE TABLE care.CrdSupplier (
+    CrdSupplierUniq INTEGER PRIMARY KEY, OrganisationUniq VARCHAR(10), DummySupplier INT, TermsOrigin INT, TermsPeriod INT,
+    DefaultAnalysis VARCHAR(10), GSTCategory VARCHAR(10), ABN VARCHAR(20), PayType INT, BSB VARCHAR(7), DDTAccountNumber VARCHAR(20),
+    DDTAccountName VARCHAR(60), DDTType INT, Reference VARCHAR(20), CheckInvoice INT, AdviceType INT);
+CREATE TABLE care.CrdAnalysis (
+    CrdAnalysisUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), SkipDissection INT, ExpenseDissection VARCHAR(10),
+    ExpenseAccount VARCHAR(30), GSTClearingAccount VARCHAR(30), NormalSuspenseAccount VARCHAR(30), WithheldSuspsenceAccount VARCHAR(30),
+    BankAccount VARCHAR(30), AlternativeSuspenseAccount VARCHAR(30));
+CREATE TABLE care.CrdDissection (CrdDissectionUniq VARCHAR(10) PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.CrdDissectEntry (
+    CrdDissectEntryUniq VARCHAR(10) PRIMARY KEY, CrdDissectionUniq VARCHAR(10), LegCompanyUniq VARCHAR(10), LegAccountUniq VARCHAR(10),
+    Percentage DECIMAL(18,2));
+CREATE TABLE care.CrdStandJournal (
+    CrdStandJournalUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), OrganisationCode VARCHAR(10),
+    SupplierReference VARCHAR(30), TotalAmount DECIMAL(18,2), PurchaseOrder VARCHAR(20), TimesToApply INT, PeriodType INT,
+    StartDate DATETIME, ABN VARCHAR(20), Paid INT, IsRCTI INT);
+CREATE TABLE care.CrdStandJournalEntry (
+    CrdStandJournalEntryUniq INTEGER PRIMARY KEY, CrdStandJournalUniq VARCHAR(10), CrdDissectionCode VARCHAR(10), CrdAnalysisCode VARCHAR(10),
+    LegAccountCode VARCHAR(30), TaxGSTCategoryCode VARCHAR(10), Notes VARCHAR(255), Amount DECIMAL(18,2), Status INT);
+
+-- Tables of other areas that these writebacks' checks read.
+CREATE TABLE IF NOT EXISTS care.AstTypeDesc (AstTypeDescUniq INTEGER PRIMARY KEY, TypeDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE IF NOT EXISTS care.LegCompany (LegCompanyUniq INTEGER PRIMARY KEY, FullCompanyCode VARCHAR(30));
+CREATE TABLE IF NOT EXISTS care.LegAccount (LegAccountUniq INTEGER PRIMARY KEY, FullAccountCode VARCHAR(30), AccountType INT, BankAccountType INT);
+CREATE TABLE IF NOT EXISTS care.TaxGSTCategory (TaxGSTCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE IF NOT EXISTS care.ResAccommodation (ResAccommodationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE IF NOT EXISTS care.ResLocation (ResLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResAccommodationUniq VARCHAR(10));
+CREATE TABLE IF NOT EXISTS care.ResResident (ResResidentUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10));
+
+-- Their lookups (the Person gender lookup is the one SetGenderBase reads).
+CREATE TEMP TABLE AstBndCommonCrdLookup (TableName VARCHAR(60), ColumnName VARCHAR(60), IntValue INT, CharValue VARCHAR(10), Description VARCHAR(60), SortOrder INT);
+INSERT INTO AstBndCommonCrdLookup VALUES
+    ('AstAsset', 'Method', NULL, 'P', 'Prime Cost', 1), ('AstAsset', 'Method', NULL, 'D', 'Diminishing Value', 2),
+    ('AstAsset', 'RateType', NULL, 'N', 'Normal', 1), ('AstAsset', 'RateType', NULL, 'A', 'Accelerated', 2),
+    ('AstAsset', 'FlagManualRate', 0, NULL, 'No', 1), ('AstAsset', 'FlagManualRate', 1, NULL, 'Yes', 2),
+    ('Suburb', 'Type', NULL, 'P', 'Physical', 1), ('Suburb', 'Type', NULL, 'B', 'Post Office Box', 2),
+    ('Suburb', 'PostCodeBook', NULL, 'Y', 'Yes', 1), ('Suburb', 'PostCodeBook', NULL, 'N', 'No', 2),
+    ('Person', 'Gender', NULL, 'M', 'Male', 1), ('Person', 'Gender', NULL, 'F', 'Female', 2), ('Person', 'Gender', NULL, 'U', 'Unknown', 3),
+    ('BndAccomAgreement', 'HasHardship', 0, NULL, 'No', 1), ('BndAccomAgreement', 'HasHardship', 1, NULL, 'Yes', 2),
+    ('BndBondAgreement', 'BondType', 0, NULL, 'Lump Sum', 1), ('BndBondAgreement', 'BondType', 1, NULL, 'Periodic', 2),
+    ('BndBondAgreement', 'PeriodicPaymentInterval', 0, NULL, 'Monthly', 1), ('BndBondAgreement', 'PeriodicPaymentInterval', 1, NULL, 'Fortnightly', 2),
+    ('BndBondAgreement', 'PostInterestFlag', 0, NULL, 'No', 1), ('BndBondAgreement', 'PostInterestFlag', 1, NULL, 'Yes', 2),
+    ('BndBondAgreement', 'PayDue', 0, NULL, 'In Advance', 1), ('BndBondAgreement', 'PayDue', 1, NULL, 'In Arrears', 2),
+    ('BndBondAgreement', 'RefundType', 0, NULL, 'Lump Sum', 1), ('BndBondAgreement', 'RefundType', 1, NULL, 'Instalments', 2),
+    ('BndLumpSumPayment', 'PaymentMethod', 0, NULL, 'Cash', 1), ('BndLumpSumPayment', 'PaymentMethod', 1, NULL, 'Credit Card', 2),
+    ('BndLumpSumPayment', 'PaymentMethod', 2, NULL, 'Cheque', 3),
+    ('BndLumpSumPayment', 'CreditCardTransaction', 0, NULL, 'Visa', 1), ('BndLumpSumPayment', 'CreditCardTransaction', 1, NULL, 'MasterCard', 2),
+    ('Operator', 'LogonPermission', 0, NULL, 'Allowed', 1), ('Operator', 'LogonPermission', 1, NULL, 'Not Allowed', 2),
+    ('PersonRelationship', 'NextOfKin', 0, NULL, 'No', 1), ('PersonRelationship', 'NextOfKin', 1, NULL, 'Yes', 2),
+    ('PersonPoliceCheck', 'PoliceCheckAuthority', 0, NULL, 'State Police', 1), ('PersonPoliceCheck', 'PoliceCheckAuthority', 1, NULL, 'Federal Police', 2),
+    ('PersonPoliceCheck', 'PoliceCheckCompleted', 0, NULL, 'No', 1), ('PersonPoliceCheck', 'PoliceCheckCompleted', 1, NULL, 'Yes', 2),
+    ('PersonPoliceCheck', 'ClearanceLevel', 0, NULL, 'None', 1), ('PersonPoliceCheck', 'ClearanceLevel', 1, NULL, 'Cleared', 2),
+    ('CrdSupplier', 'DummySupplier', 0, NULL, 'No', 1), ('CrdSupplier', 'DummySupplier', 1, NULL, 'Yes', 2),
+    ('CrdSupplier', 'TermsOrigin', 0, NULL, 'Invoice Date', 1), ('CrdSupplier', 'TermsOrigin', 1, NULL, 'End of Month', 2),
+    ('CrdSupplier', 'PayType', 0, NULL, 'Cheque', 1), ('CrdSupplier', 'PayType', 1, NULL, 'Direct Credit', 2),
+    ('CrdSupplier', 'DDTType', 0, NULL, 'Normal', 1), ('CrdSupplier', 'DDTType', 1, NULL, 'Priority', 2),
+    ('CrdSupplier', 'CheckInvoice', 0, NULL, 'No', 1), ('CrdSupplier', 'CheckInvoice', 1, NULL, 'Yes', 2),
+    ('CrdSupplier', 'AdviceType', 0, NULL, 'None', 1), ('CrdSupplier', 'AdviceType', 1, NULL, 'Email', 2),
+    ('CrdAnalysis', 'SkipDissection', 0, NULL, 'No', 1), ('CrdAnalysis', 'SkipDissection', 1, NULL, 'Yes', 2),
+    ('CrdStandJournal', 'PeriodType', 0, NULL, 'Monthly', 1), ('CrdStandJournal', 'PeriodType', 1, NULL, 'Weekly', 2),
+    ('CrdStandJournal', 'Paid', 0, NULL, 'No', 1), ('CrdStandJournal', 'Paid', 1, NULL, 'Yes', 2),
+    ('CrdStandJournal', 'IsRCTI', 0, NULL, 'No', 1), ('CrdStandJournal', 'IsRCTI', 1, NULL, 'Yes', 2),
+    ('CrdStandJournalEntry', 'Status', 0, NULL, 'Active', 1), ('CrdStandJournalEntry', 'Status', 1, NULL, 'Inactive', 2);
+INSERT INTO care.LookupName (TableName) SELECT DISTINCT TableName FROM AstBndCommonCrdLookup WHERE TableName NOT IN (SELECT TableName FROM care.LookupName);
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName)
+    SELECT DISTINCT n.LookupNameUniq, l.ColumnName FROM AstBndCommonCrdLookup l JOIN care.LookupName n ON n.TableName = l.TableName;
+INSERT INTO care.LookupColumnValueInt
+    SELECT c.LookupColumnUniq, l.IntValue, l.Description, l.SortOrder FROM AstBndCommonCrdLookup l
+    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
+    WHERE l.CharValue IS NULL;
+INSERT INTO care.LookupColumnValueChar
+    SELECT c.LookupColumnUniq, l.CharValue, l.Description, l.SortOrder FROM AstBndCommonCrdLookup l
+    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
+    WHERE l.CharValue IS NOT NULL;
+DROP TABLE AstBndCommonCrdLookup;

@@ -35,11 +35,9 @@ namespace CalreTix.Writebacks.Common
             isValid &= ValidateValue(conn, () => ColumnName, ColumnName);
 
             // Database checks run only if all four values passed the character check.
-            if (isValid)
+            if (isValid && ValidateTableName(conn, () => TableName) && ValidateColumnName(conn, () => ColumnName))
             {
                 ValidateOldValue(conn);
-                ValidateTableName(conn, () => TableName);
-                ValidateColumnName(conn, () => ColumnName);
                 ValidateNewValue(conn, () => NewValue);
             }
         }
@@ -72,19 +70,21 @@ namespace CalreTix.Writebacks.Common
             return m;
         }
 
-        private void ValidateTableName(Connection conn, Expression<Func<object>> prop)
+        private bool ValidateTableName(Connection conn, Expression<Func<object>> prop)
         {
             int count = conn.FetchCount(@"SELECT COUNT(*) FROM sys.SysTable WHERE table_name = ?", cmd => cmd.AddParam("@TableName", TableName));
 
             if (count <= 0)
                 this.AddError(conn, prop, string.Format("'{0}' is not a valid table name.", TableName));
+
+            return count > 0;
         }
 
         /// <summary>
         /// Counts catalogue rows that match both the table and the column name. A count of 0 means
         /// no such column exists in that table.
         /// </summary>
-        private void ValidateColumnName(Connection conn, Expression<Func<object>> prop)
+        private bool ValidateColumnName(Connection conn, Expression<Func<object>> prop)
         {
             int count = conn.FetchCount(@"SELECT * FROM sys.syscolumn
                   INNER JOIN sys.systable ON sys.systable.table_id = sys.syscolumn.table_id
@@ -99,6 +99,8 @@ namespace CalreTix.Writebacks.Common
             
             if (count <= 0)
                 this.AddError(conn, prop, string.Format("'{0}' is not a valid column name.", ColumnName));
+
+            return count > 0;
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace CalreTix.Writebacks.Crd
                     // A worksheet row with the same code and target as a stored entry replaces it.
                     // For example, a stored 40 and a worksheet 60 on the same account leave 60,
                     // not 100.
-                    dissEntryCache.AddOrUpdate(x.Code, Extensions.Coalesce(x.CrdDissectionEntry.CompanyCode, x.CrdDissectionEntry.AccountCode), x.CrdDissectionEntry.Percentage);
+                    dissEntryCache.AddOrUpdate(x.Code, Extensions.Coalesce(x.CrdDissectionEntry.CompanyCode, x.CrdDissectionEntry.AccountCode) ?? string.Empty, x.CrdDissectionEntry.Percentage);
                 }
             );
 
