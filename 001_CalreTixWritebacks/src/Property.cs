@@ -49,14 +49,17 @@ namespace CalreTix.Writebacks
             if (property != null) property.SetValue(Object, obj);
 
             var column = Info.GetAttribute<DbEnumAttribute>();
-            if (column != null)
+            // A NotInDb value has no lookup rows, so the number given is kept as it is.
+            if (column != null && column.CheckType == DbEnumCheckType.NotInDb)
+                obj = obj == null ? null : (object)Convert.ToInt32(obj);
+            else if (column != null)
             {
                 // An unknown or missing lookup value falls back to the attribute's default of the
                 // matching kind (char, string or other).
                 obj = new LookupChecker(Object, conn, Info.Name, null, column.IsChar, column.IsStr).Check((string)obj, (string)null, false)
                     ?? (column.IsChar ? (object)column.DefaultCharValue : column.IsStr ? column.DefaultStrValue : column.DefaultValue);
 
-                obj = column.IsChar ? Convert.ToChar(obj) : column.IsStr ? Convert.ToString(obj) : obj;
+                obj = obj == null ? null : column.IsChar ? Convert.ToChar(obj) : column.IsStr ? Convert.ToString(obj) : obj;
             }
 
             // A "Set" method taking the value and connection, when present, replaces the plain

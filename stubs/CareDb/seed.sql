@@ -221,3 +221,64 @@ INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Full Time', 1
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Part Time', 2 FROM care.LookupColumn WHERE ColumnName = 'FullPart';
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Permanent', 1 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
 INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Casual', 2 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
+
+-- Pay and PayCurrentPay writebacks (folders Pay and PayCurrentPay).
+CREATE TABLE care.Person (PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(60), MiddleName VARCHAR(60), Surname VARCHAR(60), PrefName VARCHAR(60), Gender VARCHAR(1), Title VARCHAR(20), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), Email VARCHAR(60), BillingAddressType VARCHAR(10));
+CREATE TABLE care.PayPeriodSchedule (PayPeriodScheduleUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayTaxTable (PayTaxTableUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayEmploymentType (PayEmploymentTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayTerminationReason (PayTerminationReasonUniq INTEGER PRIMARY KEY, Description VARCHAR(60), AtoCessationCode VARCHAR(1));
+CREATE TABLE care.PayEmployee (
+    PayEmployeeUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayPeriodScheduleUniq VARCHAR(10),
+    TaxCode VARCHAR(10), PeriodScheduleCode VARCHAR(10), StartDate DATETIME, TerminationDate DATETIME, ZoneRebate1 DECIMAL(18,2), ZoneRebate2 DECIMAL(18,2),
+    DependantsRebate INT, TaxFileNumber VARCHAR(11), TerminationReason VARCHAR(60), RoundingFlag INT, ManualTax DECIMAL(18,2), RegisteredDate DATETIME,
+    ULR VARCHAR(20), EmpYear INT, EmploymentGroupCode VARCHAR(10), RegisteredNr VARCHAR(20),
+    Report1FB DECIMAL(18,2), Report1FBType INT, Report1FBSuper INT, Report1FBGross INT, Report1FBUnits INT, Report1FBIgnore INT,
+    Report2FB DECIMAL(18,2), Report2FBType INT, Report2FBSuper INT, Report2FBGross INT, Report2FBUnits INT, Report2FBIgnore INT,
+    Exclude1FB DECIMAL(18,2), Exclude1FBType INT, Exclude1FBSuper INT, Exclude1FBGross INT, Exclude1FBUnits INT, Exclude1FBIgnore INT,
+    Exclude2FB DECIMAL(18,2), Exclude2FBType INT, Exclude2FBSuper INT, Exclude2FBGross INT, Exclude2FBUnits INT, Exclude2FBIgnore INT,
+    ModuleFB DECIMAL(18,2), ModuleFBType INT, ModuleFBSuper INT, ModuleFBGross INT, ModuleFBUnits INT, ModuleFBIgnore INT,
+    StdPay INT, HrmPositionCode VARCHAR(10), IgnoreFlag INT, FBMaxAccrue DECIMAL(18,2), RemitFB DECIMAL(18,2), RemitFBType INT, RemitFBUnits INT, SGCRate DECIMAL(18,2),
+    BasisOfEmployment INT, ResidencyStatus INT, TaxFreeThresholdClaimed INT, STSL INT, IncreaseToCoverMedicare INT, MedicareLevyExemption INT,
+    Spouse INT, BelowIncThreshold INT, NoOfKids INT, SeniorCategory INT, IncomeStreamType VARCHAR(3), TaxTreatmentCode VARCHAR(6), CessationCode VARCHAR(1),
+    ContractorABN VARCHAR(11), CountryCode VARCHAR(10));
+CREATE TABLE care.PayAward (PayAwardUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), Percentage DECIMAL(18,2));
+CREATE TABLE care.PayClassification (PayClassificationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayEmployeeClass (PayEmployeeClassUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayClassificationUniq VARCHAR(10), StartDate DATETIME, EndDate DATETIME);
+CREATE TABLE care.PayEmployeeClassExpLoad (
+    PayEmployeeClassExpLoadUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), ExpTypeFlag INT, ExpDate DATETIME, ExpLevel INT,
+    ExpHoursOpen DECIMAL(18,2), ExpHoursHere DECIMAL(18,2), ExpHoursExtnl DECIMAL(18,2), CurrYrLoad DECIMAL(18,2), CurrYrBase DECIMAL(18,2),
+    CurrPayLoad DECIMAL(18,2), CurrPayBase DECIMAL(18,2), TermBasisDollars DECIMAL(18,2));
+CREATE TABLE care.PayLeaveType (PayLeaveTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayLeaveDefinition (PayLeaveDefinitionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), PayLeaveTypeUniq VARCHAR(10));
+CREATE TABLE care.PayGroupitem (PayGroupitemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayClassificationLeave (PayClassificationLeaveUniq INTEGER PRIMARY KEY, PayClassificationUniq VARCHAR(10), PayLeaveDefinitionUniq VARCHAR(10), PayGroupitemUniq VARCHAR(10),
+    FulltimeFlag INT, ParttimeFlag INT, CasualFlag INT, ContractFlag INT);
+CREATE TABLE care.PayCostCentre (PayCostCentreUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PaySplit (PaySplitUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PaySplitData (PaySplitDataUniq INTEGER PRIMARY KEY, PaySplitUniq VARCHAR(10), PayCostCentreUniq VARCHAR(10), Percentage DECIMAL(18,2));
+CREATE TABLE care.PayPayItem (PayPayItemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayCurrentHeader (PayCurrentHeaderUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RealTotal DECIMAL(18,2));
+CREATE TABLE care.PayCurrentPayitem (PayCurrentPayitemUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), CostCentreCode VARCHAR(10), PayitemCode VARCHAR(10),
+    Units DECIMAL(18,2), Rate DECIMAL(18,2), Loading DECIMAL(18,2), PeriodScheduleCode VARCHAR(10), PaySplitCode VARCHAR(10));
+CREATE VIEW care.v_LookupValues AS
+    SELECT n.TableName, c.ColumnName, v.CharValue AS Value, v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueChar v ON v.LookupColumnUniq = c.LookupColumnUniq
+    UNION ALL
+    SELECT n.TableName, c.ColumnName, CAST(v.IntValue AS VARCHAR(10)), v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueInt v ON v.LookupColumnUniq = c.LookupColumnUniq;
+INSERT INTO care.LookupName (TableName) VALUES ('PayEmployee'), ('PayEmployeeClass'), ('PayClassificationLeave');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName)
+    SELECT n.LookupNameUniq, v.column2 FROM (VALUES ('PayEmployee', 'CessationCode'), ('PayEmployee', 'IncomeStreamType'), ('PayEmployeeClass', 'ExpTypeFlag'),
+        ('PayClassificationLeave', 'FulltimeFlag'), ('PayClassificationLeave', 'ParttimeFlag'), ('PayClassificationLeave', 'CasualFlag'), ('PayClassificationLeave', 'ContractFlag')) v
+    JOIN care.LookupName n ON n.TableName = v.column1;
+INSERT INTO care.LookupColumnValueChar (LookupColumnUniq, CharValue, Description, SortOrder)
+    SELECT c.LookupColumnUniq, v.column2, v.column3, v.column4 FROM (VALUES
+        ('CessationCode', 'V', 'Voluntary cessation', 1), ('CessationCode', 'I', 'Ill health', 2), ('CessationCode', 'D', 'Deceased', 3), ('CessationCode', 'R', 'Redundancy', 4),
+        ('CessationCode', 'F', 'Dismissal', 5), ('CessationCode', 'C', 'Contract cessation', 6), ('CessationCode', 'T', 'Transfer', 7),
+        ('IncomeStreamType', 'SAW', 'Salary and wages', 1), ('IncomeStreamType', 'WHM', 'Working holiday maker', 2), ('IncomeStreamType', 'SWP', 'Seasonal worker programme', 3),
+        ('IncomeStreamType', 'VOL', 'Voluntary agreement', 4)) v
+    JOIN care.LookupColumn c ON c.ColumnName = v.column1 JOIN care.LookupName n ON n.LookupNameUniq = c.LookupNameUniq AND n.TableName = 'PayEmployee';
+INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder)
+    SELECT c.LookupColumnUniq, v.column2, v.column3, v.column2 FROM (VALUES ('ExpTypeFlag', 0, 'None'), ('ExpTypeFlag', 1, 'Age'), ('ExpTypeFlag', 2, 'Experience'),
+        ('FulltimeFlag', 0, 'No'), ('FulltimeFlag', 1, 'Yes'), ('ParttimeFlag', 0, 'No'), ('ParttimeFlag', 1, 'Yes'),
+        ('CasualFlag', 0, 'No'), ('CasualFlag', 1, 'Yes'), ('ContractFlag', 0, 'No'), ('ContractFlag', 1, 'Yes')) v
+    JOIN care.LookupColumn c ON c.ColumnName = v.column1 JOIN care.LookupName n ON n.LookupNameUniq = c.LookupNameUniq AND n.TableName IN ('PayEmployeeClass', 'PayClassificationLeave');

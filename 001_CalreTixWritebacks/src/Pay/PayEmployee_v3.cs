@@ -270,9 +270,8 @@ namespace CalreTix.Writebacks.Pay
                 return;
 
             var termDescription = (string)rows[0][0];
-            // The lookup value is cast directly to char, so the Value column must come back as a
-            // single character.
-            var cessationCode = (char)rows[0][1];
+            // The lookup value comes back as a one-character string.
+            var cessationCode = Convert.ToChar(rows[0][1]);
             var atoDescription = (string)rows[0][2];
 
             // A missing CessationCode differs from any looked-up code, so a blank code with a

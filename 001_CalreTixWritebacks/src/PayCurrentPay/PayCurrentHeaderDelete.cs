@@ -17,6 +17,7 @@ namespace CalreTix.Writebacks.PayCurrentPay
 
         public PayCurrentHeaderDelete(Row<PayCurrentPayitemDelete> payItem)
         {
+            RecordIndex = payItem.Object.RecordIndex;
             PersonId = payItem.Object.PersonId;
         }
 

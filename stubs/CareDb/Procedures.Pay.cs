@@ -1,0 +1,65 @@
+// Stand-in for the care database server: pay procedures.
+using System.Data;
+using System.Linq;
+
+namespace CareDb
+{
+    static partial class Procedures
+    {
+        /// <summary>An employee: the Person_ parameters make a Person row, the PayEmployee_ ones a PayEmployee row tied to
+        /// that person and to the pay period schedule of its code.</summary>
+        static DataTable _PayEmployeeInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var person = Insert(cmd, "Person", Part(args, "@Person_")).Rows[0][0];
+            var employee = Insert(cmd, "PayEmployee", Part(args, "@PayEmployee_"));
+            cmd.Query(@"UPDATE PayEmployee SET PersonUniq = ?,
+                            PayPeriodScheduleUniq = (SELECT PayPeriodScheduleUniq FROM PayPeriodSchedule WHERE Code = PayEmployee.PeriodScheduleCode)
+                        WHERE PayEmployeeUniq = ?", person, employee.Rows[0][0]);
+            return employee;
+        }
+
+        static DataTable _PayEmployee_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => _PayEmployeeInsert_WB(cmd, args);
+
+        static DataTable _PayEmployee_v3Insert_WB(CareDbCommand cmd, IDataParameter[] args) => _PayEmployeeInsert_WB(cmd, args);
+
+        /// <summary>The parameters named prefix + column, as columns.</summary>
+        static IDataParameter[] Part(IDataParameter[] args, string prefix)
+        {
+            return args.Where(p => p.ParameterName.StartsWith(prefix))
+                .Select(p => (IDataParameter)new CareDbParameter { ParameterName = p.ParameterName.Substring(prefix.Length), Value = p.Value }).ToArray();
+        }
+
+        /// <summary>Links a leave definition to a classification (and group), by their codes.</summary>
+        static DataTable _PayClassificationLeaveInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query(@"INSERT INTO PayClassificationLeave (PayClassificationUniq, PayLeaveDefinitionUniq, PayGroupitemUniq, FulltimeFlag, ParttimeFlag, CasualFlag, ContractFlag)
+                               VALUES ((SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?), (SELECT PayLeaveDefinitionUniq FROM PayLeaveDefinition WHERE Code = ?),
+                                       (SELECT PayGroupitemUniq FROM PayGroupitem WHERE Code = ?), ?, ?, ?, ?)", args.Select(p => p.Value).ToArray());
+        }
+
+        /// <summary>One cost centre's share of a pay split (code, description, cost centre code, percentage): the split is
+        /// made on its first share, and a share of a cost centre the split already has is replaced.</summary>
+        static DataTable _PaySplitInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            object code = args[0].Value, costCentre = args[2].Value;
+            if (cmd.Query("SELECT 1 FROM PaySplit WHERE Code = ?", code).Rows.Count == 0)
+                cmd.Query("INSERT INTO PaySplit (Code, Description) VALUES (?, ?)", code, args[1].Value);
+            cmd.Query(@"DELETE FROM PaySplitData WHERE PaySplitUniq = (SELECT PaySplitUniq FROM PaySplit WHERE Code = ?)
+                          AND PayCostCentreUniq = (SELECT PayCostCentreUniq FROM PayCostCentre WHERE Code = ?)", code, costCentre);
+            return cmd.Query(@"INSERT INTO PaySplitData (PaySplitUniq, PayCostCentreUniq, Percentage)
+                               SELECT s.PaySplitUniq, c.PayCostCentreUniq, ? FROM PaySplit s, PayCostCentre c WHERE s.Code = ? AND c.Code = ?", args[3].Value, code, costCentre);
+        }
+
+        /// <summary>The v2 header and its items go to the same tables as the first ones.</summary>
+        static DataTable _PayCurrentHeader_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "PayCurrentHeader", args);
+
+        static DataTable _PayCurrentPayitem_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "PayCurrentPayitem", args);
+
+        /// <summary>Removes a person's current pay: its header and its items.</summary>
+        static DataTable _PayCurrentHeaderDelete_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            cmd.Query("DELETE FROM PayCurrentPayitem WHERE PersonId = ?", args[0].Value);
+            return cmd.Query("DELETE FROM PayCurrentHeader WHERE PersonId = ?", args[0].Value);
+        }
+    }
+}
