@@ -10,8 +10,8 @@ namespace CareDb
         /// that person and to the pay period schedule of its code.</summary>
         static DataTable _PayEmployeeInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var person = Insert(cmd, "Person", Part(args, "@Person_")).Rows[0][0];
-            var employee = Insert(cmd, "PayEmployee", Part(args, "@PayEmployee_"));
+            var person = Insert(cmd, "Person", PayPart(args, "@Person_")).Rows[0][0];
+            var employee = Insert(cmd, "PayEmployee", PayPart(args, "@PayEmployee_"));
             cmd.Query(@"UPDATE PayEmployee SET PersonUniq = ?,
                             PayPeriodScheduleUniq = (SELECT PayPeriodScheduleUniq FROM PayPeriodSchedule WHERE Code = PayEmployee.PeriodScheduleCode)
                         WHERE PayEmployeeUniq = ?", person, employee.Rows[0][0]);
@@ -23,7 +23,7 @@ namespace CareDb
         static DataTable _PayEmployee_v3Insert_WB(CareDbCommand cmd, IDataParameter[] args) => _PayEmployeeInsert_WB(cmd, args);
 
         /// <summary>The parameters named prefix + column, as columns.</summary>
-        static IDataParameter[] Part(IDataParameter[] args, string prefix)
+        static IDataParameter[] PayPart(IDataParameter[] args, string prefix)
         {
             return args.Where(p => p.ParameterName.StartsWith(prefix))
                 .Select(p => (IDataParameter)new CareDbParameter { ParameterName = p.ParameterName.Substring(prefix.Length), Value = p.Value }).ToArray();
