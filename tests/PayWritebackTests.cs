@@ -1,11 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using CalreTix.Writebacks;
-using CareDb;
-using md.Schema.Process;
 using Xunit;
 
 namespace Tests
@@ -13,13 +9,10 @@ namespace Tests
     /// <summary>
     /// The Pay and PayCurrentPay writebacks, run through their hooks as the example host runs them.
     /// </summary>
-    public class PayWritebackTests : IDisposable
+    public class PayWritebackTests : CareDbTests
     {
-        readonly string m_folder = Path.Combine(Path.GetTempPath(), "caredb-" + Guid.NewGuid());
-
-        public PayWritebackTests()
+        public PayWritebackTests() : base("Main")
         {
-            CareDbConnection.Create(m_folder, "Main");
             Query(@"INSERT INTO PayPeriodSchedule (Code) VALUES ('FN');
                     INSERT INTO Person (PersonId, Surname) VALUES ('P1', 'Smith'), ('P2', 'Jones');
                     INSERT INTO PayEmployee (PersonUniq, PayPeriodScheduleUniq) VALUES ('1', '1'), ('2', '1');
@@ -33,21 +26,11 @@ namespace Tests
                     INSERT INTO PayTerminationReason (Description, AtoCessationCode) VALUES ('Resigned', 'V');");
         }
 
-        public void Dispose()
+        /// <summary>Validates the rows (under a header F0, F1, ...) with the hook and, with no error, saves them; gives the errors.</summary>
+        string Run(string hook, string table, params string[] rows)
         {
-            Directory.Delete(m_folder, true);
-        }
-
-        object Query(string sql) => PluginStartTests.Query(m_folder, "Main", sql);
-
-        /// <summary>Validates the CSV rows (header made here) with the hook and, with no error, saves them; gives the errors.</summary>
-        string Writeback(string table, string rows, string hook = "OnTableWriteback")
-        {
-            var file = Path.Combine(m_folder, table + ".csv");
-            var width = rows.Split('\n')[0].Split(',').Length;
-            File.WriteAllText(file, string.Join(",", Enumerable.Range(0, width).Select(i => "F" + i)) + "\n" + rows);
-            var context = PluginStartTests.Start(m_folder, "DSN-1=Main", "user=admin", "dB=Main");
-            Example.Program.Records(context, table, file);
+            var header = string.Join(",", Enumerable.Range(0, rows[0].Split(',').Length).Select(i => "F" + i));
+            var context = Writeback(table, new[] { header }.Concat(rows).ToArray());
             try
             {
                 typeof(Writebacks).GetMethod(hook + "PreProcess").Invoke(null, new object[] { context });
@@ -68,53 +51,53 @@ namespace Tests
 
         public static IEnumerable<object[]> PayTables => new[]
         {
-            new object[] { "PayAward", "A1,Award one,12.5", "SELECT Code || ' ' || Percentage FROM PayAward", "A1 12.5" },
-            new object[] { "PaySplit", "S1,Split,CC1,60\nS1,Split,CC2,40",
+            new object[] { "PayAward", new[] { "A1,Award one,12.5" }, "SELECT Code || ' ' || Percentage FROM PayAward", "A1 12.5" },
+            new object[] { "PaySplit", new[] { "S1,Split,CC1,60", "S1,Split,CC2,40" },
                 "SELECT group_concat(c.Code || ' ' || d.Percentage) FROM PaySplit s JOIN PaySplitData d ON d.PaySplitUniq = s.PaySplitUniq JOIN PayCostCentre c ON c.PayCostCentreUniq = d.PayCostCentreUniq",
                 "CC1 60,CC2 40" },
-            new object[] { "PayClassificationLeave", "RN,AL1,,Yes,No,,Yes",
+            new object[] { "PayClassificationLeave", new[] { "RN,AL1,,Yes,No,,Yes" },
                 "SELECT PayClassificationUniq || PayLeaveDefinitionUniq || FulltimeFlag || ParttimeFlag || CasualFlag || ContractFlag FROM PayClassificationLeave", "111001" },
-            new object[] { "PayEmployeeClassExpLoad", "P1,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5", "SELECT PersonId || ExpTypeFlag || ExpHoursOpen FROM PayEmployeeClassExpLoad", "P1210.5" },
-            new object[] { "PayEmployee_v3", Cells(83, 0, "P3", 3, "Lee", 15, "FN", 21, "123456782", 22, "Resigned", 23, "1", 69, "0", 70, "1", 72, "0", 73, "0", 77, "0", 80, "Voluntary cessation"),
+            new object[] { "PayEmployeeClassExpLoad", new[] { "P1,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5" }, "SELECT PersonId || ExpTypeFlag || ExpHoursOpen FROM PayEmployeeClassExpLoad", "P1210.5" },
+            new object[] { "PayEmployee_v3", new[] { Cells(83, 0, "P3", 3, "Lee", 15, "FN", 21, "123456782", 22, "Resigned", 23, "1", 69, "0", 70, "1", 72, "0", 73, "0", 77, "0", 80, "Voluntary cessation") },
                 "SELECT p.PersonId || e.PayPeriodScheduleUniq || TaxCode || TaxTreatmentCode || CessationCode || IncomeStreamType || RoundingFlag FROM PayEmployee e JOIN Person p ON p.PersonUniq = e.PersonUniq WHERE p.PersonId = 'P3'",
                 "P312RTXXXXVSAW1" },
         };
 
         [Theory]
         [MemberData(nameof(PayTables))]
-        public void TheGenericWritebackSavesPayTables(string table, string rows, string sql, string saved)
+        public void TheGenericWritebackSavesPayTables(string table, string[] rows, string sql, string saved)
         {
-            Assert.Equal("", Writeback(table, rows));
+            Assert.Equal("", Run("OnTableWriteback", table, rows));
             Assert.Equal(saved, Query(sql));
         }
 
         [Fact]
         public void PayItemsAreSavedUnderOneHeaderPerPersonAndDeleted()
         {
-            Assert.Equal("", Writeback("PayCurrentPayitem", "P1,RN,CC1,ORD,7.5,30.10,,FN\nP1,RN,CC2,ORD,2,,,FN\nP2,RN,,ORD,1,10,,FN", "PayCurrentPayWriteback"));
+            Assert.Equal("", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,CC1,ORD,7.5,30.10,,FN", "P1,RN,CC2,ORD,2,,,FN", "P2,RN,,ORD,1,10,,FN"));
             Assert.Equal("P1 227.75,P2 10", Query("SELECT group_concat(PersonId || ' ' || RealTotal) FROM PayCurrentHeader"));
 
             Query("INSERT INTO PaySplit (Code) VALUES ('S1')");
-            Assert.Equal("", Writeback("PayCurrentPayitem_v2", "P2,RN,CC1,ORD,4,20,,FN,S1", "PayCurrentPay_v2Writeback"));
+            Assert.Equal("", Run("PayCurrentPay_v2Writeback", "PayCurrentPayitem_v2", "P2,RN,CC1,ORD,4,20,,FN,S1"));
             Assert.Equal("P2 S1", Query("SELECT PersonId || ' ' || PaySplitCode FROM PayCurrentPayitem WHERE PaySplitCode IS NOT NULL"));
 
-            Assert.Equal("", Writeback("PayCurrentPayitemDelete", "P1", "PayCurrentPayDeleteWriteback"));
+            Assert.Equal("", Run("PayCurrentPayDeleteWriteback", "PayCurrentPayitemDelete", "P1"));
             Assert.Equal("P2,P2", Query("SELECT group_concat(PersonId) FROM PayCurrentPayitem"));
         }
 
         [Theory]
-        [InlineData("S2,Split,CC1,60\nS2,Split,CC2,30", "1: The percentages of F0 'S2' add up to 90, not 100.")]
-        [InlineData("S2,Split,CC1,50\nS2,Split,CC1,50", "1: F2 'CC1' appears more than once in this pay split.")]
-        public void ASplitMustAddUpToAHundredWithEachCostCentreOnce(string rows, string error)
+        [InlineData("S2,Split,CC1,60", "S2,Split,CC2,30", "1: The percentages of F0 'S2' add up to 90, not 100.")]
+        [InlineData("S2,Split,CC1,50", "S2,Split,CC1,50", "1: F2 'CC1' appears more than once in this pay split.")]
+        public void ASplitMustAddUpToAHundredWithEachCostCentreOnce(string row1, string row2, string error)
         {
-            Assert.Contains(error, Writeback("PaySplit", rows));
+            Assert.Contains(error, Run("OnTableWriteback", "PaySplit", row1, row2));
             Assert.Equal(0, Query("SELECT COUNT(*) FROM PaySplitData"));
         }
 
         [Fact]
         public void APayItemForAnUnknownPersonIsRefused()
         {
-            Assert.Contains("1: Person Id P9 and Period FN is not a valid combination.", Writeback("PayCurrentPayitem", "P1,RN,,ORD,1,,,FN\nP9,RN,,ORD,1,,,FN", "PayCurrentPayWriteback"));
+            Assert.Contains("1: Person Id P9 and Period FN is not a valid combination.", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,,ORD,1,,,FN", "P9,RN,,ORD,1,,,FN"));
             Assert.Equal(0, Query("SELECT COUNT(*) FROM PayCurrentPayitem"));
         }
 
@@ -123,7 +106,7 @@ namespace Tests
         {
             Query("CREATE TRIGGER care.Refuse BEFORE INSERT ON PayCurrentHeader WHEN NEW.PersonId = 'P2' BEGIN SELECT RAISE(ABORT, 'header refused'); END");
 
-            Assert.Contains("header refused", Writeback("PayCurrentPayitem", "P1,RN,,ORD,1,,,FN\nP2,RN,,ORD,1,,,FN", "PayCurrentPayWriteback"));
+            Assert.Contains("header refused", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,,ORD,1,,,FN", "P2,RN,,ORD,1,,,FN"));
             Assert.Equal("0/0", Query("SELECT COUNT(*) FROM PayCurrentHeader") + "/" + Query("SELECT COUNT(*) FROM PayCurrentPayitem"));
         }
     }
