@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CalreTix.Writebacks;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The Pay and PayCurrentPay writebacks, run through their hooks as the example host runs them.
+    /// </summary>
+    public class PayWritebackTests : CareDbTests
+    {
+        public PayWritebackTests() : base("Main")
+        {
+            Query(@"INSERT INTO PayPeriodSchedule (Code) VALUES ('FN');
+                    INSERT INTO Person (PersonId, Surname) VALUES ('P1', 'Smith'), ('P2', 'Jones');
+                    INSERT INTO PayEmployee (PersonUniq, PayPeriodScheduleUniq) VALUES ('1', '1'), ('2', '1');
+                    INSERT INTO PayClassification (Code) VALUES ('RN');
+                    INSERT INTO PayEmployeeClass (PersonUniq, PayClassificationUniq) VALUES ('1', '1'), ('2', '1');
+                    INSERT INTO PayCostCentre (Code) VALUES ('CC1'), ('CC2');
+                    INSERT INTO PayPayItem (Code) VALUES ('ORD');
+                    INSERT INTO PayLeaveType (Code) VALUES ('AL');
+                    INSERT INTO PayLeaveDefinition (Code, PayLeaveTypeUniq) VALUES ('AL1', '1');
+                    INSERT INTO PayTaxTable (Code) VALUES ('2');
+                    INSERT INTO PayTerminationReason (Description, AtoCessationCode) VALUES ('Resigned', 'V');");
+        }
+
+        /// <summary>Validates the rows (under a header F0, F1, ...) with the hook and, with no error, saves them; gives the errors.</summary>
+        string Run(string hook, string table, params string[] rows)
+        {
+            var header = string.Join(",", Enumerable.Range(0, rows[0].Split(',').Length).Select(i => "F" + i));
+            var context = Writeback(table, new[] { header }.Concat(rows).ToArray());
+            try
+            {
+                typeof(Writebacks).GetMethod(hook + "PreProcess").Invoke(null, new object[] { context });
+                if (context.writebackStatusList.Count == 0)
+                    typeof(Writebacks).GetMethod(hook + "PostProcess").Invoke(null, new object[] { context });
+            }
+            catch (TargetInvocationException) { }
+            return string.Join("\n", context.writebackStatusList.Select(x => x.rowIndex + ": " + x.description));
+        }
+
+        static string Cells(int count, params object[] values)
+        {
+            var cells = new string[count];
+            for (int i = 0; i < values.Length; i += 2)
+                cells[(int)values[i]] = (string)values[i + 1];
+            return string.Join(",", cells);
+        }
+
+        public static IEnumerable<object[]> PayTables => new[]
+        {
+            new object[] { "PayAward", new[] { "A1,Award one,12.5" }, "SELECT Code || ' ' || Percentage FROM PayAward", "A1 12.5" },
+            new object[] { "PaySplit", new[] { "S1,Split,CC1,60", "S1,Split,CC2,40" },
+                "SELECT group_concat(c.Code || ' ' || d.Percentage) FROM PaySplit s JOIN PaySplitData d ON d.PaySplitUniq = s.PaySplitUniq JOIN PayCostCentre c ON c.PayCostCentreUniq = d.PayCostCentreUniq",
+                "CC1 60,CC2 40" },
+            new object[] { "PayClassificationLeave", new[] { "RN,AL1,,Yes,No,,Yes" },
+                "SELECT PayClassificationUniq || PayLeaveDefinitionUniq || FulltimeFlag || ParttimeFlag || CasualFlag || ContractFlag FROM PayClassificationLeave", "111001" },
+            new object[] { "PayEmployeeClassExpLoad", new[] { "P1,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5" }, "SELECT PersonId || ExpTypeFlag || ExpHoursOpen FROM PayEmployeeClassExpLoad", "P1210.5" },
+            new object[] { "PayEmployee_v3", new[] { Cells(83, 0, "P3", 3, "Lee", 15, "FN", 21, "123456782", 22, "Resigned", 23, "1", 69, "0", 70, "1", 72, "0", 73, "0", 77, "0", 80, "Voluntary cessation") },
+                "SELECT p.PersonId || e.PayPeriodScheduleUniq || TaxCode || TaxTreatmentCode || CessationCode || IncomeStreamType || RoundingFlag FROM PayEmployee e JOIN Person p ON p.PersonUniq = e.PersonUniq WHERE p.PersonId = 'P3'",
+                "P312RTXXXXVSAW1" },
+        };
+
+        [Theory]
+        [MemberData(nameof(PayTables))]
+        public void TheGenericWritebackSavesPayTables(string table, string[] rows, string sql, string saved)
+        {
+            Assert.Equal("", Run("OnTableWriteback", table, rows));
+            Assert.Equal(saved, Query(sql));
+        }
+
+        [Fact]
+        public void PayItemsAreSavedUnderOneHeaderPerPersonAndDeleted()
+        {
+            Assert.Equal("", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,CC1,ORD,7.5,30.10,,FN", "P1,RN,CC2,ORD,2,,,FN", "P2,RN,,ORD,1,10,,FN"));
+            Assert.Equal("P1 227.75,P2 10", Query("SELECT group_concat(PersonId || ' ' || RealTotal) FROM PayCurrentHeader"));
+
+            Query("INSERT INTO PaySplit (Code) VALUES ('S1')");
+            Assert.Equal("", Run("PayCurrentPay_v2Writeback", "PayCurrentPayitem_v2", "P2,RN,CC1,ORD,4,20,,FN,S1"));
+            Assert.Equal("P2 S1", Query("SELECT PersonId || ' ' || PaySplitCode FROM PayCurrentPayitem WHERE PaySplitCode IS NOT NULL"));
+
+            Assert.Equal("", Run("PayCurrentPayDeleteWriteback", "PayCurrentPayitemDelete", "P1"));
+            Assert.Equal("P2,P2", Query("SELECT group_concat(PersonId) FROM PayCurrentPayitem"));
+        }
+
+        [Theory]
+        [InlineData("S2,Split,CC1,60", "S2,Split,CC2,30", "1: The percentages of F0 'S2' add up to 90, not 100.")]
+        [InlineData("S2,Split,CC1,50", "S2,Split,CC1,50", "1: F2 'CC1' appears more than once in this pay split.")]
+        public void ASplitMustAddUpToAHundredWithEachCostCentreOnce(string row1, string row2, string error)
+        {
+            Assert.Contains(error, Run("OnTableWriteback", "PaySplit", row1, row2));
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM PaySplitData"));
+        }
+
+        [Fact]
+        public void APayItemForAnUnknownPersonIsRefused()
+        {
+            Assert.Contains("1: Person Id P9 and Period FN is not a valid combination.", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,,ORD,1,,,FN", "P9,RN,,ORD,1,,,FN"));
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM PayCurrentPayitem"));
+        }
+
+        [Fact]
+        public void AFailingHeaderRollsTheBatchBack()
+        {
+            Query("CREATE TRIGGER care.Refuse BEFORE INSERT ON PayCurrentHeader WHEN NEW.PersonId = 'P2' BEGIN SELECT RAISE(ABORT, 'header refused'); END");
+
+            Assert.Contains("header refused", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,,ORD,1,,,FN", "P2,RN,,ORD,1,,,FN"));
+            Assert.Equal("0/0", Query("SELECT COUNT(*) FROM PayCurrentHeader") + "/" + Query("SELECT COUNT(*) FROM PayCurrentPayitem"));
+        }
+    }
+}
