@@ -139,16 +139,18 @@ namespace Example
         static object Typed(Type type, int column, string cell)
         {
             var property = Properties(type).FirstOrDefault(x => x.GetCustomAttributes(typeof(FromAttribute), false).Cast<FromAttribute>().Any(f => f.ColNo == column));
-            if (property == null || property.IsDefined(typeof(DbEnumAttribute), false) || property.DeclaringType.GetMethod("Set" + property.Name) != null)
+            if (property == null || property.IsDefined(typeof(DbEnumAttribute), false))
                 return cell;
-            return System.Convert.ChangeType(cell, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType, CultureInfo.InvariantCulture);
+            var target = property.DeclaringType.GetMethod("Set" + property.Name)?.GetParameters()[0].ParameterType ?? property.PropertyType;
+            return System.Convert.ChangeType(cell, Nullable.GetUnderlyingType(target) ?? target, CultureInfo.InvariantCulture);
         }
 
         static IEnumerable<PropertyInfo> Properties(Type type)
         {
             if (type == null)
                 return Enumerable.Empty<PropertyInfo>();
-            return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType) : new[] { x });
+            return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType)
+                : x.PropertyType.IsGenericType && x.PropertyType.GetGenericTypeDefinition() == typeof(Table<>) ? Properties(x.PropertyType.GetGenericArguments()[0]) : new[] { x });
         }
 
         static md.Schema.Product.Item Product(Dictionary<string, string> values)

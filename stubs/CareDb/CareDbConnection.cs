@@ -209,6 +209,10 @@ namespace CareDb
             var call = Regex.Match(text, @"^(?:\?\s*=\s*)?(?:exec|call)\s+([\w.""]+)", RegexOptions.IgnoreCase);
             if (call.Success)
                 return Procedures.Run(this, call.Groups[1].Value.Replace("\"", ""));
+            // SELECT columns FROM care._Function(?,..): the function is answered like a procedure.
+            var function = Regex.Match(text, @"^SELECT\s+(.+?)\s+FROM\s+(?:care\.)?(_\w+)\s*\([\s?,]*\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (function.Success)
+                return Procedures.Run(this, function.Groups[2].Value).DefaultView.ToTable(false, function.Groups[1].Value.Split(',').Select(c => c.Trim()).ToArray());
             return Query(Dialect.Rewrite(this, text), Arguments.Select(p => p.Value).ToArray());
         }
 

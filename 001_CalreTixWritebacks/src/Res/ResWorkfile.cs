@@ -54,7 +54,7 @@ namespace CalreTix.Writebacks.Res
 					.AddParam("TotalAmount", Entries.Rows.Sum(x => x.Object.Amount))
 				);
 
-			Entries.Save(conn);
+			Entries.Save(conn, false);
 
 			// Reports the number of entries saved, not the header insert.
 			return Entries.Rows.Length;

@@ -1,0 +1,103 @@
+// Stand-in for the care database server: res procedures.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace CareDb
+{
+    static partial class Procedures
+    {
+        static DataTable _ResResidentInsert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_BasicInsert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_v4Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_v5Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_v6Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_v162Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+        static DataTable _ResResident_v174Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Resident(cmd, args);
+
+        /// <summary>The later layouts of an accommodation and a location fill the same tables.</summary>
+        static DataTable _ResAccommodation_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "ResAccommodation", args);
+        static DataTable _ResLocation_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "ResLocation", args);
+
+        /// <summary>A billing rate, added or updated by its code, and its rate from the effect date on.</summary>
+        static DataTable _ResBillingRateInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var hist = parts["ResBillingRateHist"];
+            hist["ResBillingRateUniq"] = Save(cmd, "ResBillingRate", parts["ResBillingRate"], "Code");
+            Save(cmd, "ResBillingRateHist", hist, "ResBillingRateUniq", "EffectDate");
+            return cmd.Query("SELECT ? AS Uniq", hist["ResBillingRateUniq"]);
+        }
+
+        /// <summary>A standing journal, added or updated by its code, and one of its rates.</summary>
+        static DataTable _ResStandingJournalInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var rate = parts["ResStandJrnlRates"];
+            rate["ResStandingJournalUniq"] = Save(cmd, "ResStandingJournal", parts["ResStandingJournal"], "Code");
+            Save(cmd, "ResStandJrnlRates", rate, "ResStandingJournalUniq", "Amount");
+            return cmd.Query("SELECT ? AS Uniq", rate["ResStandingJournalUniq"]);
+        }
+
+        /// <summary>The ACFI subsidy settings in force on the date: the last ones that took effect on or before it.</summary>
+        static DataTable _ResACFISubsidySettingsAsOfDate(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query("SELECT * FROM ResACFISubsidySettings WHERE EffectDate <= ? ORDER BY EffectDate DESC LIMIT 1", args[0].Value);
+        }
+
+        /// <summary>
+        /// A resident: its Person (updated by PersonId, or added), its ResResident row and, when it names an
+        /// accommodation, its stay there from the admitted date with the stay's RCS entry.
+        /// </summary>
+        static DataTable Resident(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var person = parts["Person"];
+            person.Remove("Overwrite");
+            var resident = parts["ResResident"];
+            resident["PersonUniq"] = Save(cmd, "Person", person, "PersonId");
+            Save(cmd, "ResResident", resident, "PersonUniq");
+            Dictionary<string, object> stay, rcs;
+            if (parts.TryGetValue("ResResidentAccomHist", out stay) && stay["AccomCode"] is string)
+            {
+                stay["PersonUniq"] = resident["PersonUniq"];
+                stay["ResAccommodationUniq"] = cmd.Query("SELECT CAST(ResAccommodationUniq AS VARCHAR(10)) FROM ResAccommodation WHERE Code = ?", stay["AccomCode"]).Rows[0][0];
+                stay["EffectDate"] = resident["AdmittedDate"];
+                var stayUniq = Save(cmd, "ResResidentAccomHist", stay, "PersonUniq", "ResAccommodationUniq", "EffectDate");
+                if (parts.TryGetValue("ResResidentAHRCS", out rcs))
+                {
+                    rcs["ResResidentAccomHistUniq"] = stayUniq;
+                    Save(cmd, "ResResidentAHRCS", rcs, "ResResidentAccomHistUniq");
+                }
+            }
+            return cmd.Query("SELECT ? AS Uniq", resident["PersonUniq"]);
+        }
+
+        /// <summary>
+        /// Parameters named @Part_Column, by the table of their part: the part's name up to its first '_'
+        /// (Person_Resident_v6 is Person, ResResidentAccomHist_All is ResResidentAccomHist).
+        /// </summary>
+        static Dictionary<string, Dictionary<string, object>> Parts(IDataParameter[] args)
+        {
+            return args.GroupBy(p => p.ParameterName.TrimStart('@').Split('_')[0], StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.ToDictionary(p => p.ParameterName.Substring(p.ParameterName.LastIndexOf('_') + 1), p => p.Value), StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Updates the row of the table that has the key columns' values, or adds it; gives back its Uniq.</summary>
+        static string Save(CareDbCommand cmd, string table, Dictionary<string, object> row, params string[] keys)
+        {
+            var found = cmd.Query(string.Format("SELECT {0}Uniq FROM {0} WHERE {1}", table, string.Join(" AND ", keys.Select(k => k + " = ?"))),
+                keys.Select(k => row[k]).ToArray());
+            if (found.Rows.Count > 0)
+            {
+                cmd.Query(string.Format("UPDATE {0} SET {1} WHERE {0}Uniq = ?", table, string.Join(", ", row.Keys.Select(k => k + " = ?"))),
+                    row.Values.Concat(new[] { found.Rows[0][0] }).ToArray());
+                return Convert.ToString(found.Rows[0][0]);
+            }
+            cmd.Query(string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table, string.Join(", ", row.Keys), string.Join(", ", row.Keys.Select(k => "?"))),
+                row.Values.ToArray());
+            return Convert.ToString(cmd.Query("SELECT last_insert_rowid()").Rows[0][0]);
+        }
+    }
+}
