@@ -1,59 +1,32 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using CalreTix.Writebacks;
-using CareDb;
 using md.Schema.Process;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// The Res writebacks through the plug-in's hooks, as the example host runs them: records made from a CSV
-    /// whose header is C0, C1, ..., validated, then saved when there is no error.
+    /// The Res writebacks through the plug-in's hooks, on records made as the example host makes them from a CSV
+    /// whose header is C0, C1, ...
     /// </summary>
-    public class ResWritebackTests : IDisposable
+    public class ResWritebackTests : CareDbTests
     {
-        readonly string m_folder = Path.Combine(Path.GetTempPath(), "caredb-" + Guid.NewGuid());
-
-        public ResWritebackTests()
+        public ResWritebackTests() : base("Main")
         {
-            CareDbConnection.Create(m_folder, "Main");
-            Sql("INSERT INTO ResTransType (Code) VALUES ('ACC')", "INSERT INTO ResAccommodation (Code) VALUES ('A1')",
+            foreach (var sql in new[] { "INSERT INTO ResTransType (Code) VALUES ('ACC')", "INSERT INTO ResAccommodation (Code) VALUES ('A1')",
                 "INSERT INTO ResLocation (Code, AccommodationCode) VALUES ('L1', 'A1')", "INSERT INTO Suburb (Suburb, PostCode) VALUES ('Richmond', '3121')",
-                "INSERT INTO ResRCSClass (Code) VALUES ('H1')", "INSERT INTO PayBank (BSB) VALUES ('063-000')",
-                "INSERT INTO ResACFISubsidySettings (EffectDate, MaximumInterest) VALUES ('2024-01-01', 8.25)");
+                "INSERT INTO ResRCSClass (Code) VALUES ('H1')", "INSERT INTO PayBank (BSB) VALUES ('063-000')", "INSERT INTO Person (PersonId) VALUES ('P1')",
+                "INSERT INTO ResACFISubsidySettings (EffectDate, MaximumInterest) VALUES ('2024-01-01', 8.25)" })
+                Query(sql);
         }
 
-        public void Dispose()
+        /// <summary>The records of the table: header C0..C129, then each row given as "column=value;...".</summary>
+        Context Records(string table, params string[] rows)
         {
-            Directory.Delete(m_folder, true);
-        }
-
-        void Sql(params string[] statements)
-        {
-            foreach (var sql in statements)
-                PluginStartTests.Query(m_folder, "Main", sql);
-        }
-
-        /// <summary>Each row is "column=value;..."; a failing post-process leaves its errors in the status list.</summary>
-        Context Writeback(string table, string hook, params string[] rows)
-        {
-            var file = Path.Combine(m_folder, "records.csv");
             var cells = rows.Select(r => r.Split(';').Select(c => c.Split('=')).ToDictionary(c => int.Parse(c[0]), c => c[1]));
-            File.WriteAllLines(file, new[] { string.Join(",", Enumerable.Range(0, 130).Select(i => "C" + i)) }
-                .Concat(cells.Select(r => string.Join(",", Enumerable.Range(0, 130).Select(i => r.ContainsKey(i) ? r[i] : "")))));
-            var context = PluginStartTests.Start(m_folder, "DSN-1=Main", "user=admin", "dB=Main");
-            Example.Program.Records(context, table, file);
-            typeof(Writebacks).GetMethod(hook + "PreProcess").Invoke(null, new object[] { context });
-            try
-            {
-                if (!context.writebackStatusList.Any())
-                    typeof(Writebacks).GetMethod(hook + "PostProcess").Invoke(null, new object[] { context });
-            }
-            catch (TargetInvocationException) { }
-            return context;
+            return Writeback(table, new[] { string.Join(",", Enumerable.Range(0, 130).Select(i => "C" + i)) }
+                .Concat(cells.Select(r => string.Join(",", Enumerable.Range(0, 130).Select(i => r.ContainsKey(i) ? r[i] : "")))).ToArray());
         }
 
         [Theory]
@@ -70,67 +43,77 @@ namespace Tests
             "-1 Cut Colour", "0=HAIR;2=ACC;4=Credit;5=25;6=Cut", "0=HAIR;2=ACC;4=Credit;5=40;6=Colour")]
         public void TableWritebackSavesTheResClasses(string table, string query, string saved, params string[] rows)
         {
-            var context = Writeback(table, "OnTableWriteback", rows);
+            var context = Records(table, rows);
 
+            Writebacks.OnTableWritebackPreProcess(context);
             Assert.Empty(context.writebackStatusList);
+            Writebacks.OnTableWritebackPostProcess(context);
+
             Assert.Equal(rows.Length, context.writebackStatusList.recordsAffected);
-            Assert.Equal(saved, PluginStartTests.Query(m_folder, "Main", query));
+            Assert.Equal(saved, Query(query));
         }
 
         [Fact]
         public void WorkfileIsSavedWithItsEntries()
         {
-            Sql("INSERT INTO Person (PersonId) VALUES ('P1')");
+            var context = Records("ResWorkfile", "0=P1;1=A1;2=ACC;3=2024-07-31;4=1909.765;5=JUL;8=WF1;9=July fees", "0=P1;2=ACC;3=2024-07-31;4=-100;8=WF1");
 
-            var context = Writeback("ResWorkfile", "ResWorkfileWriteback",
-                "0=P1;1=A1;2=ACC;3=2024-07-31;4=1909.765;5=JUL;8=WF1;9=July fees", "0=P1;2=ACC;3=2024-07-31;4=-100;8=WF1");
-
+            Writebacks.ResWorkfileWritebackPreProcess(context);
             Assert.Empty(context.writebackStatusList);
+            Writebacks.ResWorkfileWritebackPostProcess(context);
+
             Assert.Equal(2, context.writebackStatusList.recordsAffected);
-            Assert.Equal("July fees 1809.76", PluginStartTests.Query(m_folder, "Main", "SELECT Description || ' ' || TotalAmount FROM ResWorkfile WHERE Code = 'WF1'"));
-            Assert.Equal("1909.76 -100", PluginStartTests.Query(m_folder, "Main", "SELECT group_concat(Amount, ' ') FROM ResWorkfileEntry WHERE ResWorkfileCode = 'WF1'"));
+            Assert.Equal("July fees 1809.76", Query("SELECT Description || ' ' || TotalAmount FROM ResWorkfile WHERE Code = 'WF1'"));
+            Assert.Equal("0 1909.76,1 -100", Query("SELECT group_concat(SequenceNum || ' ' || Amount) FROM ResWorkfileEntry WHERE ResWorkfileCode = 'WF1'"));
         }
 
         [Fact]
         public void InnerObjectsAreValidatedWithTheirParent()
         {
-            var context = Writeback("ResResident", "OnTableWriteback", "0=P1;7=X;24=A9;39=Z;47=2024-07-01");
+            var context = Records("ResResident", "0=P2;7=X;24=A9;39=Z;47=2024-07-01");
+
+            Writebacks.OnTableWritebackPreProcess(context);
 
             Assert.Equal(new[] { 48, 7, 24, 39 }, context.writebackStatusList.Select(x => x.colIndex));
         }
 
         [Fact]
-        public void UnknownLocationOrBankOfAResidentIsReportedAtItsColumn()
+        public void AResidentsUnknownLocationOrBankIsReportedAtItsColumn()
         {
-            var context = Writeback("ResResident", "OnTableWriteback", "0=P1;25=L9;56=999999");
+            var context = Records("ResResident", "0=P2;25=L9;56=999999");
+
+            Writebacks.OnTableWritebackPreProcess(context);
 
             Assert.Equal(new[] { 25, 56 }, context.writebackStatusList.Select(x => x.colIndex));
-            Assert.Contains("'L9'", context.writebackStatusList[0].description);
-            Assert.Contains("'999-999'", context.writebackStatusList[1].description);
+            Assert.Equal(new[] { "Unknown C0 'L9'", "Unknown C0 '999-999'" }, context.writebackStatusList.Select(x => x.description));
         }
 
         [Fact]
         public void DisplayValuesAreConvertedToStoredValues()
         {
-            Writeback("ResAccommodation_v2", "OnTableWriteback", "0=A2;3=y;11=Monthly;12=YES");
+            var context = Records("ResAccommodation_v2", "0=A2;3=y;11=Monthly;12=YES", "0=A4;3=Maybe");
 
-            Assert.Equal("1021", PluginStartTests.Query(m_folder, "Main", "SELECT IncludeFirstDay || IncludeLastDay || PeriodType || RCSIncludeFirstDay FROM ResAccommodation WHERE Code = 'A2'"));
-            var status = Assert.Single(Writeback("ResAccommodation_v2", "OnTableWriteback", "0=A4;3=Maybe").writebackStatusList);
-            Assert.Equal(3, status.colIndex);
+            Writebacks.OnTableWritebackPreProcess(context);
+            var status = Assert.Single(context.writebackStatusList);
+            Assert.Equal(new[] { 1, 3 }, new[] { status.rowIndex, status.colIndex });
             Assert.Equal("C3 can only be one of these options: Yes, Y, No or N", status.description);
+
+            context.writebackDataList.records.RemoveAt(1);
+            Writebacks.OnTableWritebackPostProcess(context);
+            Assert.Equal("1021", Query("SELECT IncludeFirstDay || IncludeLastDay || PeriodType || RCSIncludeFirstDay FROM ResAccommodation WHERE Code = 'A2'"));
         }
 
         [Fact]
         public void AWorkfileWhoseEntriesFailLeavesNothingSaved()
         {
-            Sql("INSERT INTO Person (PersonId) VALUES ('P1')",
-                "CREATE TRIGGER care.RefuseCredits BEFORE INSERT ON ResWorkfileEntry WHEN NEW.Amount < 0 BEGIN SELECT RAISE(ABORT, 'Credits refused'); END");
+            Query("CREATE TRIGGER care.RefuseCredits BEFORE INSERT ON ResWorkfileEntry WHEN NEW.Amount < 0 BEGIN SELECT RAISE(ABORT, 'Credits refused'); END");
+            var context = Records("ResWorkfile", "0=P1;2=ACC;3=2024-07-31;4=10;8=WF1", "0=P1;2=ACC;3=2024-07-31;4=-10;8=WF1");
 
-            var context = Writeback("ResWorkfile", "ResWorkfileWriteback", "0=P1;2=ACC;3=2024-07-31;4=10;8=WF1", "0=P1;2=ACC;3=2024-07-31;4=-10;8=WF1");
+            Assert.ThrowsAny<Exception>(() => Writebacks.ResWorkfileWritebackPostProcess(context));
 
             Assert.Contains(context.writebackStatusList, x => x.rowIndex == 1 && x.description.Contains("Credits refused"));
-            Assert.Equal(0, PluginStartTests.Query(m_folder, "Main", "SELECT COUNT(*) FROM ResWorkfile"));
-            Assert.Equal(0, PluginStartTests.Query(m_folder, "Main", "SELECT COUNT(*) FROM ResWorkfileEntry"));
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM ResWorkfile"));
+            Assert.Equal(0, Query("SELECT COUNT(*) FROM ResWorkfileEntry"));
         }
     }
 }
