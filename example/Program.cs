@@ -139,9 +139,11 @@ namespace Example
         static object Typed(Type type, int column, string cell)
         {
             var property = Properties(type).FirstOrDefault(x => x.GetCustomAttributes(typeof(FromAttribute), false).Cast<FromAttribute>().Any(f => f.ColNo == column));
-            if (property == null || property.IsDefined(typeof(DbEnumAttribute), false) || property.DeclaringType.GetMethod("Set" + property.Name) != null)
+            if (property == null || property.IsDefined(typeof(DbEnumAttribute), false)
+                || (property.DeclaringType.GetMethod("Set" + property.Name)?.GetParameters()[0].ParameterType ?? property.PropertyType) != property.PropertyType)
                 return cell;
-            return System.Convert.ChangeType(cell, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType, CultureInfo.InvariantCulture);
+            var plain = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            return plain == typeof(TimeSpan) ? TimeSpan.Parse(cell, CultureInfo.InvariantCulture) : System.Convert.ChangeType(cell, plain, CultureInfo.InvariantCulture);
         }
 
         static IEnumerable<PropertyInfo> Properties(Type type)

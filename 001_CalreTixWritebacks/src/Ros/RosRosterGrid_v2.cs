@@ -168,9 +168,7 @@ namespace CalreTix.Writebacks.Ros
         /// </summary>
         private void ValidateOverwite(Connection conn)
         {
-            // Overwrite must be set before validation; a null value throws here because Equals is
-            // called on it.
-            if (Overwrite.Equals("Y")) return;
+            if (Overwrite == "Y") return;
 
             // Every row field is passed, so the procedure decides which of them identify an
             // existing shift.

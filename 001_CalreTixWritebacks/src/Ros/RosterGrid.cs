@@ -145,8 +145,7 @@ namespace CalreTix.Writebacks.Ros
         /// </summary>
         private void ValidateOverwite(Connection conn)
         {
-            // A null Overwrite throws here, so it must be converted before validation.
-            if (Overwrite.Equals("Y")) return;
+            if (Overwrite == "Y") return;
 
             // Passes all shift fields except leave type; the procedure decides what counts as a
             // match.

@@ -146,8 +146,8 @@ namespace CalreTix.Writebacks.Ros
         /// </summary>
         private void ValidateOverwite(Connection conn)
         {
-            // Overwrite set to "Y" skips the clash check entirely; a null Overwrite throws here.
-            if (Overwrite.Equals("Y")) return;
+            // Overwrite set to "Y" skips the clash check entirely.
+            if (Overwrite == "Y") return;
 
             // Same shift check as the v2 row but without WorkShift and the alternate pay day type.
             object result = conn.ExecuteScalarProc("_RosterGrid_v001Validate_WB", cmd => cmd
