@@ -276,7 +276,7 @@ CREATE TABLE care.TrdSaleType (TrdSaleTypeUniq INTEGER PRIMARY KEY, Code VARCHAR
     IncomeAccountCode VARCHAR(40), OverrideSaleTypeCompanyType INT);
 CREATE TABLE care.TxGroupDtInvoice (TxGroupDtInvoiceUniq INTEGER PRIMARY KEY, ClientAccountNo VARCHAR(20), InvoiceNo VARCHAR(20), InvoiceDescription VARCHAR(60), Reference VARCHAR(30),
     Contact VARCHAR(60), InvoiceDate DATETIME, DueDate DATETIME, SaleItem VARCHAR(20), LineNotes VARCHAR(200), TaxGSTCategory VARCHAR(10), Quantity DECIMAL(18,2),
-    Rate DECIMAL(18,4), TxInvoiceStatusId INT);
+    Rate DECIMAL(18,2), TxInvoiceStatusId INT);
 -- Tables of other areas that these writebacks' checks read (only the columns they read).
 CREATE TABLE care.Person (PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20));
 CREATE TABLE care.PayEmployee (PersonUniq VARCHAR(10));
