@@ -111,8 +111,9 @@ namespace Example
 
         /// <summary>
         /// The writeback query on the table, its fields named by the CSV header, and the CSV's rows as
-        /// its records. The host's fields are typed, so a cell for a plain property of the table's class
-        /// comes as that property's type; an empty cell is null.
+        /// its records. The host's fields are typed, so a cell for a property of the table's class (or of
+        /// its inner objects and entries) comes as the type its Set method takes, else as the property's
+        /// type; a lookup's cell comes as text, and an empty cell is null.
         /// </summary>
         public static void Records(Context context, string table, string file)
         {
@@ -132,7 +133,7 @@ namespace Example
 
         static IEnumerable<string> Cells(string line)
         {
-            return Regex.Matches(line, "(?:^|,)(\"(?:[^\"]|\"\")*\"|[^,]*)").Cast<Match>()
+            return Regex.Matches(line, "(?<=^|,)(\"(?:[^\"]|\"\")*\"|[^,]*)").Cast<Match>()
                 .Select(m => m.Groups[1].Value.StartsWith("\"") ? m.Groups[1].Value.Trim('"').Replace("\"\"", "\"") : m.Groups[1].Value);
         }
 
@@ -142,7 +143,8 @@ namespace Example
             if (property == null || property.IsDefined(typeof(DbEnumAttribute), false))
                 return cell;
             var target = property.DeclaringType.GetMethod("Set" + property.Name)?.GetParameters()[0].ParameterType ?? property.PropertyType;
-            return System.Convert.ChangeType(cell, Nullable.GetUnderlyingType(target) ?? target, CultureInfo.InvariantCulture);
+            target = Nullable.GetUnderlyingType(target) ?? target;
+            return target == typeof(TimeSpan) ? TimeSpan.Parse(cell, CultureInfo.InvariantCulture) : System.Convert.ChangeType(cell, target, CultureInfo.InvariantCulture);
         }
 
         static IEnumerable<PropertyInfo> Properties(Type type)

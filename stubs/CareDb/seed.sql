@@ -10,197 +10,12 @@ CREATE TABLE care.JalraNexVersion (Version VARCHAR(20));
 CREATE TABLE care.Operator (OperatorUniq VARCHAR(10) PRIMARY KEY, OperatorId VARCHAR(30), Name VARCHAR(60));
 INSERT INTO care.Operator VALUES ('1', 'admin', 'Administrator');
 
-CREATE TABLE care.Logon (
-    LogonUniq INTEGER PRIMARY KEY, OperatorUniq VARCHAR(10), MachineName VARCHAR(60), UserName VARCHAR(60),
-    LogonTime DATETIME, LogoffTime DATETIME, ModuleId INT, AuthenticationType INT, Domain VARCHAR(60),
-    ExePath VARCHAR(260), OperatingSystem VARCHAR(100));
+CREATE TABLE care.Logon (LogonUniq INTEGER PRIMARY KEY, OperatorUniq VARCHAR(10), MachineName VARCHAR(60), UserName VARCHAR(60), LogonTime DATETIME, LogoffTime DATETIME, ModuleId INT, AuthenticationType INT, Domain VARCHAR(60), ExePath VARCHAR(260), OperatingSystem VARCHAR(100));
 
-CREATE TABLE care.ResResidentSPSetup (
-    ResResidentSPSetupUniq INT PRIMARY KEY,
-    TextField01Desc VARCHAR(50),
-    TextField01Used BIT,
-    DateField01Desc VARCHAR(50),
-    DateField01Used BIT,
-    NumbField01Desc VARCHAR(50),
-    NumbField01Used BIT,
-    TextField02Desc VARCHAR(50),
-    TextField02Used BIT,
-    DateField02Desc VARCHAR(50),
-    DateField02Used BIT,
-    NumbField02Desc VARCHAR(50),
-    NumbField02Used BIT,
-    TextField03Desc VARCHAR(50),
-    TextField03Used BIT,
-    DateField03Desc VARCHAR(50),
-    DateField03Used BIT,
-    NumbField03Desc VARCHAR(50),
-    NumbField03Used BIT,
-    TextField04Desc VARCHAR(50),
-    TextField04Used BIT,
-    DateField04Desc VARCHAR(50),
-    DateField04Used BIT,
-    NumbField04Desc VARCHAR(50),
-    NumbField04Used BIT,
-    TextField05Desc VARCHAR(50),
-    TextField05Used BIT,
-    DateField05Desc VARCHAR(50),
-    DateField05Used BIT,
-    NumbField05Desc VARCHAR(50),
-    NumbField05Used BIT,
-    TextField06Desc VARCHAR(50),
-    TextField06Used BIT,
-    DateField06Desc VARCHAR(50),
-    DateField06Used BIT,
-    NumbField06Desc VARCHAR(50),
-    NumbField06Used BIT,
-    TextField07Desc VARCHAR(50),
-    TextField07Used BIT,
-    DateField07Desc VARCHAR(50),
-    DateField07Used BIT,
-    NumbField07Desc VARCHAR(50),
-    NumbField07Used BIT,
-    TextField08Desc VARCHAR(50),
-    TextField08Used BIT,
-    DateField08Desc VARCHAR(50),
-    DateField08Used BIT,
-    NumbField08Desc VARCHAR(50),
-    NumbField08Used BIT,
-    TextField09Desc VARCHAR(50),
-    TextField09Used BIT,
-    DateField09Desc VARCHAR(50),
-    DateField09Used BIT,
-    NumbField09Desc VARCHAR(50),
-    NumbField09Used BIT,
-    TextField10Desc VARCHAR(50),
-    TextField10Used BIT,
-    DateField10Desc VARCHAR(50),
-    DateField10Used BIT,
-    NumbField10Desc VARCHAR(50),
-    NumbField10Used BIT,
-    TextField11Desc VARCHAR(50),
-    TextField11Used BIT,
-    DateField11Desc VARCHAR(50),
-    DateField11Used BIT,
-    NumbField11Desc VARCHAR(50),
-    NumbField11Used BIT,
-    TextField12Desc VARCHAR(50),
-    TextField12Used BIT,
-    DateField12Desc VARCHAR(50),
-    DateField12Used BIT,
-    NumbField12Desc VARCHAR(50),
-    NumbField12Used BIT,
-    TextField13Desc VARCHAR(50),
-    TextField13Used BIT,
-    DateField13Desc VARCHAR(50),
-    DateField13Used BIT,
-    NumbField13Desc VARCHAR(50),
-    NumbField13Used BIT,
-    TextField14Desc VARCHAR(50),
-    TextField14Used BIT,
-    DateField14Desc VARCHAR(50),
-    DateField14Used BIT,
-    NumbField14Desc VARCHAR(50),
-    NumbField14Used BIT,
-    TextField15Desc VARCHAR(50),
-    TextField15Used BIT,
-    DateField15Desc VARCHAR(50),
-    DateField15Used BIT,
-    NumbField15Desc VARCHAR(50),
-    NumbField15Used BIT,
-    TextField16Desc VARCHAR(50),
-    TextField16Used BIT,
-    DateField16Desc VARCHAR(50),
-    DateField16Used BIT,
-    NumbField16Desc VARCHAR(50),
-    NumbField16Used BIT,
-    TextField17Desc VARCHAR(50),
-    TextField17Used BIT,
-    DateField17Desc VARCHAR(50),
-    DateField17Used BIT,
-    NumbField17Desc VARCHAR(50),
-    NumbField17Used BIT,
-    TextField18Desc VARCHAR(50),
-    TextField18Used BIT,
-    DateField18Desc VARCHAR(50),
-    DateField18Used BIT,
-    NumbField18Desc VARCHAR(50),
-    NumbField18Used BIT,
-    TextField19Desc VARCHAR(50),
-    TextField19Used BIT,
-    DateField19Desc VARCHAR(50),
-    DateField19Used BIT,
-    NumbField19Desc VARCHAR(50),
-    NumbField19Used BIT,
-    TextField20Desc VARCHAR(50),
-    TextField20Used BIT,
-    DateField20Desc VARCHAR(50),
-    DateField20Used BIT,
-    NumbField20Desc VARCHAR(50),
-    NumbField20Used BIT);
+CREATE TABLE care.ResResidentSPSetup (ResResidentSPSetupUniq INT PRIMARY KEY, TextField01Desc VARCHAR(50), TextField01Used BIT, DateField01Desc VARCHAR(50), DateField01Used BIT, NumbField01Desc VARCHAR(50), NumbField01Used BIT, TextField02Desc VARCHAR(50), TextField02Used BIT, DateField02Desc VARCHAR(50), DateField02Used BIT, NumbField02Desc VARCHAR(50), NumbField02Used BIT, TextField03Desc VARCHAR(50), TextField03Used BIT, DateField03Desc VARCHAR(50), DateField03Used BIT, NumbField03Desc VARCHAR(50), NumbField03Used BIT, TextField04Desc VARCHAR(50), TextField04Used BIT, DateField04Desc VARCHAR(50), DateField04Used BIT, NumbField04Desc VARCHAR(50), NumbField04Used BIT, TextField05Desc VARCHAR(50), TextField05Used BIT, DateField05Desc VARCHAR(50), DateField05Used BIT, NumbField05Desc VARCHAR(50), NumbField05Used BIT, TextField06Desc VARCHAR(50), TextField06Used BIT, DateField06Desc VARCHAR(50), DateField06Used BIT, NumbField06Desc VARCHAR(50), NumbField06Used BIT, TextField07Desc VARCHAR(50), TextField07Used BIT, DateField07Desc VARCHAR(50), DateField07Used BIT, NumbField07Desc VARCHAR(50), NumbField07Used BIT, TextField08Desc VARCHAR(50), TextField08Used BIT, DateField08Desc VARCHAR(50), DateField08Used BIT, NumbField08Desc VARCHAR(50), NumbField08Used BIT, TextField09Desc VARCHAR(50), TextField09Used BIT, DateField09Desc VARCHAR(50), DateField09Used BIT, NumbField09Desc VARCHAR(50), NumbField09Used BIT, TextField10Desc VARCHAR(50), TextField10Used BIT, DateField10Desc VARCHAR(50), DateField10Used BIT, NumbField10Desc VARCHAR(50), NumbField10Used BIT, TextField11Desc VARCHAR(50), TextField11Used BIT, DateField11Desc VARCHAR(50), DateField11Used BIT, NumbField11Desc VARCHAR(50), NumbField11Used BIT, TextField12Desc VARCHAR(50), TextField12Used BIT, DateField12Desc VARCHAR(50), DateField12Used BIT, NumbField12Desc VARCHAR(50), NumbField12Used BIT, TextField13Desc VARCHAR(50), TextField13Used BIT, DateField13Desc VARCHAR(50), DateField13Used BIT, NumbField13Desc VARCHAR(50), NumbField13Used BIT, TextField14Desc VARCHAR(50), TextField14Used BIT, DateField14Desc VARCHAR(50), DateField14Used BIT, NumbField14Desc VARCHAR(50), NumbField14Used BIT, TextField15Desc VARCHAR(50), TextField15Used BIT, DateField15Desc VARCHAR(50), DateField15Used BIT, NumbField15Desc VARCHAR(50), NumbField15Used BIT, TextField16Desc VARCHAR(50), TextField16Used BIT, DateField16Desc VARCHAR(50), DateField16Used BIT, NumbField16Desc VARCHAR(50), NumbField16Used BIT, TextField17Desc VARCHAR(50), TextField17Used BIT, DateField17Desc VARCHAR(50), DateField17Used BIT, NumbField17Desc VARCHAR(50), NumbField17Used BIT, TextField18Desc VARCHAR(50), TextField18Used BIT, DateField18Desc VARCHAR(50), DateField18Used BIT, NumbField18Desc VARCHAR(50), NumbField18Used BIT, TextField19Desc VARCHAR(50), TextField19Used BIT, DateField19Desc VARCHAR(50), DateField19Used BIT, NumbField19Desc VARCHAR(50), NumbField19Used BIT, TextField20Desc VARCHAR(50), TextField20Used BIT, DateField20Desc VARCHAR(50), DateField20Used BIT, NumbField20Desc VARCHAR(50), NumbField20Used BIT);
 INSERT INTO care.ResResidentSPSetup (ResResidentSPSetupUniq, TextField01Desc, TextField01Used) VALUES (1, 'Preferred name', 1);
 
-CREATE TABLE care.PaySPSetup (
-    PaySPSetupUniq INT PRIMARY KEY,
-    Field01Desc VARCHAR(50),
-    Field01Used BIT,
-    Field01Type SMALLINT,
-    Field02Desc VARCHAR(50),
-    Field02Used BIT,
-    Field02Type SMALLINT,
-    Field03Desc VARCHAR(50),
-    Field03Used BIT,
-    Field03Type SMALLINT,
-    Field04Desc VARCHAR(50),
-    Field04Used BIT,
-    Field04Type SMALLINT,
-    Field05Desc VARCHAR(50),
-    Field05Used BIT,
-    Field05Type SMALLINT,
-    Field06Desc VARCHAR(50),
-    Field06Used BIT,
-    Field06Type SMALLINT,
-    Field07Desc VARCHAR(50),
-    Field07Used BIT,
-    Field07Type SMALLINT,
-    Field08Desc VARCHAR(50),
-    Field08Used BIT,
-    Field08Type SMALLINT,
-    Field09Desc VARCHAR(50),
-    Field09Used BIT,
-    Field09Type SMALLINT,
-    Field10Desc VARCHAR(50),
-    Field10Used BIT,
-    Field10Type SMALLINT,
-    Field11Desc VARCHAR(50),
-    Field11Used BIT,
-    Field11Type SMALLINT,
-    Field12Desc VARCHAR(50),
-    Field12Used BIT,
-    Field12Type SMALLINT,
-    Field13Desc VARCHAR(50),
-    Field13Used BIT,
-    Field13Type SMALLINT,
-    Field14Desc VARCHAR(50),
-    Field14Used BIT,
-    Field14Type SMALLINT,
-    Field15Desc VARCHAR(50),
-    Field15Used BIT,
-    Field15Type SMALLINT,
-    Field16Desc VARCHAR(50),
-    Field16Used BIT,
-    Field16Type SMALLINT,
-    Field17Desc VARCHAR(50),
-    Field17Used BIT,
-    Field17Type SMALLINT,
-    Field18Desc VARCHAR(50),
-    Field18Used BIT,
-    Field18Type SMALLINT,
-    Field19Desc VARCHAR(50),
-    Field19Used BIT,
-    Field19Type SMALLINT,
-    Field20Desc VARCHAR(50),
-    Field20Used BIT,
-    Field20Type SMALLINT);
+CREATE TABLE care.PaySPSetup (PaySPSetupUniq INT PRIMARY KEY, Field01Desc VARCHAR(50), Field01Used BIT, Field01Type SMALLINT, Field02Desc VARCHAR(50), Field02Used BIT, Field02Type SMALLINT, Field03Desc VARCHAR(50), Field03Used BIT, Field03Type SMALLINT, Field04Desc VARCHAR(50), Field04Used BIT, Field04Type SMALLINT, Field05Desc VARCHAR(50), Field05Used BIT, Field05Type SMALLINT, Field06Desc VARCHAR(50), Field06Used BIT, Field06Type SMALLINT, Field07Desc VARCHAR(50), Field07Used BIT, Field07Type SMALLINT, Field08Desc VARCHAR(50), Field08Used BIT, Field08Type SMALLINT, Field09Desc VARCHAR(50), Field09Used BIT, Field09Type SMALLINT, Field10Desc VARCHAR(50), Field10Used BIT, Field10Type SMALLINT, Field11Desc VARCHAR(50), Field11Used BIT, Field11Type SMALLINT, Field12Desc VARCHAR(50), Field12Used BIT, Field12Type SMALLINT, Field13Desc VARCHAR(50), Field13Used BIT, Field13Type SMALLINT, Field14Desc VARCHAR(50), Field14Used BIT, Field14Type SMALLINT, Field15Desc VARCHAR(50), Field15Used BIT, Field15Type SMALLINT, Field16Desc VARCHAR(50), Field16Used BIT, Field16Type SMALLINT, Field17Desc VARCHAR(50), Field17Used BIT, Field17Type SMALLINT, Field18Desc VARCHAR(50), Field18Used BIT, Field18Type SMALLINT, Field19Desc VARCHAR(50), Field19Used BIT, Field19Type SMALLINT, Field20Desc VARCHAR(50), Field20Used BIT, Field20Type SMALLINT);
 INSERT INTO care.PaySPSetup (PaySPSetupUniq, Field01Desc, Field01Used, Field01Type) VALUES (1, 'Locker number', 1, 0);
 
 -- Lookups: the stored values of a table's columns and their descriptions.
@@ -226,71 +41,25 @@ INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Casual', 2 FR
 -- update, supplier and dissection writebacks, and the lookups their checks read.
 CREATE TABLE care.AstCategory (AstCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.AstGroupDesc (AstGroupDescUniq INTEGER PRIMARY KEY, GroupDescId VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.AstAsset (
-    AstAssetUniq INTEGER PRIMARY KEY, AssetId VARCHAR(20), Description VARCHAR(60), AstTypeCode VARCHAR(10), AstCategoryCode VARCHAR(10),
-    OrderDate DATETIME, PurchaseDate DATETIME, PurchaseAmount DECIMAL(18,2), Subsidy DECIMAL(18,2), DisposalDate DATETIME,
-    DisposalAmount DECIMAL(18,2), ReplacementCost DECIMAL(18,2), LastDepreciationDate DATETIME, LastDepreciationAmount DECIMAL(18,2),
-    CurrentValue DECIMAL(18,2), RevalueDate DATETIME, RevalueAmount DECIMAL(18,2), ExpiryDate DATETIME, BaseRate DECIMAL(18,2),
-    ActualRate DECIMAL(18,2), LabelQuantity INT, AstGroupDescCode VARCHAR(10), LocationCode VARCHAR(10), OrganisationCode VARCHAR(10),
-    LocationText VARCHAR(60), Method VARCHAR(1), RateType VARCHAR(1), TotalYears DECIMAL(18,2), FlagManualRate INT, BarCode VARCHAR(30),
-    SerialNumber VARCHAR(30), Model VARCHAR(30), Notes VARCHAR(255), MaintenanceHistory VARCHAR(255), AccountCodeOrigCost VARCHAR(30),
-    AccountCodeAcqClear VARCHAR(30), AccountCodeDepr VARCHAR(30), AccountCodeDispDeb VARCHAR(30), AccountCodeDispCrd VARCHAR(30),
-    AccountCodeDispClear VARCHAR(30), AccountCodeSubsProv VARCHAR(30), AccountCodeDeprExp VARCHAR(30), AccountCodeGainDisp VARCHAR(30),
-    AccountCodeLossDisp VARCHAR(30), AccountCodeSubs VARCHAR(30), CrdDissCodeDeprExp VARCHAR(10), CrdDissCodeGainDisp VARCHAR(10),
-    CrdDissCodeLossDisp VARCHAR(10), CrdDissCodeSubs VARCHAR(10), AccountCodeRevaluationReserve VARCHAR(30),
-    AccountCodeRevaluationLoss VARCHAR(30), ParentAssetCode VARCHAR(20));
+CREATE TABLE care.AstAsset (AstAssetUniq INTEGER PRIMARY KEY, AssetId VARCHAR(20), Description VARCHAR(60), AstTypeCode VARCHAR(10), AstCategoryCode VARCHAR(10), OrderDate DATETIME, PurchaseDate DATETIME, PurchaseAmount DECIMAL(18,2), Subsidy DECIMAL(18,2), DisposalDate DATETIME, DisposalAmount DECIMAL(18,2), ReplacementCost DECIMAL(18,2), LastDepreciationDate DATETIME, LastDepreciationAmount DECIMAL(18,2), CurrentValue DECIMAL(18,2), RevalueDate DATETIME, RevalueAmount DECIMAL(18,2), ExpiryDate DATETIME, BaseRate DECIMAL(18,2), ActualRate DECIMAL(18,2), LabelQuantity INT, AstGroupDescCode VARCHAR(10), LocationCode VARCHAR(10), OrganisationCode VARCHAR(10), LocationText VARCHAR(60), Method VARCHAR(1), RateType VARCHAR(1), TotalYears DECIMAL(18,2), FlagManualRate INT, BarCode VARCHAR(30), SerialNumber VARCHAR(30), Model VARCHAR(30), Notes VARCHAR(255), MaintenanceHistory VARCHAR(255), AccountCodeOrigCost VARCHAR(30), AccountCodeAcqClear VARCHAR(30), AccountCodeDepr VARCHAR(30), AccountCodeDispDeb VARCHAR(30), AccountCodeDispCrd VARCHAR(30), AccountCodeDispClear VARCHAR(30), AccountCodeSubsProv VARCHAR(30), AccountCodeDeprExp VARCHAR(30), AccountCodeGainDisp VARCHAR(30), AccountCodeLossDisp VARCHAR(30), AccountCodeSubs VARCHAR(30), CrdDissCodeDeprExp VARCHAR(10), CrdDissCodeGainDisp VARCHAR(10), CrdDissCodeLossDisp VARCHAR(10), CrdDissCodeSubs VARCHAR(10), AccountCodeRevaluationReserve VARCHAR(30), AccountCodeRevaluationLoss VARCHAR(30), ParentAssetCode VARCHAR(20));
 
-CREATE TABLE care.BndAccomAgreement (
-    BndAccomAgreementUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), AgreementDate DATETIME, AccommodationCode VARCHAR(10),
-    LocationCode VARCHAR(10), HasHardship INT, ArrivalDate DATETIME, EffectiveDate DATETIME, Assets DECIMAL(18,2), Interest DECIMAL(18,2),
-    TerminationDate DATETIME, PrevAgreementDate DATETIME);
-CREATE TABLE care.BndBondAgreement (
-    BndBondAgreementUniq INTEGER PRIMARY KEY, BndAccomAgreementUniq VARCHAR(10), TransferPeriod INT, PrevPeriod INT, BondValue DECIMAL(18,2),
-    BondType INT, LumpSumAmount DECIMAL(18,2), LumpSumEquivalent DECIMAL(18,2), AnnualRetention DECIMAL(18,2),
-    TransferAnnualRetention DECIMAL(18,2), PaymentAnnualRetention DECIMAL(18,2), PeriodicPaymentInterval INT,
-    PeriodicTransferRetentions DECIMAL(18,2), PeriodicPayRetentionsDuring DECIMAL(18,2), PeriodicPayRetentionsAfter DECIMAL(18,2),
-    PostInterestFlag INT, PeriodOfGraceLumpSumPayment INT, PeriodOfGracePeriodicPayment INT, MinMonths INT,
-    ResBillAccommodationCode VARCHAR(10), PayDue INT, NotificationDate DATETIME, RefundedAmount DECIMAL(18,2), RefundType INT,
-    RefundDate DATETIME, RefundDateLimit DATETIME);
-CREATE TABLE care.BndLumpSumPayment (
-    BndLumpSumPaymentUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, PaymentMethod INT, PaymentDate DATETIME,
-    Description VARCHAR(60), Amount DECIMAL(18,2), CreditCardTransaction INT, CardNumber VARCHAR(20), CardExpiry DATETIME,
-    CardName VARCHAR(60), ChequeNumber VARCHAR(20), ChequeDrawer VARCHAR(60), ChequeDate DATETIME, ChequeBankName VARCHAR(60),
-    ChequeBSBBranch VARCHAR(60));
+CREATE TABLE care.BndAccomAgreement (BndAccomAgreementUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), AgreementDate DATETIME, AccommodationCode VARCHAR(10), LocationCode VARCHAR(10), HasHardship INT, ArrivalDate DATETIME, EffectiveDate DATETIME, Assets DECIMAL(18,2), Interest DECIMAL(18,2), TerminationDate DATETIME, PrevAgreementDate DATETIME);
+CREATE TABLE care.BndBondAgreement (BndBondAgreementUniq INTEGER PRIMARY KEY, BndAccomAgreementUniq VARCHAR(10), TransferPeriod INT, PrevPeriod INT, BondValue DECIMAL(18,2), BondType INT, LumpSumAmount DECIMAL(18,2), LumpSumEquivalent DECIMAL(18,2), AnnualRetention DECIMAL(18,2), TransferAnnualRetention DECIMAL(18,2), PaymentAnnualRetention DECIMAL(18,2), PeriodicPaymentInterval INT, PeriodicTransferRetentions DECIMAL(18,2), PeriodicPayRetentionsDuring DECIMAL(18,2), PeriodicPayRetentionsAfter DECIMAL(18,2), PostInterestFlag INT, PeriodOfGraceLumpSumPayment INT, PeriodOfGracePeriodicPayment INT, MinMonths INT, ResBillAccommodationCode VARCHAR(10), PayDue INT, NotificationDate DATETIME, RefundedAmount DECIMAL(18,2), RefundType INT, RefundDate DATETIME, RefundDateLimit DATETIME);
+CREATE TABLE care.BndLumpSumPayment (BndLumpSumPaymentUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, PaymentMethod INT, PaymentDate DATETIME, Description VARCHAR(60), Amount DECIMAL(18,2), CreditCardTransaction INT, CardNumber VARCHAR(20), CardExpiry DATETIME, CardName VARCHAR(60), ChequeNumber VARCHAR(20), ChequeDrawer VARCHAR(60), ChequeDate DATETIME, ChequeBankName VARCHAR(60), ChequeBSBBranch VARCHAR(60));
 CREATE TABLE care.BndLumpSumPaySchedule (BndLumpSumPayScheduleUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, Amount DECIMAL(18,2), DueDate DATETIME);
-CREATE TABLE care.BndLedger (
-    BndLedgerUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, TransactionType INT, Amount DECIMAL(18,2),
-    AppliedDate DATETIME, Description VARCHAR(60));
+CREATE TABLE care.BndLedger (BndLedgerUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AgreementDate DATETIME, TransactionType INT, Amount DECIMAL(18,2), AppliedDate DATETIME, Description VARCHAR(60));
 
 CREATE TABLE care.MaritalType (MaritalTypeUniq INTEGER PRIMARY KEY, MaritalTypeId VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.AddressType (AddressTypeUniq INTEGER PRIMARY KEY, AddressTypeId VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.StateType (StateTypeUniq INTEGER PRIMARY KEY, StateTypeId VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.Person (
-    PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(40), MiddleName VARCHAR(40), Surname VARCHAR(40),
-    PrefName VARCHAR(40), Gender VARCHAR(1), Title VARCHAR(10), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(20),
-    WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), Email VARCHAR(60), BillingAddressType VARCHAR(10));
-CREATE TABLE care.PersonAddress (
-    PersonAddressUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60),
-    Address3 VARCHAR(60), SuburbCode VARCHAR(40), PostCode VARCHAR(10), PhoneNumber VARCHAR(20), PhoneNumber2 VARCHAR(20), PhoneNumber3 VARCHAR(20));
-CREATE TABLE care.PersonContact (
-    PersonContactUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), Title VARCHAR(10), Firstname VARCHAR(40), Surname VARCHAR(40),
-    HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), FaxNumber VARCHAR(20), OtherPhone VARCHAR(20), Email VARCHAR(60));
+CREATE TABLE care.Person (PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(40), MiddleName VARCHAR(40), Surname VARCHAR(40), PrefName VARCHAR(40), Gender VARCHAR(1), Title VARCHAR(10), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), Email VARCHAR(60), BillingAddressType VARCHAR(10));
+CREATE TABLE care.PersonAddress (PersonAddressUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60), Address3 VARCHAR(60), SuburbCode VARCHAR(40), PostCode VARCHAR(10), PhoneNumber VARCHAR(20), PhoneNumber2 VARCHAR(20), PhoneNumber3 VARCHAR(20));
+CREATE TABLE care.PersonContact (PersonContactUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), Title VARCHAR(10), Firstname VARCHAR(40), Surname VARCHAR(40), HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), FaxNumber VARCHAR(20), OtherPhone VARCHAR(20), Email VARCHAR(60));
 CREATE TABLE care.RelationshipType (RelationshipTypeUniq INTEGER PRIMARY KEY, RelationshipTypeId VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.PersonRelationship (
-    PersonRelationshipUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationPersonId VARCHAR(20), RelationshipTypeId VARCHAR(10),
-    NextOfKin INT, Description VARCHAR(60));
-CREATE TABLE care.PersonRelationshipExtended (
-    PersonRelationshipExtendedUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationshipTypeId VARCHAR(10), NextOfKin INT,
-    Description VARCHAR(60), FirstName VARCHAR(40), Surname VARCHAR(40), HomePhone VARCHAR(20), MobilePhone VARCHAR(20),
-    WorkPhone VARCHAR(20), Email VARCHAR(60), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60),
-    Address3 VARCHAR(60), Suburb VARCHAR(40), PostCode VARCHAR(10));
-CREATE TABLE care.PersonPoliceCheck (
-    PersonPoliceCheckUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), PoliceCheckAuthority INT, PoliceCheckCompleted INT, DueDate DATETIME,
-    ReferenceNumber VARCHAR(30), DateIssued DATETIME, DateRenewalDue DATETIME, ConvictionsRecorded INT, ClearanceLevel INT,
-    DateInvestigationCompleted DATETIME, Notes VARCHAR(255));
-CREATE TABLE care.Suburb (
-    SuburbUniq INTEGER PRIMARY KEY, Suburb VARCHAR(40), State VARCHAR(10), PostCode VARCHAR(10), City VARCHAR(40), Comments VARCHAR(255),
-    DeliveryOffice VARCHAR(40), Type VARCHAR(1), PostCodeBook VARCHAR(1), ParcelZone VARCHAR(10), PreSortIndicator VARCHAR(10));
+CREATE TABLE care.PersonRelationship (PersonRelationshipUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationPersonId VARCHAR(20), RelationshipTypeId VARCHAR(10), NextOfKin INT, Description VARCHAR(60));
+CREATE TABLE care.PersonRelationshipExtended (PersonRelationshipExtendedUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RelationshipTypeId VARCHAR(10), NextOfKin INT, Description VARCHAR(60), FirstName VARCHAR(40), Surname VARCHAR(40), HomePhone VARCHAR(20), MobilePhone VARCHAR(20), WorkPhone VARCHAR(20), Email VARCHAR(60), AddressTypeCode VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60), Address3 VARCHAR(60), Suburb VARCHAR(40), PostCode VARCHAR(10));
+CREATE TABLE care.PersonPoliceCheck (PersonPoliceCheckUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), PoliceCheckAuthority INT, PoliceCheckCompleted INT, DueDate DATETIME, ReferenceNumber VARCHAR(30), DateIssued DATETIME, DateRenewalDue DATETIME, ConvictionsRecorded INT, ClearanceLevel INT, DateInvestigationCompleted DATETIME, Notes VARCHAR(255));
+CREATE TABLE care.Suburb (SuburbUniq INTEGER PRIMARY KEY, Suburb VARCHAR(40), State VARCHAR(10), PostCode VARCHAR(10), City VARCHAR(40), Comments VARCHAR(255), DeliveryOffice VARCHAR(40), Type VARCHAR(1), PostCodeBook VARCHAR(1), ParcelZone VARCHAR(10), PreSortIndicator VARCHAR(10));
 
 CREATE TABLE care.LocationType (LocationTypeUniq INTEGER PRIMARY KEY, LocationTypeId VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.Location (LocationUniq INTEGER PRIMARY KEY, LocationId VARCHAR(10), Description VARCHAR(60), LocationType VARCHAR(10), ParentLocationCode VARCHAR(10));
@@ -306,9 +75,7 @@ ALTER TABLE care.Operator ADD COLUMN Title VARCHAR(10);
 ALTER TABLE care.Operator ADD COLUMN Email VARCHAR(60);
 CREATE TABLE care.SecurityGroup (SecurityGroupUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), WindowsGroup VARCHAR(60));
 CREATE TABLE care.SecurityGroupOperator (SecurityGroupOperatorUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), OperatorUniq VARCHAR(10));
-CREATE TABLE care.SecurityGroupPur (
-    SecurityGroupPurUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), WindowsGroup VARCHAR(60), ParentSecurityGroup VARCHAR(10),
-    CanCreate BIT, CanAuthorise BIT, CanPrint BIT, BudgetByPurchaseOrder DECIMAL(18,2), BudgetBySupplierByMonth DECIMAL(18,2), BudgetByMonth DECIMAL(18,2));
+CREATE TABLE care.SecurityGroupPur (SecurityGroupPurUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), WindowsGroup VARCHAR(60), ParentSecurityGroup VARCHAR(10), CanCreate BIT, CanAuthorise BIT, CanPrint BIT, BudgetByPurchaseOrder DECIMAL(18,2), BudgetBySupplierByMonth DECIMAL(18,2), BudgetByMonth DECIMAL(18,2));
 CREATE TABLE care.SecurityGroupPurLink (SecurityGroupPurLinkUniq INTEGER PRIMARY KEY, SecurityGroupCode VARCHAR(10), ParentSecurityGroupCode VARCHAR(10));
 CREATE TABLE care.SecurityGroupPurLocation (SecurityGroupPurLocationUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), PurLocationUniq VARCHAR(10));
 CREATE TABLE care.SecurityGroupPurCrdSupplier (SecurityGroupPurCrdSupplierUniq INTEGER PRIMARY KEY, SecurityGroupUniq VARCHAR(10), OrganisationUniq VARCHAR(10));
@@ -319,39 +86,22 @@ CREATE VIEW care.SysTable AS SELECT rowid AS table_id, name AS table_name FROM s
 CREATE VIEW care.SysColumn AS SELECT t.table_id, c.name AS column_name, CAST(substr(c.type, instr(c.type, '(') + 1) AS INT) AS width
     FROM SysTable t, pragma_table_info(t.table_name) c;
 
-CREATE TABLE care.Organisation (
-    OrganisationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), StreetAddress1 VARCHAR(60), StreetAddress2 VARCHAR(60),
-    StreetAddress3 VARCHAR(60), StreetAddressSuburb VARCHAR(40), StreetAddressPostCode VARCHAR(10), PostalAddress1 VARCHAR(60),
-    PostalAddress2 VARCHAR(60), PostalAddress3 VARCHAR(60), PostalAddressSuburb VARCHAR(40), PostalAddressPostCode VARCHAR(10),
-    ContactName VARCHAR(60), PhoneNumber VARCHAR(20), FaxNumber VARCHAR(20), MobileNumber VARCHAR(20), Email VARCHAR(60));
-CREATE TABLE care.CrdSupplier (
-    CrdSupplierUniq INTEGER PRIMARY KEY, OrganisationUniq VARCHAR(10), DummySupplier INT, TermsOrigin INT, TermsPeriod INT,
-    DefaultAnalysis VARCHAR(10), GSTCategory VARCHAR(10), ABN VARCHAR(20), PayType INT, BSB VARCHAR(7), DDTAccountNumber VARCHAR(20),
-    DDTAccountName VARCHAR(60), DDTType INT, Reference VARCHAR(20), CheckInvoice INT, AdviceType INT);
-CREATE TABLE care.CrdAnalysis (
-    CrdAnalysisUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), SkipDissection INT, ExpenseDissection VARCHAR(10),
-    ExpenseAccount VARCHAR(30), GSTClearingAccount VARCHAR(30), NormalSuspenseAccount VARCHAR(30), WithheldSuspsenceAccount VARCHAR(30),
-    BankAccount VARCHAR(30), AlternativeSuspenseAccount VARCHAR(30));
+CREATE TABLE care.Organisation (OrganisationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), StreetAddress1 VARCHAR(60), StreetAddress2 VARCHAR(60), StreetAddress3 VARCHAR(60), StreetAddressSuburb VARCHAR(40), StreetAddressPostCode VARCHAR(10), PostalAddress1 VARCHAR(60), PostalAddress2 VARCHAR(60), PostalAddress3 VARCHAR(60), PostalAddressSuburb VARCHAR(40), PostalAddressPostCode VARCHAR(10), ContactName VARCHAR(60), PhoneNumber VARCHAR(20), FaxNumber VARCHAR(20), MobileNumber VARCHAR(20), Email VARCHAR(60));
+CREATE TABLE care.CrdSupplier (CrdSupplierUniq INTEGER PRIMARY KEY, OrganisationUniq VARCHAR(10), DummySupplier INT, TermsOrigin INT, TermsPeriod INT, DefaultAnalysis VARCHAR(10), GSTCategory VARCHAR(10), ABN VARCHAR(20), PayType INT, BSB VARCHAR(7), DDTAccountNumber VARCHAR(20), DDTAccountName VARCHAR(60), DDTType INT, Reference VARCHAR(20), CheckInvoice INT, AdviceType INT);
+CREATE TABLE care.CrdAnalysis (CrdAnalysisUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), SkipDissection INT, ExpenseDissection VARCHAR(10), ExpenseAccount VARCHAR(30), GSTClearingAccount VARCHAR(30), NormalSuspenseAccount VARCHAR(30), WithheldSuspsenceAccount VARCHAR(30), BankAccount VARCHAR(30), AlternativeSuspenseAccount VARCHAR(30));
 CREATE TABLE care.CrdDissection (CrdDissectionUniq VARCHAR(10) PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.CrdDissectEntry (
-    CrdDissectEntryUniq VARCHAR(10) PRIMARY KEY, CrdDissectionUniq VARCHAR(10), LegCompanyUniq VARCHAR(10), LegAccountUniq VARCHAR(10),
-    Percentage DECIMAL(18,2));
-CREATE TABLE care.CrdStandJournal (
-    CrdStandJournalUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), OrganisationCode VARCHAR(10),
-    SupplierReference VARCHAR(30), TotalAmount DECIMAL(18,2), PurchaseOrder VARCHAR(20), TimesToApply INT, PeriodType INT,
-    StartDate DATETIME, ABN VARCHAR(20), Paid INT, IsRCTI INT);
-CREATE TABLE care.CrdStandJournalEntry (
-    CrdStandJournalEntryUniq INTEGER PRIMARY KEY, CrdStandJournalUniq VARCHAR(10), CrdDissectionCode VARCHAR(10), CrdAnalysisCode VARCHAR(10),
-    LegAccountCode VARCHAR(30), TaxGSTCategoryCode VARCHAR(10), Notes VARCHAR(255), Amount DECIMAL(18,2), Status INT);
+CREATE TABLE care.CrdDissectEntry (CrdDissectEntryUniq VARCHAR(10) PRIMARY KEY, CrdDissectionUniq VARCHAR(10), LegCompanyUniq VARCHAR(10), LegAccountUniq VARCHAR(10), Percentage DECIMAL(18,2));
+CREATE TABLE care.CrdStandJournal (CrdStandJournalUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), OrganisationCode VARCHAR(10), SupplierReference VARCHAR(30), TotalAmount DECIMAL(18,2), PurchaseOrder VARCHAR(20), TimesToApply INT, PeriodType INT, StartDate DATETIME, ABN VARCHAR(20), Paid INT, IsRCTI INT);
+CREATE TABLE care.CrdStandJournalEntry (CrdStandJournalEntryUniq INTEGER PRIMARY KEY, CrdStandJournalUniq VARCHAR(10), CrdDissectionCode VARCHAR(10), CrdAnalysisCode VARCHAR(10), LegAccountCode VARCHAR(30), TaxGSTCategoryCode VARCHAR(10), Notes VARCHAR(255), Amount DECIMAL(18,2), Status INT);
 
 -- Tables of other areas that these writebacks' checks read.
-CREATE TABLE IF NOT EXISTS care.AstTypeDesc (AstTypeDescUniq INTEGER PRIMARY KEY, TypeDescId VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE IF NOT EXISTS care.LegCompany (LegCompanyUniq INTEGER PRIMARY KEY, FullCompanyCode VARCHAR(30));
-CREATE TABLE IF NOT EXISTS care.LegAccount (LegAccountUniq INTEGER PRIMARY KEY, FullAccountCode VARCHAR(30), AccountType INT, BankAccountType INT);
-CREATE TABLE IF NOT EXISTS care.TaxGSTCategory (TaxGSTCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE IF NOT EXISTS care.ResAccommodation (ResAccommodationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE IF NOT EXISTS care.ResLocation (ResLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResAccommodationUniq VARCHAR(10));
-CREATE TABLE IF NOT EXISTS care.ResResident (ResResidentUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10));
+CREATE TABLE care.AstTypeDesc (AstTypeDescUniq INTEGER PRIMARY KEY, TypeDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.LegCompany (LegCompanyUniq INTEGER PRIMARY KEY, FullCompanyCode VARCHAR(30));
+CREATE TABLE care.LegAccount (LegAccountUniq INTEGER PRIMARY KEY, FullAccountCode VARCHAR(30), AccountType INT, BankAccountType INT);
+CREATE TABLE care.TaxGSTCategory (TaxGSTCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.ResAccommodation (ResAccommodationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResTransTypeCode VARCHAR(10), IncludeFirstDay VARCHAR(1), IncludeLastDay INT, PeriodStart DATETIME, PeriodEnd DATETIME, WardType VARCHAR(20), PayBankBSB VARCHAR(7), DDTAcctNumber VARCHAR(20), DDTAcctName VARCHAR(60), PeriodType INT, RCSIncludeFirstDay INT, RCSIncludeLastDay INT, RCSStart DATETIME, Address1DVA VARCHAR(60), ServiceName VARCHAR(60), ServiceRacsNumber VARCHAR(20), LegCompanyCodePL VARCHAR(10), LegCompanyCodeBS VARCHAR(10), LegAccountCodeDR VARCHAR(30), LegAccountCodeCR VARCHAR(30), LegAccountCodeGST VARCHAR(30), ResidentialTypeId VARCHAR(10), PayBankAccountTransferSettingsID VARCHAR(10), DefaultDebtor VARCHAR(30), DefaultLiability VARCHAR(30), DefaultLiabilityCDC VARCHAR(30), BondsDebtor VARCHAR(30), BondsLiability VARCHAR(30), RACLumpSumDebtor VARCHAR(30), RACLumpSumLiability VARCHAR(30), OtherDebtor VARCHAR(30), OtherLiability VARCHAR(30));
+CREATE TABLE care.ResLocation (ResLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResAccommodationUniq VARCHAR(10), AccommodationCode VARCHAR(10), ResLimit INT, WardType VARCHAR(20), ResidentialTypeId VARCHAR(10), LocationType VARCHAR(10));
+CREATE TABLE care.ResResident (ResResidentUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), Religion VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60), Address3 VARCHAR(60), Suburb VARCHAR(60), PostCode VARCHAR(10), CareRecipientId VARCHAR(20), BillingType VARCHAR(10), AdmittedDate DATETIME, PensionNumber VARCHAR(20), MedicareNumber VARCHAR(20), LocationCode VARCHAR(10), PreEntryDate DATETIME, AccommodationChargeStartDate DATETIME, AccommodationChargeTransTypeCode VARCHAR(10), BillingPhoneContact VARCHAR(60), EnteralStartDate DATETIME, EnteralFeeding INT, ExtraServiceStartDate DATETIME, ExtraServiceCode VARCHAR(10), BankAccountName VARCHAR(60), BankAccountNumber VARCHAR(20), BSB VARCHAR(7), TransFromChange INT, TransToChange INT, TransFromBank INT, TransToBank INT, TransToCash INT, TransBetweenAccoms INT);
 
 -- Their lookups (the Person gender lookup is the one SetGenderBase reads).
 CREATE TEMP TABLE AstBndCommonCrdLookup (TableName VARCHAR(60), ColumnName VARCHAR(60), IntValue INT, CharValue VARCHAR(10), Description VARCHAR(60), SortOrder INT);
@@ -400,44 +150,25 @@ INSERT INTO care.LookupColumnValueChar
     WHERE l.CharValue IS NOT NULL;
 DROP TABLE AstBndCommonCrdLookup;
 -- Pay and PayCurrentPay writebacks (folders Pay and PayCurrentPay).
-CREATE TABLE care.Person (PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(60), MiddleName VARCHAR(60), Surname VARCHAR(60), PrefName VARCHAR(60), Gender VARCHAR(1), Title VARCHAR(20), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), Email VARCHAR(60), BillingAddressType VARCHAR(10));
 CREATE TABLE care.PayPeriodSchedule (PayPeriodScheduleUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayTaxTable (PayTaxTableUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayEmploymentType (PayEmploymentTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayTerminationReason (PayTerminationReasonUniq INTEGER PRIMARY KEY, Description VARCHAR(60), AtoCessationCode VARCHAR(1));
-CREATE TABLE care.PayEmployee (
-    PayEmployeeUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayPeriodScheduleUniq VARCHAR(10),
-    TaxCode VARCHAR(10), PeriodScheduleCode VARCHAR(10), StartDate DATETIME, TerminationDate DATETIME, ZoneRebate1 DECIMAL(18,2), ZoneRebate2 DECIMAL(18,2),
-    DependantsRebate INT, TaxFileNumber VARCHAR(11), TerminationReason VARCHAR(60), RoundingFlag INT, ManualTax DECIMAL(18,2), RegisteredDate DATETIME,
-    ULR VARCHAR(20), EmpYear INT, EmploymentGroupCode VARCHAR(10), RegisteredNr VARCHAR(20),
-    Report1FB DECIMAL(18,2), Report1FBType INT, Report1FBSuper INT, Report1FBGross INT, Report1FBUnits INT, Report1FBIgnore INT,
-    Report2FB DECIMAL(18,2), Report2FBType INT, Report2FBSuper INT, Report2FBGross INT, Report2FBUnits INT, Report2FBIgnore INT,
-    Exclude1FB DECIMAL(18,2), Exclude1FBType INT, Exclude1FBSuper INT, Exclude1FBGross INT, Exclude1FBUnits INT, Exclude1FBIgnore INT,
-    Exclude2FB DECIMAL(18,2), Exclude2FBType INT, Exclude2FBSuper INT, Exclude2FBGross INT, Exclude2FBUnits INT, Exclude2FBIgnore INT,
-    ModuleFB DECIMAL(18,2), ModuleFBType INT, ModuleFBSuper INT, ModuleFBGross INT, ModuleFBUnits INT, ModuleFBIgnore INT,
-    StdPay INT, HrmPositionCode VARCHAR(10), IgnoreFlag INT, FBMaxAccrue DECIMAL(18,2), RemitFB DECIMAL(18,2), RemitFBType INT, RemitFBUnits INT, SGCRate DECIMAL(18,2),
-    BasisOfEmployment INT, ResidencyStatus INT, TaxFreeThresholdClaimed INT, STSL INT, IncreaseToCoverMedicare INT, MedicareLevyExemption INT,
-    Spouse INT, BelowIncThreshold INT, NoOfKids INT, SeniorCategory INT, IncomeStreamType VARCHAR(3), TaxTreatmentCode VARCHAR(6), CessationCode VARCHAR(1),
-    ContractorABN VARCHAR(11), CountryCode VARCHAR(10));
+CREATE TABLE care.PayEmployee (PayEmployeeUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayPeriodScheduleUniq VARCHAR(10), TaxCode VARCHAR(10), PeriodScheduleCode VARCHAR(10), StartDate DATETIME, TerminationDate DATETIME, ZoneRebate1 DECIMAL(18,2), ZoneRebate2 DECIMAL(18,2), DependantsRebate INT, TaxFileNumber VARCHAR(11), TerminationReason VARCHAR(60), RoundingFlag INT, ManualTax DECIMAL(18,2), RegisteredDate DATETIME, ULR VARCHAR(20), EmpYear INT, EmploymentGroupCode VARCHAR(10), RegisteredNr VARCHAR(20), Report1FB DECIMAL(18,2), Report1FBType INT, Report1FBSuper INT, Report1FBGross INT, Report1FBUnits INT, Report1FBIgnore INT, Report2FB DECIMAL(18,2), Report2FBType INT, Report2FBSuper INT, Report2FBGross INT, Report2FBUnits INT, Report2FBIgnore INT, Exclude1FB DECIMAL(18,2), Exclude1FBType INT, Exclude1FBSuper INT, Exclude1FBGross INT, Exclude1FBUnits INT, Exclude1FBIgnore INT, Exclude2FB DECIMAL(18,2), Exclude2FBType INT, Exclude2FBSuper INT, Exclude2FBGross INT, Exclude2FBUnits INT, Exclude2FBIgnore INT, ModuleFB DECIMAL(18,2), ModuleFBType INT, ModuleFBSuper INT, ModuleFBGross INT, ModuleFBUnits INT, ModuleFBIgnore INT, StdPay INT, HrmPositionCode VARCHAR(10), IgnoreFlag INT, FBMaxAccrue DECIMAL(18,2), RemitFB DECIMAL(18,2), RemitFBType INT, RemitFBUnits INT, SGCRate DECIMAL(18,2), BasisOfEmployment INT, ResidencyStatus INT, TaxFreeThresholdClaimed INT, STSL INT, IncreaseToCoverMedicare INT, MedicareLevyExemption INT, Spouse INT, BelowIncThreshold INT, NoOfKids INT, SeniorCategory INT, IncomeStreamType VARCHAR(3), TaxTreatmentCode VARCHAR(6), CessationCode VARCHAR(1), ContractorABN VARCHAR(11), CountryCode VARCHAR(10));
 CREATE TABLE care.PayAward (PayAwardUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), Percentage DECIMAL(18,2));
 CREATE TABLE care.PayClassification (PayClassificationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayEmployeeClass (PayEmployeeClassUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayClassificationUniq VARCHAR(10), StartDate DATETIME, EndDate DATETIME);
-CREATE TABLE care.PayEmployeeClassExpLoad (
-    PayEmployeeClassExpLoadUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), ExpTypeFlag INT, ExpDate DATETIME, ExpLevel INT,
-    ExpHoursOpen DECIMAL(18,2), ExpHoursHere DECIMAL(18,2), ExpHoursExtnl DECIMAL(18,2), CurrYrLoad DECIMAL(18,2), CurrYrBase DECIMAL(18,2),
-    CurrPayLoad DECIMAL(18,2), CurrPayBase DECIMAL(18,2), TermBasisDollars DECIMAL(18,2));
+CREATE TABLE care.PayEmployeeClassExpLoad (PayEmployeeClassExpLoadUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), ExpTypeFlag INT, ExpDate DATETIME, ExpLevel INT, ExpHoursOpen DECIMAL(18,2), ExpHoursHere DECIMAL(18,2), ExpHoursExtnl DECIMAL(18,2), CurrYrLoad DECIMAL(18,2), CurrYrBase DECIMAL(18,2), CurrPayLoad DECIMAL(18,2), CurrPayBase DECIMAL(18,2), TermBasisDollars DECIMAL(18,2));
 CREATE TABLE care.PayLeaveType (PayLeaveTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayLeaveDefinition (PayLeaveDefinitionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), PayLeaveTypeUniq VARCHAR(10));
 CREATE TABLE care.PayGroupitem (PayGroupitemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.PayClassificationLeave (PayClassificationLeaveUniq INTEGER PRIMARY KEY, PayClassificationUniq VARCHAR(10), PayLeaveDefinitionUniq VARCHAR(10), PayGroupitemUniq VARCHAR(10),
-    FulltimeFlag INT, ParttimeFlag INT, CasualFlag INT, ContractFlag INT);
+CREATE TABLE care.PayClassificationLeave (PayClassificationLeaveUniq INTEGER PRIMARY KEY, PayClassificationUniq VARCHAR(10), PayLeaveDefinitionUniq VARCHAR(10), PayGroupitemUniq VARCHAR(10), FulltimeFlag INT, ParttimeFlag INT, CasualFlag INT, ContractFlag INT);
 CREATE TABLE care.PayCostCentre (PayCostCentreUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PaySplit (PaySplitUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PaySplitData (PaySplitDataUniq INTEGER PRIMARY KEY, PaySplitUniq VARCHAR(10), PayCostCentreUniq VARCHAR(10), Percentage DECIMAL(18,2));
 CREATE TABLE care.PayPayItem (PayPayItemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayCurrentHeader (PayCurrentHeaderUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RealTotal DECIMAL(18,2));
-CREATE TABLE care.PayCurrentPayitem (PayCurrentPayitemUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), CostCentreCode VARCHAR(10), PayitemCode VARCHAR(10),
-    Units DECIMAL(18,2), Rate DECIMAL(18,2), Loading DECIMAL(18,2), PeriodScheduleCode VARCHAR(10), PaySplitCode VARCHAR(10));
+CREATE TABLE care.PayCurrentPayitem (PayCurrentPayitemUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), CostCentreCode VARCHAR(10), PayitemCode VARCHAR(10), Units DECIMAL(18,2), Rate DECIMAL(18,2), Loading DECIMAL(18,2), PeriodScheduleCode VARCHAR(10), PaySplitCode VARCHAR(10));
 CREATE VIEW care.v_LookupValues AS
     SELECT n.TableName, c.ColumnName, v.CharValue AS Value, v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueChar v ON v.LookupColumnUniq = c.LookupColumnUniq
     UNION ALL
@@ -461,10 +192,6 @@ INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, 
     JOIN care.LookupColumn c ON c.ColumnName = v.column1 JOIN care.LookupName n ON n.LookupNameUniq = c.LookupNameUniq AND n.TableName IN ('PayEmployeeClass', 'PayClassificationLeave');
 -- Res: residents, accommodation, locations, billing rates, standing journals and resident workfiles.
 -- Person, Suburb, MaritalType and AddressType are shared with the Common writebacks.
-CREATE TABLE IF NOT EXISTS care.Person (PersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(60), MiddleName VARCHAR(60), Surname VARCHAR(60), Gender VARCHAR(1), Title VARCHAR(20), DoB DATETIME, MaritalType VARCHAR(10), HomePhone VARCHAR(30), WorkPhone VARCHAR(30), MobilePhone VARCHAR(30), Email VARCHAR(100), BillingAddressType VARCHAR(10));
-CREATE TABLE IF NOT EXISTS care.Suburb (SuburbUniq INTEGER PRIMARY KEY, Suburb VARCHAR(60), PostCode VARCHAR(10));
-CREATE TABLE IF NOT EXISTS care.MaritalType (MaritalTypeUniq INTEGER PRIMARY KEY, MaritalTypeId VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE IF NOT EXISTS care.AddressType (AddressTypeUniq INTEGER PRIMARY KEY, AddressTypeId VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.ResReligion (ResReligionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.ResBillingType (ResBillingTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.ResExtraServiceRate (ResExtraServiceRateUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
@@ -475,54 +202,20 @@ CREATE TABLE care.ResLocationType (ResLocationTypeUniq INTEGER PRIMARY KEY, Code
 CREATE TABLE care.ResRCSClass (ResRCSClassUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), HospitalClass VARCHAR(10), Rating INT);
 CREATE TABLE care.ResService (ResServiceUniq INTEGER PRIMARY KEY, RacsNumber VARCHAR(20), Name VARCHAR(60));
 CREATE TABLE care.ResTransType (ResTransTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), LegAccountCode VARCHAR(30), CompanyLevelFlag INT, TaxGSTCategory VARCHAR(10), ReceiptTransaction INT);
-CREATE TABLE care.ResAccommodation (ResAccommodationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResTransTypeCode VARCHAR(10),
-    IncludeFirstDay VARCHAR(1), IncludeLastDay INT, PeriodStart DATETIME, PeriodEnd DATETIME, WardType VARCHAR(20), PayBankBSB VARCHAR(7), DDTAcctNumber VARCHAR(20),
-    DDTAcctName VARCHAR(60), PeriodType INT, RCSIncludeFirstDay INT, RCSIncludeLastDay INT, RCSStart DATETIME, Address1DVA VARCHAR(60), ServiceName VARCHAR(60),
-    ServiceRacsNumber VARCHAR(20), LegCompanyCodePL VARCHAR(10), LegCompanyCodeBS VARCHAR(10), LegAccountCodeDR VARCHAR(30), LegAccountCodeCR VARCHAR(30),
-    LegAccountCodeGST VARCHAR(30), ResidentialTypeId VARCHAR(10), PayBankAccountTransferSettingsID VARCHAR(10), DefaultDebtor VARCHAR(30), DefaultLiability VARCHAR(30),
-    DefaultLiabilityCDC VARCHAR(30), BondsDebtor VARCHAR(30), BondsLiability VARCHAR(30), RACLumpSumDebtor VARCHAR(30), RACLumpSumLiability VARCHAR(30),
-    OtherDebtor VARCHAR(30), OtherLiability VARCHAR(30));
-CREATE TABLE care.ResLocation (ResLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), AccommodationCode VARCHAR(10), ResLimit INT, WardType VARCHAR(20), ResidentialTypeId VARCHAR(10), LocationType VARCHAR(10));
 CREATE TABLE care.ResBillingRate (ResBillingRateUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ChargePartial INT, ChargeLeave INT, PeriodType INT, ResTransTypeCode VARCHAR(10), ReportDescription VARCHAR(60), LimitToAccommodationCode VARCHAR(10));
 CREATE TABLE care.ResBillingRateHist (ResBillingRateHistUniq INTEGER PRIMARY KEY, ResBillingRateUniq VARCHAR(10), EffectDate DATETIME, Amount DECIMAL(18,2));
 CREATE TABLE care.ResStandingJournal (ResStandingJournalUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResTransTypeCode VARCHAR(10), AccountType INT, JournalSign INT);
 CREATE TABLE care.ResStandJrnlRates (ResStandJrnlRatesUniq INTEGER PRIMARY KEY, ResStandingJournalUniq VARCHAR(10), Amount DECIMAL(18,2), RateDescription VARCHAR(60));
 CREATE TABLE care.ResResidentStandJournal (ResResidentStandJournalUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), JournalCode VARCHAR(10), JournalRate DECIMAL(18,2), ManualAmount DECIMAL(18,2));
-CREATE TABLE care.ResResident (ResResidentUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), Religion VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60), Address3 VARCHAR(60),
-    Suburb VARCHAR(60), PostCode VARCHAR(10), CareRecipientId VARCHAR(20), BillingType VARCHAR(10), AdmittedDate DATETIME, PensionNumber VARCHAR(20), MedicareNumber VARCHAR(20),
-    LocationCode VARCHAR(10), PreEntryDate DATETIME, AccommodationChargeStartDate DATETIME, AccommodationChargeTransTypeCode VARCHAR(10), BillingPhoneContact VARCHAR(60),
-    EnteralStartDate DATETIME, EnteralFeeding INT, ExtraServiceStartDate DATETIME, ExtraServiceCode VARCHAR(10), BankAccountName VARCHAR(60), BankAccountNumber VARCHAR(20),
-    BSB VARCHAR(7), TransFromChange INT, TransToChange INT, TransFromBank INT, TransToBank INT, TransToCash INT, TransBetweenAccoms INT);
-CREATE TABLE care.ResResidentAccomHist (ResResidentAccomHistUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), ResAccommodationUniq VARCHAR(10), EffectDate DATETIME, StayId INT, EndDate DATETIME,
-    AccomCode VARCHAR(10), EntryType VARCHAR(10), POWFlag INT, RespiteFlag INT, GovtDept INT, ACATStatus INT, AssessedAssets DECIMAL(18,2), FinanciallyAssessed INT,
-    PostMarch2008Entry INT, BillingEndDate DATETIME, DepartureDate DATETIME, DepartureReasonCode VARCHAR(10), AdmissionPeriod INT, BondRetentionStart DATETIME,
-    DepositInterestStart DATETIME, AccomChargeEndDate DATETIME, MaximumInterest DECIMAL(18,2), AnnualMeansTestedOpeningBalance DECIMAL(18,2),
-    LifetimeMeansTestedOpeningBalance DECIMAL(18,2), DepositTermDate DATETIME, NotificationDate DATETIME, StandardTerminationInterest DECIMAL(18,2),
-    HigherTerminationInterestStart DATETIME, HigherTerminationInterest DECIMAL(18,2), DepositRefundDate DATETIME, AssessedIncome DECIMAL(18,2), OriginalEntryDate DATETIME,
-    Description VARCHAR(60), TranslationDialectCode VARCHAR(10), ResServiceCode VARCHAR(20), ResBillingTypeCode VARCHAR(10), TaskDiscountRateCode VARCHAR(10),
-    PalliativeOnEntry INT, NsafBeenSighted INT);
-CREATE TABLE care.ResResidentAHRCS (ResResidentAHRCSUniq INTEGER PRIMARY KEY, ResResidentAccomHistUniq VARCHAR(10), HardshipClass INT, HardshipSupplement DECIMAL(18,2),
-    AssetStatus INT, PensionStatus INT, BasicDailyFeeType INT, DailyFeeAmount DECIMAL(18,2), Classification VARCHAR(10), ACFIA INT, ACFIB INT, ACFIC INT,
-    AccommodationChargeAmount DECIMAL(18,2), SubsidyCalculationMethod INT, AccommodationChargeEnd DATETIME, DementiaSupplement INT, VeteransSupplement INT,
-    BdfSupplement INT, ReduceFeeByHardship INT, GrandparentedFeeRule INT, ResExtraServiceRateCode VARCHAR(10), IncreaseExtraServiceRate INT,
-    CompensationReductionRate DECIMAL(18,2), ExcessSocialLeaveReductionRate DECIMAL(18,2), DepositAgreementType INT, ResLocationCode VARCHAR(10),
-    DepositAmount DECIMAL(18,2), LumpSumAmount DECIMAL(18,2), DepositInterestRate DECIMAL(18,2), RetentionValue DECIMAL(18,2), RetentionCount INT,
-    MinimumRetentions INT, InterestChargedTo INT, UnpaidFeeInterestRate DECIMAL(18,2), DapChargeToDeposit INT, DapAmountToCharge DECIMAL(18,2),
-    DapChargeInterest INT, BdcfChargeToDeposit INT, BcdfAmountToCharge DECIMAL(18,2), BcdfChargeInterest INT, MeanTestedChargeToDeposit INT,
-    MeanTestedAmountToCharge DECIMAL(18,2), MeanTestedChargeInterest INT, ExServChargeToDeposit INT, ExServAmountToCharge DECIMAL(18,2), ExServChargeInterest INT,
-    CompChargeToDeposit INT, CompAmountToCharge DECIMAL(18,2), CompChargeInterest INT, ExSocialChargeToDeposit INT, ExSocialAmountToCharge DECIMAL(18,2),
-    ExSocialChargeInterest INT, InterestCalcOption INT, InterestCap DECIMAL(18,2), AnAccClassification INT);
+CREATE TABLE care.ResResidentAccomHist (ResResidentAccomHistUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), ResAccommodationUniq VARCHAR(10), EffectDate DATETIME, StayId INT, EndDate DATETIME, AccomCode VARCHAR(10), EntryType VARCHAR(10), POWFlag INT, RespiteFlag INT, GovtDept INT, ACATStatus INT, AssessedAssets DECIMAL(18,2), FinanciallyAssessed INT, PostMarch2008Entry INT, BillingEndDate DATETIME, DepartureDate DATETIME, DepartureReasonCode VARCHAR(10), AdmissionPeriod INT, BondRetentionStart DATETIME, DepositInterestStart DATETIME, AccomChargeEndDate DATETIME, MaximumInterest DECIMAL(18,2), AnnualMeansTestedOpeningBalance DECIMAL(18,2), LifetimeMeansTestedOpeningBalance DECIMAL(18,2), DepositTermDate DATETIME, NotificationDate DATETIME, StandardTerminationInterest DECIMAL(18,2), HigherTerminationInterestStart DATETIME, HigherTerminationInterest DECIMAL(18,2), DepositRefundDate DATETIME, AssessedIncome DECIMAL(18,2), OriginalEntryDate DATETIME, Description VARCHAR(60), TranslationDialectCode VARCHAR(10), ResServiceCode VARCHAR(20), ResBillingTypeCode VARCHAR(10), TaskDiscountRateCode VARCHAR(10), PalliativeOnEntry INT, NsafBeenSighted INT);
+CREATE TABLE care.ResResidentAHRCS (ResResidentAHRCSUniq INTEGER PRIMARY KEY, ResResidentAccomHistUniq VARCHAR(10), HardshipClass INT, HardshipSupplement DECIMAL(18,2), AssetStatus INT, PensionStatus INT, BasicDailyFeeType INT, DailyFeeAmount DECIMAL(18,2), Classification VARCHAR(10), ACFIA INT, ACFIB INT, ACFIC INT, AccommodationChargeAmount DECIMAL(18,2), SubsidyCalculationMethod INT, AccommodationChargeEnd DATETIME, DementiaSupplement INT, VeteransSupplement INT, BdfSupplement INT, ReduceFeeByHardship INT, GrandparentedFeeRule INT, ResExtraServiceRateCode VARCHAR(10), IncreaseExtraServiceRate INT, CompensationReductionRate DECIMAL(18,2), ExcessSocialLeaveReductionRate DECIMAL(18,2), DepositAgreementType INT, ResLocationCode VARCHAR(10), DepositAmount DECIMAL(18,2), LumpSumAmount DECIMAL(18,2), DepositInterestRate DECIMAL(18,2), RetentionValue DECIMAL(18,2), RetentionCount INT, MinimumRetentions INT, InterestChargedTo INT, UnpaidFeeInterestRate DECIMAL(18,2), DapChargeToDeposit INT, DapAmountToCharge DECIMAL(18,2), DapChargeInterest INT, BdcfChargeToDeposit INT, BcdfAmountToCharge DECIMAL(18,2), BcdfChargeInterest INT, MeanTestedChargeToDeposit INT, MeanTestedAmountToCharge DECIMAL(18,2), MeanTestedChargeInterest INT, ExServChargeToDeposit INT, ExServAmountToCharge DECIMAL(18,2), ExServChargeInterest INT, CompChargeToDeposit INT, CompAmountToCharge DECIMAL(18,2), CompChargeInterest INT, ExSocialChargeToDeposit INT, ExSocialAmountToCharge DECIMAL(18,2), ExSocialChargeInterest INT, InterestCalcOption INT, InterestCap DECIMAL(18,2), AnAccClassification INT);
 CREATE TABLE care.ResACFISubsidySettings (ResACFISubsidySettingsUniq INTEGER PRIMARY KEY, EffectDate DATETIME, MaximumInterest DECIMAL(18,2));
 CREATE TABLE care.ResWorkfile (ResWorkfileUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), TotalAmount DECIMAL(18,2));
-CREATE TABLE care.ResWorkfileEntry (ResWorkfileEntryUniq INTEGER PRIMARY KEY, ResWorkfileCode VARCHAR(10), SequenceNum INT, PersonId VARCHAR(20), ResAccommodationCode VARCHAR(10),
-    ResTranTypeCode VARCHAR(10), EffectDate DATETIME, Amount DECIMAL(18,2), Reference VARCHAR(30), Notes VARCHAR(100), AccountType VARCHAR(10));
-INSERT INTO care.LookupName (TableName) SELECT DISTINCT column1 FROM (VALUES ('Person'), ('ResResident'), ('ResResidentAHEntOxy'), ('ResResidentAccomHist_All'), ('ResResidentAHRCS_All'), ('ResAccommodation'), ('ResBillingRate'), ('ResStandingJournal'));
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT n.LookupNameUniq, c.column2 FROM care.LookupName n JOIN (VALUES ('Person', 'Gender'), ('ResResident', 'TransFromChange'),
+CREATE TABLE care.ResWorkfileEntry (ResWorkfileEntryUniq INTEGER PRIMARY KEY, ResWorkfileCode VARCHAR(10), SequenceNum INT, PersonId VARCHAR(20), ResAccommodationCode VARCHAR(10), ResTranTypeCode VARCHAR(10), EffectDate DATETIME, Amount DECIMAL(18,2), Reference VARCHAR(30), Notes VARCHAR(100), AccountType VARCHAR(10));
+INSERT INTO care.LookupName (TableName) SELECT DISTINCT column1 FROM (VALUES ('ResResident'), ('ResResidentAHEntOxy'), ('ResResidentAccomHist_All'), ('ResResidentAHRCS_All'), ('ResAccommodation'), ('ResBillingRate'), ('ResStandingJournal'));
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT n.LookupNameUniq, c.column2 FROM care.LookupName n JOIN (VALUES ('ResResident', 'TransFromChange'),
     ('ResResidentAHEntOxy', 'EnteralOxygen'), ('ResResidentAccomHist_All', 'POWFlag'), ('ResResidentAHRCS_All', 'PensionStatus'), ('ResAccommodation', 'PeriodType'),
     ('ResBillingRate', 'ChargeLeave'), ('ResStandingJournal', 'JournalSign')) c ON c.column1 = n.TableName;
-INSERT INTO care.LookupColumnValueChar (LookupColumnUniq, CharValue, Description, SortOrder) SELECT c.LookupColumnUniq, v.column3, v.column4, v.column5
-    FROM care.LookupName n JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq
-    JOIN (VALUES ('Person', 'Gender', 'M', 'Male', 1), ('Person', 'Gender', 'F', 'Female', 2), ('Person', 'Gender', 'U', 'Unknown', 3)) v ON v.column1 = n.TableName AND v.column2 = c.ColumnName;
 INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder) SELECT c.LookupColumnUniq, v.column3, v.column4, v.column5
     FROM care.LookupName n JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq
     JOIN (VALUES ('ResResident', 'TransFromChange', 0, 'No', 1), ('ResResident', 'TransFromChange', 1, 'Yes', 2),
@@ -532,3 +225,80 @@ INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, 
         ('ResAccommodation', 'PeriodType', 0, 'Daily', 1), ('ResAccommodation', 'PeriodType', 1, 'Weekly', 2), ('ResAccommodation', 'PeriodType', 2, 'Monthly', 3),
         ('ResBillingRate', 'ChargeLeave', 0, 'Away - no charge', 1), ('ResBillingRate', 'ChargeLeave', 1, 'Away - charge', 2),
         ('ResStandingJournal', 'JournalSign', 1, 'Debit', 1), ('ResStandingJournal', 'JournalSign', -1, 'Credit', 2)) v ON v.column1 = n.TableName AND v.column2 = c.ColumnName;
+-- Pur, Ros, Schedule and Trd writebacks.
+CREATE TABLE care.PurUOM (PurUOMUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PurInventory (PurInventoryUniq INTEGER PRIMARY KEY, InventoryId VARCHAR(20), Description VARCHAR(60), UOMNr INT, PurUOMCode VARCHAR(10), OrganisationCode VARCHAR(20), OrganisationUniq VARCHAR(10), PackageSize INT, LegAccountCode VARCHAR(40), CrdDissectionCode VARCHAR(20), GstStatus INT, UnitPrice DECIMAL(18,2), IsContractedPrice INT, IsCapitalItem INT, StartDate DATETIME, EndDate DATETIME, SupplierReference VARCHAR(30), Brand VARCHAR(30));
+CREATE TABLE care.PurLocation (PurLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), LocationTypeCode VARCHAR(20), LocationCodeParent VARCHAR(20), DelAddress1 VARCHAR(60), DelAddress2 VARCHAR(60), DelAddress3 VARCHAR(60), SuburbCodeDel VARCHAR(60), PostCodeDel VARCHAR(10), DelPhone VARCHAR(20), DelFax VARCHAR(20), DelContact VARCHAR(60), InvAddress1 VARCHAR(60), InvAddress2 VARCHAR(60), InvAddress3 VARCHAR(60), SuburbCodeInv VARCHAR(60), PostCodeInv VARCHAR(10), InvPhone VARCHAR(20), InvFax VARCHAR(20), InvContact VARCHAR(60), CrdAnalysisCode VARCHAR(20));
+CREATE TABLE care.TxGroupPurOrder (TxGroupPurOrderUniq INTEGER PRIMARY KEY, SequenceNo VARCHAR(20), CreatorOperatorCode VARCHAR(30), CreatorRoleCode VARCHAR(20), SupplierCode VARCHAR(20), LocationCode VARCHAR(20), OrderDate DATETIME, DateDue DATETIME, QuoteReference VARCHAR(30), Description VARCHAR(60), UrgencyStatus VARCHAR(20), DeliveryInstructions VARCHAR(100), Contact VARCHAR(60), Phone VARCHAR(20));
+CREATE TABLE care.TxDetailPurOrder (TxDetailPurOrderUniq INTEGER PRIMARY KEY, TxGroupPurOrderUniq VARCHAR(10), PurInventoryCode VARCHAR(20), Quantity DECIMAL(18,2), UOMCode VARCHAR(10), Rate DECIMAL(18,2), HasGST VARCHAR(1), LegAccountCode VARCHAR(40), CrdDissectionCode VARCHAR(20), Note VARCHAR(100));
+CREATE TABLE care.RosSecurityGroup (RosSecurityGroupUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), GlobalAccess INT);
+CREATE TABLE care.RosSecurityGroupDomain (RosSecurityGroupDomainUniq INTEGER PRIMARY KEY, SecurityGroup VARCHAR(20), Domain VARCHAR(20));
+CREATE TABLE care.RosDayClass (RosDayClassUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), ClassificationCode VARCHAR(20), ClassificationDescription VARCHAR(60), ActiveFlag INT, CostingRule INT, SelectorCode VARCHAR(20), Time VARCHAR(8), GroupitemCode VARCHAR(20), Position INT);
+CREATE TABLE care.RosRosterGrid (RosRosterGridUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), Surname VARCHAR(60), FirstName VARCHAR(60), RosterDay DATETIME, StartTime VARCHAR(8), EndTime VARCHAR(8), ClassificationCode VARCHAR(20), PayCostCentreCode VARCHAR(20), Description VARCHAR(60), LocationCode VARCHAR(20), MiscBreak VARCHAR(8), Break1Start VARCHAR(8), Break1End VARCHAR(8), Break2Start VARCHAR(8), Break2End VARCHAR(8), InCharge INT, LeaveTypeCode VARCHAR(20), Training1Start VARCHAR(8), Training1End VARCHAR(8), PayDayTypeCodeAlt VARCHAR(20), PayItems VARCHAR(200));
+-- The shifts of the roster grid writebacks (RosterGrid, RosterGrid_v001, RosRosterGrid_v2).
+CREATE TABLE care.RosterGrid (RosterGridUniq INTEGER PRIMARY KEY, Overwrite VARCHAR(1), RosterType INT, ScheduleCode VARCHAR(20), DomainCode VARCHAR(20), ShiftDay DATETIME, PersonId VARCHAR(20), PositionY INT, ShiftDescription VARCHAR(60), InCharge INT, StartTime DATETIME, EndTime DATETIME, MiscBreaks DATETIME, ClassificationCode VARCHAR(20), CostCentreCode VARCHAR(20), LocationCode VARCHAR(20), SplitCode VARCHAR(20), Break1Start DATETIME, Break1End DATETIME, LeaveTypeCode VARCHAR(20), WorkShift INT, PayDayTypeCodeAlternate VARCHAR(20));
+CREATE TABLE care.EmployeeAlternateIdentifier (EmployeeAlternateIdentifierUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ExternalSystemCode VARCHAR(60), ExternalId VARCHAR(30));
+CREATE TABLE care.AlternateIdentifierType (Id INT, Description VARCHAR(60), Visibility INT);
+CREATE TABLE care.AlternateIdentifier (AlternateIdentifierUniq INTEGER PRIMARY KEY, TypeId INT, AlternateId VARCHAR(30), Active BIT);
+CREATE TABLE care.PlnClientNoteType (PlnClientNoteTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(20));
+CREATE TABLE care.PlnClientNote (PlnClientNoteUniq INTEGER PRIMARY KEY, ClientId VARCHAR(20), ClientNoteType VARCHAR(20), NoteText VARCHAR(500), EmployeeId VARCHAR(20), Urgency INT, FollowUpRequired BIT, Favourite BIT);
+CREATE TABLE care.TrdClient (TrdClientUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), OrganisationUniq VARCHAR(10));
+CREATE TABLE care.TrdClientOrganisation (TrdClientOrganisationUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), ABN VARCHAR(20), ACN VARCHAR(20), StreetAddress1 VARCHAR(60), StreetAddress2 VARCHAR(60), StreetAddress3 VARCHAR(60), StreetSuburb VARCHAR(60), PostalAddress1 VARCHAR(60), PostalAddress2 VARCHAR(60), PostalAddress3 VARCHAR(60), PostalSuburb VARCHAR(60), ContactName VARCHAR(60), PhoneNumber VARCHAR(20), FaxNumber VARCHAR(20), ParentOrganisationCode VARCHAR(20), MobileNumber VARCHAR(20), Email VARCHAR(100), CCEmail VARCHAR(100), Comments VARCHAR(500), PrimaryContactTitle VARCHAR(20), PrimaryContactFirstName VARCHAR(60), PrimaryContactSurname VARCHAR(60), PrimaryContactPosition VARCHAR(60), PrimaryContactPhone VARCHAR(20), PrimaryContactEmail VARCHAR(100), SecondaryContactTitle VARCHAR(20), SecondaryContactFirstName VARCHAR(60), SecondaryContactSurname VARCHAR(60), SecondaryContactPosition VARCHAR(60), SecondaryContactPhone VARCHAR(20), SecondaryContactEmail VARCHAR(100));
+CREATE TABLE care.TrdClientPerson (TrdClientPersonUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), FirstName VARCHAR(60), Surname VARCHAR(60), MiddleName VARCHAR(60), PrefName VARCHAR(60), Title VARCHAR(20), Gender VARCHAR(1), Birthday DATETIME, HomePhone VARCHAR(20), WorkPhone VARCHAR(20), MobilePhone VARCHAR(20), FaxNumber VARCHAR(20), OtherPhone VARCHAR(20), AddressType VARCHAR(20), MaritalType VARCHAR(20), LanguageType VARCHAR(20), Email VARCHAR(100), LanguageFluency VARCHAR(20), LanguageComments VARCHAR(200), CCEmail VARCHAR(100), Comments VARCHAR(500));
+CREATE TABLE care.TrdClientAccount (TrdClientAccountUniq INTEGER PRIMARY KEY, ClientCode VARCHAR(20), ProfitCentre VARCHAR(20), StartDate DATETIME, EndDate DATETIME, ClientAccountNo VARCHAR(20), Description VARCHAR(60), BranchCode VARCHAR(20), BankAccountNo VARCHAR(20), DDTReference VARCHAR(20), TermsOrigin INT, TermsDays INT, BPayCustomerReferenceNumber VARCHAR(30));
+CREATE TABLE care.TrdProfitCentre (TrdProfitCentreUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), ControlAccount VARCHAR(40), GSTAccount VARCHAR(40), CashAccount VARCHAR(40), BankAccount VARCHAR(40), DefaultIncomeCompany VARCHAR(40), InvoiceJournalCode VARCHAR(20), InvoiceJournalDescription VARCHAR(60), ReceiptJournalCode VARCHAR(20), ReceiptJournalDescription VARCHAR(60), DepositJournalCode VARCHAR(20), DepositJournalDescription VARCHAR(60));
+CREATE TABLE care.TrdSaleType (TrdSaleTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(20), Description VARCHAR(60), Rate DECIMAL(18,2), GSTCategoryCode VARCHAR(10), IncomeAccountCode VARCHAR(40), OverrideSaleTypeCompanyType INT);
+CREATE TABLE care.TxGroupDtInvoice (TxGroupDtInvoiceUniq INTEGER PRIMARY KEY, ClientAccountNo VARCHAR(20), InvoiceNo VARCHAR(20), InvoiceDescription VARCHAR(60), Reference VARCHAR(30), Contact VARCHAR(60), InvoiceDate DATETIME, DueDate DATETIME, SaleItem VARCHAR(20), LineNotes VARCHAR(200), TaxGSTCategory VARCHAR(10), Quantity DECIMAL(18,2), Rate DECIMAL(18,2), TxInvoiceStatusId INT);
+-- Tables of other areas that these writebacks' checks read (only the columns they read).
+CREATE TABLE care.PayDayType (PayDayTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(20));
+CREATE TABLE care.PaySelector (PaySelectorUniq INTEGER PRIMARY KEY, Code VARCHAR(20));
+CREATE TABLE care.RosDomain (RosDomainUniq INTEGER PRIMARY KEY, RosDomainId VARCHAR(20));
+-- Their lookups.
+INSERT INTO care.LookupName (TableName) VALUES ('PurInventory');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'GstStatus' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'GST Free', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'GST Applies', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'IsContractedPrice' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'IsCapitalItem' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('RosSecurityGroup');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'GlobalAccess' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('RosDayClass');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'ActiveFlag' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'CostingRule' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Standard', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Penalty', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('RosRoster');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'RosterType' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Master', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Actual', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('RosRosterGrid');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'InCharge' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'WorkShift' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('PlnClientNote');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'Urgency' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Normal', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Urgent', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('TrdClientAccount');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'TermsOrigin' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Invoice Date', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'End of Month', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('TxGroupDtInvoice');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'TxInvoiceStatusId' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Draft', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Posted', 2 FROM care.LookupColumn;
+INSERT INTO care.LookupName (TableName) VALUES ('TrdSaleType');
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'OverrideSaleTypeCompanyType' FROM care.LookupName;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
+INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
