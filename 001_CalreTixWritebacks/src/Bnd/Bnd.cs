@@ -233,7 +233,7 @@ namespace CalreTix.Writebacks.Bnd
 
         /// <summary>
         /// Maps the transaction type text to its stored code; values outside this list are allowed
-        /// through, and the conversions file is also consulted.
+        /// through.
         /// </summary>
         public void SetTransactionType(string value, Connection conn)
         {
