@@ -112,7 +112,7 @@ namespace Example
         /// <summary>
         /// The writeback query on the table, its fields named by the CSV header, and the CSV's rows as
         /// its records. The host's fields are typed, so a cell for a plain property of the table's class
-        /// comes as that property's type; an empty cell is null.
+        /// (or of the group and entry classes its base is made of) comes as that property's type; an empty cell is null.
         /// </summary>
         public static void Records(Context context, string table, string file)
         {
@@ -148,7 +148,8 @@ namespace Example
         {
             if (type == null)
                 return Enumerable.Empty<PropertyInfo>();
-            return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType) : new[] { x });
+            return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType) : new[] { x })
+                .Concat(type.BaseType.GetGenericArguments().SelectMany(Properties));
         }
 
         static md.Schema.Product.Item Product(Dictionary<string, string> values)

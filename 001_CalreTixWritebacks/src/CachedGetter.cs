@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CalreTix.Common
 {
     /// <summary>
-    /// Gets a value by key once and keeps it, a missing (null) value included.
+    /// Gets a value by key once and keeps it, a missing (null) value included; a null key is not kept.
     /// </summary>
     public class CachedGetter<TValue, TKey>
     {
@@ -19,6 +19,8 @@ namespace CalreTix.Common
         public TValue Get(TKey key)
         {
             TValue value;
+            if (key == null)
+                return m_getter(key);
             if (!m_values.TryGetValue(key, out value))
                 m_values.Add(key, value = m_getter(key));
             return value;

@@ -30,9 +30,10 @@ namespace CalreTix.Writebacks
             if (aggregate) Groups = Aggregate(Groups);
 
             // Sequence restarts at 1 inside each group and is assigned after merging, so merged
-            // groups get one continuous numbering.
+            // groups get one continuous numbering. The groups are numbered again, as merging drops some.
             foreach (var g in Groups.Rows)
             {
+                g.Object.GroupNumber = Array.IndexOf(Groups.Rows, g) + 1;
                 for (int i = 0; i < g.Object.Items.Length; i++)
                     g.Object.Items[i].Sequence = i + 1;
             }

@@ -238,7 +238,7 @@ namespace CareDb
             return value;
         }
 
-        /// <summary>Copies the rows, giving computed integers back as int as the server does.</summary>
+        /// <summary>Copies the rows, giving computed integers back as int and *Uniq keys as the strings they are, as the server does.</summary>
         static DataTable Load(IDataReader reader)
         {
             var table = new DataTable();
@@ -249,7 +249,7 @@ namespace CareDb
             }
             while (reader.Read())
                 table.Rows.Add(Enumerable.Range(0, reader.FieldCount)
-                    .Select(i => reader.GetValue(i) is long l ? (object)checked((int)l) : reader.GetValue(i)).ToArray());
+                    .Select(i => reader.GetValue(i) is long l ? (reader.GetName(i).EndsWith("Uniq", StringComparison.OrdinalIgnoreCase) ? l.ToString() : (object)checked((int)l)) : reader.GetValue(i)).ToArray());
             return table;
         }
     }

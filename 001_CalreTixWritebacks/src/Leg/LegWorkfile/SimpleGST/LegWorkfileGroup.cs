@@ -228,7 +228,7 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 					var newItem = new LegWorkfileEntry
 					{
 						LegAccountUniq = legAccountUniqAppliesTo,
-						AccountCode = GetAccountGetter(conn).Get(legAccountUniqAppliesTo).FullAccountCode,
+						AccountCode = (string)conn.ExecuteScalar("SELECT FullAccountCode FROM LegAccount WHERE LegAccountUniq = ?", cmd => cmd.AddParam("@LegAccountUniq", legAccountUniqAppliesTo)),
 						TaxGSTCode = "GZ",
 						Type = 1,
 						Sequence = Items.Max(x => x.Sequence) + 1
