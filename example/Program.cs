@@ -112,8 +112,9 @@ namespace Example
         /// <summary>
         /// The writeback query on the table, its fields named by the CSV header, and the CSV's rows as
         /// its records. The host's fields are typed, so a cell for a property of the table's class (or of
-        /// its inner objects and entries) comes as the type its Set method takes, else as the property's
-        /// type; a lookup's cell comes as text, and an empty cell is null.
+        /// its inner objects, its entries, and the group and entry classes its base is made of) comes as
+        /// the type its Set method takes, else as the property's type; a lookup's cell comes as text, and
+        /// an empty cell is null.
         /// </summary>
         public static void Records(Context context, string table, string file)
         {
@@ -152,7 +153,8 @@ namespace Example
             if (type == null)
                 return Enumerable.Empty<PropertyInfo>();
             return type.GetProperties().SelectMany(x => x.IsDefined(typeof(InnerAttribute), false) ? Properties(x.PropertyType)
-                : x.PropertyType.IsGenericType && x.PropertyType.GetGenericTypeDefinition() == typeof(Table<>) ? Properties(x.PropertyType.GetGenericArguments()[0]) : new[] { x });
+                : x.PropertyType.IsGenericType && x.PropertyType.GetGenericTypeDefinition() == typeof(Table<>) ? Properties(x.PropertyType.GetGenericArguments()[0]) : new[] { x })
+                .Concat(type.BaseType.GetGenericArguments().SelectMany(Properties));
         }
 
         static md.Schema.Product.Item Product(Dictionary<string, string> values)
