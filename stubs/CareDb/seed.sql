@@ -29,16 +29,9 @@ CREATE TABLE care.PayBank (PayBankUniq INTEGER PRIMARY KEY, BSB VARCHAR(7), Bank
 CREATE TABLE care.PayBankAccount (PayBankAccountUniq INTEGER PRIMARY KEY, Code VARCHAR(10), AccountNr VARCHAR(20), BankBSB VARCHAR(7), AccountName VARCHAR(60), DDTUserIdNumber VARCHAR(10), DDTDefaultReference VARCHAR(20), DDTUserName VARCHAR(30));
 CREATE TABLE care.PayExpenseLink (PayExpenseLinkUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.HrmPosition (HrmPositionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), NrIncumbents INT, Review DATETIME, EffectFrom DATETIME, EffectTo DATETIME, FullPart INT, PermCasual INT, Notes VARCHAR(200), PositionLevelDescCode VARCHAR(10), PositionGroupDescCode VARCHAR(10), StreamDescCode VARCHAR(10), PositionStatusDescCode VARCHAR(10), AscoDescCode VARCHAR(10), PositionReportsToCode VARCHAR(10), AssessProfileCode VARCHAR(10));
-INSERT INTO care.LookupName (TableName) VALUES ('HrmPosition');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT LookupNameUniq, 'FullPart' FROM care.LookupName WHERE TableName = 'HrmPosition';
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT LookupNameUniq, 'PermCasual' FROM care.LookupName WHERE TableName = 'HrmPosition';
-INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Full Time', 1 FROM care.LookupColumn WHERE ColumnName = 'FullPart';
-INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Part Time', 2 FROM care.LookupColumn WHERE ColumnName = 'FullPart';
-INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 1, 'Permanent', 1 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
-INSERT INTO care.LookupColumnValueInt SELECT LookupColumnUniq, 2, 'Casual', 2 FROM care.LookupColumn WHERE ColumnName = 'PermCasual';
 
 -- Ast, Bnd, Common and Crd: tables of the asset, bond, person, operator and security group, code
--- update, supplier and dissection writebacks, and the lookups their checks read.
+-- update, supplier and dissection writebacks.
 CREATE TABLE care.AstCategory (AstCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.AstGroupDesc (AstGroupDescUniq INTEGER PRIMARY KEY, GroupDescId VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.AstAsset (AstAssetUniq INTEGER PRIMARY KEY, AssetId VARCHAR(20), Description VARCHAR(60), AstTypeCode VARCHAR(10), AstCategoryCode VARCHAR(10), OrderDate DATETIME, PurchaseDate DATETIME, PurchaseAmount DECIMAL(18,2), Subsidy DECIMAL(18,2), DisposalDate DATETIME, DisposalAmount DECIMAL(18,2), ReplacementCost DECIMAL(18,2), LastDepreciationDate DATETIME, LastDepreciationAmount DECIMAL(18,2), CurrentValue DECIMAL(18,2), RevalueDate DATETIME, RevalueAmount DECIMAL(18,2), ExpiryDate DATETIME, BaseRate DECIMAL(18,2), ActualRate DECIMAL(18,2), LabelQuantity INT, AstGroupDescCode VARCHAR(10), LocationCode VARCHAR(10), OrganisationCode VARCHAR(10), LocationText VARCHAR(60), Method VARCHAR(1), RateType VARCHAR(1), TotalYears DECIMAL(18,2), FlagManualRate INT, BarCode VARCHAR(30), SerialNumber VARCHAR(30), Model VARCHAR(30), Notes VARCHAR(255), MaintenanceHistory VARCHAR(255), AccountCodeOrigCost VARCHAR(30), AccountCodeAcqClear VARCHAR(30), AccountCodeDepr VARCHAR(30), AccountCodeDispDeb VARCHAR(30), AccountCodeDispCrd VARCHAR(30), AccountCodeDispClear VARCHAR(30), AccountCodeSubsProv VARCHAR(30), AccountCodeDeprExp VARCHAR(30), AccountCodeGainDisp VARCHAR(30), AccountCodeLossDisp VARCHAR(30), AccountCodeSubs VARCHAR(30), CrdDissCodeDeprExp VARCHAR(10), CrdDissCodeGainDisp VARCHAR(10), CrdDissCodeLossDisp VARCHAR(10), CrdDissCodeSubs VARCHAR(10), AccountCodeRevaluationReserve VARCHAR(30), AccountCodeRevaluationLoss VARCHAR(30), ParentAssetCode VARCHAR(20));
@@ -102,53 +95,6 @@ CREATE TABLE care.TaxGSTCategory (TaxGSTCategoryUniq INTEGER PRIMARY KEY, Code V
 CREATE TABLE care.ResAccommodation (ResAccommodationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResTransTypeCode VARCHAR(10), IncludeFirstDay VARCHAR(1), IncludeLastDay INT, PeriodStart DATETIME, PeriodEnd DATETIME, WardType VARCHAR(20), PayBankBSB VARCHAR(7), DDTAcctNumber VARCHAR(20), DDTAcctName VARCHAR(60), PeriodType INT, RCSIncludeFirstDay INT, RCSIncludeLastDay INT, RCSStart DATETIME, Address1DVA VARCHAR(60), ServiceName VARCHAR(60), ServiceRacsNumber VARCHAR(20), LegCompanyCodePL VARCHAR(10), LegCompanyCodeBS VARCHAR(10), LegAccountCodeDR VARCHAR(30), LegAccountCodeCR VARCHAR(30), LegAccountCodeGST VARCHAR(30), ResidentialTypeId VARCHAR(10), PayBankAccountTransferSettingsID VARCHAR(10), DefaultDebtor VARCHAR(30), DefaultLiability VARCHAR(30), DefaultLiabilityCDC VARCHAR(30), BondsDebtor VARCHAR(30), BondsLiability VARCHAR(30), RACLumpSumDebtor VARCHAR(30), RACLumpSumLiability VARCHAR(30), OtherDebtor VARCHAR(30), OtherLiability VARCHAR(30));
 CREATE TABLE care.ResLocation (ResLocationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ResAccommodationUniq VARCHAR(10), AccommodationCode VARCHAR(10), ResLimit INT, WardType VARCHAR(20), ResidentialTypeId VARCHAR(10), LocationType VARCHAR(10));
 CREATE TABLE care.ResResident (ResResidentUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), Religion VARCHAR(10), Address1 VARCHAR(60), Address2 VARCHAR(60), Address3 VARCHAR(60), Suburb VARCHAR(60), PostCode VARCHAR(10), CareRecipientId VARCHAR(20), BillingType VARCHAR(10), AdmittedDate DATETIME, PensionNumber VARCHAR(20), MedicareNumber VARCHAR(20), LocationCode VARCHAR(10), PreEntryDate DATETIME, AccommodationChargeStartDate DATETIME, AccommodationChargeTransTypeCode VARCHAR(10), BillingPhoneContact VARCHAR(60), EnteralStartDate DATETIME, EnteralFeeding INT, ExtraServiceStartDate DATETIME, ExtraServiceCode VARCHAR(10), BankAccountName VARCHAR(60), BankAccountNumber VARCHAR(20), BSB VARCHAR(7), TransFromChange INT, TransToChange INT, TransFromBank INT, TransToBank INT, TransToCash INT, TransBetweenAccoms INT);
-
--- Their lookups (the Person gender lookup is the one SetGenderBase reads).
-CREATE TEMP TABLE AstBndCommonCrdLookup (TableName VARCHAR(60), ColumnName VARCHAR(60), IntValue INT, CharValue VARCHAR(10), Description VARCHAR(60), SortOrder INT);
-INSERT INTO AstBndCommonCrdLookup VALUES
-    ('AstAsset', 'Method', NULL, 'P', 'Prime Cost', 1), ('AstAsset', 'Method', NULL, 'D', 'Diminishing Value', 2),
-    ('AstAsset', 'RateType', NULL, 'N', 'Normal', 1), ('AstAsset', 'RateType', NULL, 'A', 'Accelerated', 2),
-    ('AstAsset', 'FlagManualRate', 0, NULL, 'No', 1), ('AstAsset', 'FlagManualRate', 1, NULL, 'Yes', 2),
-    ('Suburb', 'Type', NULL, 'P', 'Physical', 1), ('Suburb', 'Type', NULL, 'B', 'Post Office Box', 2),
-    ('Suburb', 'PostCodeBook', NULL, 'Y', 'Yes', 1), ('Suburb', 'PostCodeBook', NULL, 'N', 'No', 2),
-    ('Person', 'Gender', NULL, 'M', 'Male', 1), ('Person', 'Gender', NULL, 'F', 'Female', 2), ('Person', 'Gender', NULL, 'U', 'Unknown', 3),
-    ('BndAccomAgreement', 'HasHardship', 0, NULL, 'No', 1), ('BndAccomAgreement', 'HasHardship', 1, NULL, 'Yes', 2),
-    ('BndBondAgreement', 'BondType', 0, NULL, 'Lump Sum', 1), ('BndBondAgreement', 'BondType', 1, NULL, 'Periodic', 2),
-    ('BndBondAgreement', 'PeriodicPaymentInterval', 0, NULL, 'Monthly', 1), ('BndBondAgreement', 'PeriodicPaymentInterval', 1, NULL, 'Fortnightly', 2),
-    ('BndBondAgreement', 'PostInterestFlag', 0, NULL, 'No', 1), ('BndBondAgreement', 'PostInterestFlag', 1, NULL, 'Yes', 2),
-    ('BndBondAgreement', 'PayDue', 0, NULL, 'In Advance', 1), ('BndBondAgreement', 'PayDue', 1, NULL, 'In Arrears', 2),
-    ('BndBondAgreement', 'RefundType', 0, NULL, 'Lump Sum', 1), ('BndBondAgreement', 'RefundType', 1, NULL, 'Instalments', 2),
-    ('BndLumpSumPayment', 'PaymentMethod', 0, NULL, 'Cash', 1), ('BndLumpSumPayment', 'PaymentMethod', 1, NULL, 'Credit Card', 2),
-    ('BndLumpSumPayment', 'PaymentMethod', 2, NULL, 'Cheque', 3),
-    ('BndLumpSumPayment', 'CreditCardTransaction', 0, NULL, 'Visa', 1), ('BndLumpSumPayment', 'CreditCardTransaction', 1, NULL, 'MasterCard', 2),
-    ('Operator', 'LogonPermission', 0, NULL, 'Allowed', 1), ('Operator', 'LogonPermission', 1, NULL, 'Not Allowed', 2),
-    ('PersonRelationship', 'NextOfKin', 0, NULL, 'No', 1), ('PersonRelationship', 'NextOfKin', 1, NULL, 'Yes', 2),
-    ('PersonPoliceCheck', 'PoliceCheckAuthority', 0, NULL, 'State Police', 1), ('PersonPoliceCheck', 'PoliceCheckAuthority', 1, NULL, 'Federal Police', 2),
-    ('PersonPoliceCheck', 'PoliceCheckCompleted', 0, NULL, 'No', 1), ('PersonPoliceCheck', 'PoliceCheckCompleted', 1, NULL, 'Yes', 2),
-    ('PersonPoliceCheck', 'ClearanceLevel', 0, NULL, 'None', 1), ('PersonPoliceCheck', 'ClearanceLevel', 1, NULL, 'Cleared', 2),
-    ('CrdSupplier', 'DummySupplier', 0, NULL, 'No', 1), ('CrdSupplier', 'DummySupplier', 1, NULL, 'Yes', 2),
-    ('CrdSupplier', 'TermsOrigin', 0, NULL, 'Invoice Date', 1), ('CrdSupplier', 'TermsOrigin', 1, NULL, 'End of Month', 2),
-    ('CrdSupplier', 'PayType', 0, NULL, 'Cheque', 1), ('CrdSupplier', 'PayType', 1, NULL, 'Direct Credit', 2),
-    ('CrdSupplier', 'DDTType', 0, NULL, 'Normal', 1), ('CrdSupplier', 'DDTType', 1, NULL, 'Priority', 2),
-    ('CrdSupplier', 'CheckInvoice', 0, NULL, 'No', 1), ('CrdSupplier', 'CheckInvoice', 1, NULL, 'Yes', 2),
-    ('CrdSupplier', 'AdviceType', 0, NULL, 'None', 1), ('CrdSupplier', 'AdviceType', 1, NULL, 'Email', 2),
-    ('CrdAnalysis', 'SkipDissection', 0, NULL, 'No', 1), ('CrdAnalysis', 'SkipDissection', 1, NULL, 'Yes', 2),
-    ('CrdStandJournal', 'PeriodType', 0, NULL, 'Monthly', 1), ('CrdStandJournal', 'PeriodType', 1, NULL, 'Weekly', 2),
-    ('CrdStandJournal', 'Paid', 0, NULL, 'No', 1), ('CrdStandJournal', 'Paid', 1, NULL, 'Yes', 2),
-    ('CrdStandJournal', 'IsRCTI', 0, NULL, 'No', 1), ('CrdStandJournal', 'IsRCTI', 1, NULL, 'Yes', 2),
-    ('CrdStandJournalEntry', 'Status', 0, NULL, 'Active', 1), ('CrdStandJournalEntry', 'Status', 1, NULL, 'Inactive', 2);
-INSERT INTO care.LookupName (TableName) SELECT DISTINCT TableName FROM AstBndCommonCrdLookup WHERE TableName NOT IN (SELECT TableName FROM care.LookupName);
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName)
-    SELECT DISTINCT n.LookupNameUniq, l.ColumnName FROM AstBndCommonCrdLookup l JOIN care.LookupName n ON n.TableName = l.TableName;
-INSERT INTO care.LookupColumnValueInt
-    SELECT c.LookupColumnUniq, l.IntValue, l.Description, l.SortOrder FROM AstBndCommonCrdLookup l
-    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
-    WHERE l.CharValue IS NULL;
-INSERT INTO care.LookupColumnValueChar
-    SELECT c.LookupColumnUniq, l.CharValue, l.Description, l.SortOrder FROM AstBndCommonCrdLookup l
-    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
-    WHERE l.CharValue IS NOT NULL;
-DROP TABLE AstBndCommonCrdLookup;
 -- Pay and PayCurrentPay writebacks (folders Pay and PayCurrentPay).
 CREATE TABLE care.PayPeriodSchedule (PayPeriodScheduleUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayTaxTable (PayTaxTableUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
@@ -173,23 +119,6 @@ CREATE VIEW care.v_LookupValues AS
     SELECT n.TableName, c.ColumnName, v.CharValue AS Value, v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueChar v ON v.LookupColumnUniq = c.LookupColumnUniq
     UNION ALL
     SELECT n.TableName, c.ColumnName, CAST(v.IntValue AS VARCHAR(10)), v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueInt v ON v.LookupColumnUniq = c.LookupColumnUniq;
-INSERT INTO care.LookupName (TableName) VALUES ('PayEmployee'), ('PayEmployeeClass'), ('PayClassificationLeave');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName)
-    SELECT n.LookupNameUniq, v.column2 FROM (VALUES ('PayEmployee', 'CessationCode'), ('PayEmployee', 'IncomeStreamType'), ('PayEmployeeClass', 'ExpTypeFlag'),
-        ('PayClassificationLeave', 'FulltimeFlag'), ('PayClassificationLeave', 'ParttimeFlag'), ('PayClassificationLeave', 'CasualFlag'), ('PayClassificationLeave', 'ContractFlag')) v
-    JOIN care.LookupName n ON n.TableName = v.column1;
-INSERT INTO care.LookupColumnValueChar (LookupColumnUniq, CharValue, Description, SortOrder)
-    SELECT c.LookupColumnUniq, v.column2, v.column3, v.column4 FROM (VALUES
-        ('CessationCode', 'V', 'Voluntary cessation', 1), ('CessationCode', 'I', 'Ill health', 2), ('CessationCode', 'D', 'Deceased', 3), ('CessationCode', 'R', 'Redundancy', 4),
-        ('CessationCode', 'F', 'Dismissal', 5), ('CessationCode', 'C', 'Contract cessation', 6), ('CessationCode', 'T', 'Transfer', 7),
-        ('IncomeStreamType', 'SAW', 'Salary and wages', 1), ('IncomeStreamType', 'WHM', 'Working holiday maker', 2), ('IncomeStreamType', 'SWP', 'Seasonal worker programme', 3),
-        ('IncomeStreamType', 'VOL', 'Voluntary agreement', 4)) v
-    JOIN care.LookupColumn c ON c.ColumnName = v.column1 JOIN care.LookupName n ON n.LookupNameUniq = c.LookupNameUniq AND n.TableName = 'PayEmployee';
-INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder)
-    SELECT c.LookupColumnUniq, v.column2, v.column3, v.column2 FROM (VALUES ('ExpTypeFlag', 0, 'None'), ('ExpTypeFlag', 1, 'Age'), ('ExpTypeFlag', 2, 'Experience'),
-        ('FulltimeFlag', 0, 'No'), ('FulltimeFlag', 1, 'Yes'), ('ParttimeFlag', 0, 'No'), ('ParttimeFlag', 1, 'Yes'),
-        ('CasualFlag', 0, 'No'), ('CasualFlag', 1, 'Yes'), ('ContractFlag', 0, 'No'), ('ContractFlag', 1, 'Yes')) v
-    JOIN care.LookupColumn c ON c.ColumnName = v.column1 JOIN care.LookupName n ON n.LookupNameUniq = c.LookupNameUniq AND n.TableName IN ('PayEmployeeClass', 'PayClassificationLeave');
 -- Res: residents, accommodation, locations, billing rates, standing journals and resident workfiles.
 -- Person, Suburb, MaritalType and AddressType are shared with the Common writebacks.
 CREATE TABLE care.ResReligion (ResReligionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
@@ -212,19 +141,6 @@ CREATE TABLE care.ResResidentAHRCS (ResResidentAHRCSUniq INTEGER PRIMARY KEY, Re
 CREATE TABLE care.ResACFISubsidySettings (ResACFISubsidySettingsUniq INTEGER PRIMARY KEY, EffectDate DATETIME, MaximumInterest DECIMAL(18,2));
 CREATE TABLE care.ResWorkfile (ResWorkfileUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), TotalAmount DECIMAL(18,2));
 CREATE TABLE care.ResWorkfileEntry (ResWorkfileEntryUniq INTEGER PRIMARY KEY, ResWorkfileCode VARCHAR(10), SequenceNum INT, PersonId VARCHAR(20), ResAccommodationCode VARCHAR(10), ResTranTypeCode VARCHAR(10), EffectDate DATETIME, Amount DECIMAL(18,2), Reference VARCHAR(30), Notes VARCHAR(100), AccountType VARCHAR(10));
-INSERT INTO care.LookupName (TableName) SELECT DISTINCT column1 FROM (VALUES ('ResResident'), ('ResResidentAHEntOxy'), ('ResResidentAccomHist_All'), ('ResResidentAHRCS_All'), ('ResAccommodation'), ('ResBillingRate'), ('ResStandingJournal'));
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT n.LookupNameUniq, c.column2 FROM care.LookupName n JOIN (VALUES ('ResResident', 'TransFromChange'),
-    ('ResResidentAHEntOxy', 'EnteralOxygen'), ('ResResidentAccomHist_All', 'POWFlag'), ('ResResidentAHRCS_All', 'PensionStatus'), ('ResAccommodation', 'PeriodType'),
-    ('ResBillingRate', 'ChargeLeave'), ('ResStandingJournal', 'JournalSign')) c ON c.column1 = n.TableName;
-INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder) SELECT c.LookupColumnUniq, v.column3, v.column4, v.column5
-    FROM care.LookupName n JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq
-    JOIN (VALUES ('ResResident', 'TransFromChange', 0, 'No', 1), ('ResResident', 'TransFromChange', 1, 'Yes', 2),
-        ('ResResidentAHEntOxy', 'EnteralOxygen', 1, 'Enteral feeding', 1), ('ResResidentAHEntOxy', 'EnteralOxygen', 2, 'Oxygen', 2),
-        ('ResResidentAccomHist_All', 'POWFlag', 0, 'No', 1), ('ResResidentAccomHist_All', 'POWFlag', 1, 'Yes', 2),
-        ('ResResidentAHRCS_All', 'PensionStatus', 0, 'Non-pensioner', 1), ('ResResidentAHRCS_All', 'PensionStatus', 1, 'Pensioner', 2),
-        ('ResAccommodation', 'PeriodType', 0, 'Daily', 1), ('ResAccommodation', 'PeriodType', 1, 'Weekly', 2), ('ResAccommodation', 'PeriodType', 2, 'Monthly', 3),
-        ('ResBillingRate', 'ChargeLeave', 0, 'Away - no charge', 1), ('ResBillingRate', 'ChargeLeave', 1, 'Away - charge', 2),
-        ('ResStandingJournal', 'JournalSign', 1, 'Debit', 1), ('ResStandingJournal', 'JournalSign', -1, 'Credit', 2)) v ON v.column1 = n.TableName AND v.column2 = c.ColumnName;
 -- Pur, Ros, Schedule and Trd writebacks.
 CREATE TABLE care.PurUOM (PurUOMUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PurInventory (PurInventoryUniq INTEGER PRIMARY KEY, InventoryId VARCHAR(20), Description VARCHAR(60), UOMNr INT, PurUOMCode VARCHAR(10), OrganisationCode VARCHAR(20), OrganisationUniq VARCHAR(10), PackageSize INT, LegAccountCode VARCHAR(40), CrdDissectionCode VARCHAR(20), GstStatus INT, UnitPrice DECIMAL(18,2), IsContractedPrice INT, IsCapitalItem INT, StartDate DATETIME, EndDate DATETIME, SupplierReference VARCHAR(30), Brand VARCHAR(30));
@@ -253,55 +169,6 @@ CREATE TABLE care.TxGroupDtInvoice (TxGroupDtInvoiceUniq INTEGER PRIMARY KEY, Cl
 CREATE TABLE care.PayDayType (PayDayTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(20));
 CREATE TABLE care.PaySelector (PaySelectorUniq INTEGER PRIMARY KEY, Code VARCHAR(20));
 CREATE TABLE care.RosDomain (RosDomainUniq INTEGER PRIMARY KEY, RosDomainId VARCHAR(20));
--- Their lookups.
-INSERT INTO care.LookupName (TableName) VALUES ('PurInventory');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'GstStatus' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'GST Free', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'GST Applies', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'IsContractedPrice' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'IsCapitalItem' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('RosSecurityGroup');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'GlobalAccess' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('RosDayClass');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'ActiveFlag' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'CostingRule' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Standard', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Penalty', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('RosRoster');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'RosterType' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Master', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Actual', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('RosRosterGrid');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'InCharge' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'WorkShift' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('PlnClientNote');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'Urgency' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Normal', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Urgent', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('TrdClientAccount');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'TermsOrigin' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Invoice Date', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'End of Month', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('TxGroupDtInvoice');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'TxInvoiceStatusId' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'Draft', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Posted', 2 FROM care.LookupColumn;
-INSERT INTO care.LookupName (TableName) VALUES ('TrdSaleType');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'OverrideSaleTypeCompanyType' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 0, 'No', 1 FROM care.LookupColumn;
-INSERT INTO care.LookupColumnValueInt SELECT MAX(LookupColumnUniq), 1, 'Yes', 2 FROM care.LookupColumn;
 -- Leg: the general ledger (accounts, companies, periods, dimensions, budgets), its workfiles and their tax records.
 CREATE TABLE care.LegInfo (LegInfoUniq INTEGER PRIMARY KEY, AccountCodeSize INT, AccountCodeDotPos INT, AccountCompanyStructure INT, EarliestPostingDate DATETIME, AccountCompanyDepth INT, AccountCompanySize1 INT, AccountCompanySize2 INT, AccountCompanySize3 INT, AccountCompanySize4 INT, AccountCompanySize5 INT, AccountCompanySize6 INT, AccountCompanySize7 INT, AccountCompanySize8 INT, AccountCompanySize9 INT, AccountCompanySize10 INT);
 CREATE TABLE care.LegPeriod (LegPeriodUniq INTEGER PRIMARY KEY, StartDate DATETIME, EndDate DATETIME);
@@ -320,11 +187,155 @@ CREATE TABLE care.TaxBASTransaction (TaxBASTransactionUniq INTEGER PRIMARY KEY, 
 CREATE TABLE care.TaxBASTransactionEntry (TaxBASTransactionEntryUniq INTEGER PRIMARY KEY, TaxBasTransactionUniq VARCHAR(10), TaxGSTCode VARCHAR(10), LegAccountCodeBank VARCHAR(40), LegAccountCodeGst VARCHAR(40), LegAccountCodeIncExp VARCHAR(40), Amount DECIMAL(18,2));
 CREATE TABLE care.TaxGSTDetails (TaxGSTDetailsUniq INTEGER PRIMARY KEY, SourceUniq VARCHAR(10), Amount DECIMAL(18,2), GSTAmount DECIMAL(18,2), PostedDate DATETIME, TaxGSTCode VARCHAR(10), AccountCode VARCHAR(40));
 CREATE TABLE care.LegIntegrationLink (LegIntegrationLinkUniq INTEGER PRIMARY KEY, LegWorkfileGroupUniq VARCHAR(10), SourceRecordUniq VARCHAR(10), ProgramId INT, ProgramName VARCHAR(30), ProcessId INT, EffectiveDate DATETIME);
-INSERT INTO care.LookupName (TableName) VALUES ('LegAccountCode');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'AccountType' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder)
-    SELECT (SELECT MAX(LookupColumnUniq) FROM care.LookupColumn), * FROM (VALUES (0, 'Posting', 1), (1, 'Totalling', 2), (2, 'Heading', 3), (3, 'Parent', 4));
-INSERT INTO care.LookupName (TableName) VALUES ('LegWorkfileGroup');
-INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName) SELECT MAX(LookupNameUniq), 'GSTEntryMode' FROM care.LookupName;
-INSERT INTO care.LookupColumnValueInt (LookupColumnUniq, IntValue, Description, SortOrder)
-    SELECT (SELECT MAX(LookupColumnUniq) FROM care.LookupColumn), * FROM (VALUES (0, 'Exclusive', 1), (1, 'Inclusive', 2));
+
+-- The lookups of the writebacks' DbEnum columns: a column's stored values (an int, or a character
+-- value) and their descriptions. The Person gender lookup is the one SetGenderBase reads.
+CREATE TEMP TABLE Lookup (TableName VARCHAR(60), ColumnName VARCHAR(60), IntValue INT, CharValue VARCHAR(10), Description VARCHAR(60), SortOrder INT);
+INSERT INTO Lookup VALUES
+    ('HrmPosition', 'FullPart', 1, NULL, 'Full Time', 1),
+    ('HrmPosition', 'FullPart', 2, NULL, 'Part Time', 2),
+    ('HrmPosition', 'PermCasual', 1, NULL, 'Permanent', 1),
+    ('HrmPosition', 'PermCasual', 2, NULL, 'Casual', 2),
+    ('AstAsset', 'FlagManualRate', 0, NULL, 'No', 1),
+    ('AstAsset', 'FlagManualRate', 1, NULL, 'Yes', 2),
+    ('BndAccomAgreement', 'HasHardship', 0, NULL, 'No', 1),
+    ('BndAccomAgreement', 'HasHardship', 1, NULL, 'Yes', 2),
+    ('BndBondAgreement', 'BondType', 0, NULL, 'Lump Sum', 1),
+    ('BndBondAgreement', 'BondType', 1, NULL, 'Periodic', 2),
+    ('BndBondAgreement', 'PeriodicPaymentInterval', 0, NULL, 'Monthly', 1),
+    ('BndBondAgreement', 'PeriodicPaymentInterval', 1, NULL, 'Fortnightly', 2),
+    ('BndBondAgreement', 'PostInterestFlag', 0, NULL, 'No', 1),
+    ('BndBondAgreement', 'PostInterestFlag', 1, NULL, 'Yes', 2),
+    ('BndBondAgreement', 'PayDue', 0, NULL, 'In Advance', 1),
+    ('BndBondAgreement', 'PayDue', 1, NULL, 'In Arrears', 2),
+    ('BndBondAgreement', 'RefundType', 0, NULL, 'Lump Sum', 1),
+    ('BndBondAgreement', 'RefundType', 1, NULL, 'Instalments', 2),
+    ('BndLumpSumPayment', 'PaymentMethod', 0, NULL, 'Cash', 1),
+    ('BndLumpSumPayment', 'PaymentMethod', 1, NULL, 'Credit Card', 2),
+    ('BndLumpSumPayment', 'PaymentMethod', 2, NULL, 'Cheque', 3),
+    ('BndLumpSumPayment', 'CreditCardTransaction', 0, NULL, 'Visa', 1),
+    ('BndLumpSumPayment', 'CreditCardTransaction', 1, NULL, 'MasterCard', 2),
+    ('Operator', 'LogonPermission', 0, NULL, 'Allowed', 1),
+    ('Operator', 'LogonPermission', 1, NULL, 'Not Allowed', 2),
+    ('PersonRelationship', 'NextOfKin', 0, NULL, 'No', 1),
+    ('PersonRelationship', 'NextOfKin', 1, NULL, 'Yes', 2),
+    ('PersonPoliceCheck', 'PoliceCheckAuthority', 0, NULL, 'State Police', 1),
+    ('PersonPoliceCheck', 'PoliceCheckAuthority', 1, NULL, 'Federal Police', 2),
+    ('PersonPoliceCheck', 'PoliceCheckCompleted', 0, NULL, 'No', 1),
+    ('PersonPoliceCheck', 'PoliceCheckCompleted', 1, NULL, 'Yes', 2),
+    ('PersonPoliceCheck', 'ClearanceLevel', 0, NULL, 'None', 1),
+    ('PersonPoliceCheck', 'ClearanceLevel', 1, NULL, 'Cleared', 2),
+    ('CrdSupplier', 'DummySupplier', 0, NULL, 'No', 1),
+    ('CrdSupplier', 'DummySupplier', 1, NULL, 'Yes', 2),
+    ('CrdSupplier', 'TermsOrigin', 0, NULL, 'Invoice Date', 1),
+    ('CrdSupplier', 'TermsOrigin', 1, NULL, 'End of Month', 2),
+    ('CrdSupplier', 'PayType', 0, NULL, 'Cheque', 1),
+    ('CrdSupplier', 'PayType', 1, NULL, 'Direct Credit', 2),
+    ('CrdSupplier', 'DDTType', 0, NULL, 'Normal', 1),
+    ('CrdSupplier', 'DDTType', 1, NULL, 'Priority', 2),
+    ('CrdSupplier', 'CheckInvoice', 0, NULL, 'No', 1),
+    ('CrdSupplier', 'CheckInvoice', 1, NULL, 'Yes', 2),
+    ('CrdSupplier', 'AdviceType', 0, NULL, 'None', 1),
+    ('CrdSupplier', 'AdviceType', 1, NULL, 'Email', 2),
+    ('CrdAnalysis', 'SkipDissection', 0, NULL, 'No', 1),
+    ('CrdAnalysis', 'SkipDissection', 1, NULL, 'Yes', 2),
+    ('CrdStandJournal', 'PeriodType', 0, NULL, 'Monthly', 1),
+    ('CrdStandJournal', 'PeriodType', 1, NULL, 'Weekly', 2),
+    ('CrdStandJournal', 'Paid', 0, NULL, 'No', 1),
+    ('CrdStandJournal', 'Paid', 1, NULL, 'Yes', 2),
+    ('CrdStandJournal', 'IsRCTI', 0, NULL, 'No', 1),
+    ('CrdStandJournal', 'IsRCTI', 1, NULL, 'Yes', 2),
+    ('CrdStandJournalEntry', 'Status', 0, NULL, 'Active', 1),
+    ('CrdStandJournalEntry', 'Status', 1, NULL, 'Inactive', 2),
+    ('PayEmployeeClass', 'ExpTypeFlag', 0, NULL, 'None', 0),
+    ('PayEmployeeClass', 'ExpTypeFlag', 1, NULL, 'Age', 1),
+    ('PayEmployeeClass', 'ExpTypeFlag', 2, NULL, 'Experience', 2),
+    ('PayClassificationLeave', 'FulltimeFlag', 0, NULL, 'No', 0),
+    ('PayClassificationLeave', 'FulltimeFlag', 1, NULL, 'Yes', 1),
+    ('PayClassificationLeave', 'ParttimeFlag', 0, NULL, 'No', 0),
+    ('PayClassificationLeave', 'ParttimeFlag', 1, NULL, 'Yes', 1),
+    ('PayClassificationLeave', 'CasualFlag', 0, NULL, 'No', 0),
+    ('PayClassificationLeave', 'CasualFlag', 1, NULL, 'Yes', 1),
+    ('PayClassificationLeave', 'ContractFlag', 0, NULL, 'No', 0),
+    ('PayClassificationLeave', 'ContractFlag', 1, NULL, 'Yes', 1),
+    ('ResResident', 'TransFromChange', 0, NULL, 'No', 1),
+    ('ResResident', 'TransFromChange', 1, NULL, 'Yes', 2),
+    ('ResResidentAHEntOxy', 'EnteralOxygen', 1, NULL, 'Enteral feeding', 1),
+    ('ResResidentAHEntOxy', 'EnteralOxygen', 2, NULL, 'Oxygen', 2),
+    ('ResResidentAccomHist_All', 'POWFlag', 0, NULL, 'No', 1),
+    ('ResResidentAccomHist_All', 'POWFlag', 1, NULL, 'Yes', 2),
+    ('ResResidentAHRCS_All', 'PensionStatus', 0, NULL, 'Non-pensioner', 1),
+    ('ResResidentAHRCS_All', 'PensionStatus', 1, NULL, 'Pensioner', 2),
+    ('ResAccommodation', 'PeriodType', 0, NULL, 'Daily', 1),
+    ('ResAccommodation', 'PeriodType', 1, NULL, 'Weekly', 2),
+    ('ResAccommodation', 'PeriodType', 2, NULL, 'Monthly', 3),
+    ('ResBillingRate', 'ChargeLeave', 0, NULL, 'Away - no charge', 1),
+    ('ResBillingRate', 'ChargeLeave', 1, NULL, 'Away - charge', 2),
+    ('ResStandingJournal', 'JournalSign', 1, NULL, 'Debit', 1),
+    ('ResStandingJournal', 'JournalSign', -1, NULL, 'Credit', 2),
+    ('PurInventory', 'GstStatus', 0, NULL, 'GST Free', 1),
+    ('PurInventory', 'GstStatus', 1, NULL, 'GST Applies', 2),
+    ('PurInventory', 'IsContractedPrice', 0, NULL, 'No', 1),
+    ('PurInventory', 'IsContractedPrice', 1, NULL, 'Yes', 2),
+    ('PurInventory', 'IsCapitalItem', 0, NULL, 'No', 1),
+    ('PurInventory', 'IsCapitalItem', 1, NULL, 'Yes', 2),
+    ('RosSecurityGroup', 'GlobalAccess', 0, NULL, 'No', 1),
+    ('RosSecurityGroup', 'GlobalAccess', 1, NULL, 'Yes', 2),
+    ('RosDayClass', 'ActiveFlag', 0, NULL, 'No', 1),
+    ('RosDayClass', 'ActiveFlag', 1, NULL, 'Yes', 2),
+    ('RosDayClass', 'CostingRule', 0, NULL, 'Standard', 1),
+    ('RosDayClass', 'CostingRule', 1, NULL, 'Penalty', 2),
+    ('RosRoster', 'RosterType', 0, NULL, 'Master', 1),
+    ('RosRoster', 'RosterType', 1, NULL, 'Actual', 2),
+    ('RosRosterGrid', 'InCharge', 0, NULL, 'No', 1),
+    ('RosRosterGrid', 'InCharge', 1, NULL, 'Yes', 2),
+    ('RosRosterGrid', 'WorkShift', 0, NULL, 'No', 1),
+    ('RosRosterGrid', 'WorkShift', 1, NULL, 'Yes', 2),
+    ('PlnClientNote', 'Urgency', 0, NULL, 'Normal', 1),
+    ('PlnClientNote', 'Urgency', 1, NULL, 'Urgent', 2),
+    ('TrdClientAccount', 'TermsOrigin', 0, NULL, 'Invoice Date', 1),
+    ('TrdClientAccount', 'TermsOrigin', 1, NULL, 'End of Month', 2),
+    ('TxGroupDtInvoice', 'TxInvoiceStatusId', 0, NULL, 'Draft', 1),
+    ('TxGroupDtInvoice', 'TxInvoiceStatusId', 1, NULL, 'Posted', 2),
+    ('TrdSaleType', 'OverrideSaleTypeCompanyType', 0, NULL, 'No', 1),
+    ('TrdSaleType', 'OverrideSaleTypeCompanyType', 1, NULL, 'Yes', 2),
+    ('LegAccountCode', 'AccountType', 0, NULL, 'Posting', 1),
+    ('LegAccountCode', 'AccountType', 1, NULL, 'Totalling', 2),
+    ('LegAccountCode', 'AccountType', 2, NULL, 'Heading', 3),
+    ('LegAccountCode', 'AccountType', 3, NULL, 'Parent', 4),
+    ('LegWorkfileGroup', 'GSTEntryMode', 0, NULL, 'Exclusive', 1),
+    ('LegWorkfileGroup', 'GSTEntryMode', 1, NULL, 'Inclusive', 2),
+    ('AstAsset', 'Method', NULL, 'D', 'Diminishing Value', 2),
+    ('AstAsset', 'Method', NULL, 'P', 'Prime Cost', 1),
+    ('AstAsset', 'RateType', NULL, 'A', 'Accelerated', 2),
+    ('AstAsset', 'RateType', NULL, 'N', 'Normal', 1),
+    ('Suburb', 'Type', NULL, 'B', 'Post Office Box', 2),
+    ('Suburb', 'Type', NULL, 'P', 'Physical', 1),
+    ('Suburb', 'PostCodeBook', NULL, 'N', 'No', 2),
+    ('Suburb', 'PostCodeBook', NULL, 'Y', 'Yes', 1),
+    ('Person', 'Gender', NULL, 'F', 'Female', 2),
+    ('Person', 'Gender', NULL, 'M', 'Male', 1),
+    ('Person', 'Gender', NULL, 'U', 'Unknown', 3),
+    ('PayEmployee', 'CessationCode', NULL, 'V', 'Voluntary cessation', 1),
+    ('PayEmployee', 'CessationCode', NULL, 'I', 'Ill health', 2),
+    ('PayEmployee', 'CessationCode', NULL, 'D', 'Deceased', 3),
+    ('PayEmployee', 'CessationCode', NULL, 'R', 'Redundancy', 4),
+    ('PayEmployee', 'CessationCode', NULL, 'F', 'Dismissal', 5),
+    ('PayEmployee', 'CessationCode', NULL, 'C', 'Contract cessation', 6),
+    ('PayEmployee', 'CessationCode', NULL, 'T', 'Transfer', 7),
+    ('PayEmployee', 'IncomeStreamType', NULL, 'SAW', 'Salary and wages', 1),
+    ('PayEmployee', 'IncomeStreamType', NULL, 'WHM', 'Working holiday maker', 2),
+    ('PayEmployee', 'IncomeStreamType', NULL, 'SWP', 'Seasonal worker programme', 3),
+    ('PayEmployee', 'IncomeStreamType', NULL, 'VOL', 'Voluntary agreement', 4);
+INSERT INTO care.LookupName (TableName) SELECT DISTINCT TableName FROM Lookup;
+INSERT INTO care.LookupColumn (LookupNameUniq, ColumnName)
+    SELECT DISTINCT n.LookupNameUniq, l.ColumnName FROM Lookup l JOIN care.LookupName n ON n.TableName = l.TableName;
+INSERT INTO care.LookupColumnValueInt
+    SELECT c.LookupColumnUniq, l.IntValue, l.Description, l.SortOrder FROM Lookup l
+    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
+    WHERE l.CharValue IS NULL;
+INSERT INTO care.LookupColumnValueChar
+    SELECT c.LookupColumnUniq, l.CharValue, l.Description, l.SortOrder FROM Lookup l
+    JOIN care.LookupName n ON n.TableName = l.TableName JOIN care.LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq AND c.ColumnName = l.ColumnName
+    WHERE l.CharValue IS NOT NULL;
+DROP TABLE Lookup;
