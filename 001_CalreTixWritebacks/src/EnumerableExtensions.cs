@@ -8,7 +8,7 @@ namespace CalreTix.Writebacks
     {
         public static IEnumerable<T> Prepend<T>(IEnumerable<T> items, T first)
         {
-            return new[] { first }.Concat(items);
+            return items.Prepend(first);
         }
 
         public static string Aggregate(this IEnumerable<string> items, string separator)
