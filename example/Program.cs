@@ -53,7 +53,8 @@ namespace Example
             }
             catch (Exception ex)
             {
-                ex = ex is TargetInvocationException ? ex.InnerException : ex;
+                while (ex is TargetInvocationException)
+                    ex = ex.InnerException;
                 PrintStatus(context);
                 Console.Error.WriteLine("Error: " + ex.Message);
                 return 1;
@@ -77,12 +78,16 @@ namespace Example
                     Console.WriteLine("Logged off.");
                     return 0;
                 case "writeback":
-                    typeof(Writebacks).GetMethod(hook + "PreProcess").Invoke(null, new object[] { context });
+                    var pre = typeof(Writebacks).GetMethod(hook + "PreProcess");
+                    var post = typeof(Writebacks).GetMethod(hook + "PostProcess");
+                    if (pre == null || post == null)
+                        throw new ArgumentException(string.Format("Unknown hook '{0}'", hook));
+                    pre.Invoke(null, new object[] { context });
                     PrintStatus(context);
                     if (context.writebackStatusList.Any(x => x.category == StatusItem.Category.ERROR))
                         return 1;
                     context.writebackStatusList.Clear();
-                    typeof(Writebacks).GetMethod(hook + "PostProcess").Invoke(null, new object[] { context });
+                    post.Invoke(null, new object[] { context });
                     Console.WriteLine("Records affected: " + context.writebackStatusList.recordsAffected);
                     return 0;
             }
