@@ -4,11 +4,13 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Ionic.Zip;
 using JalviTo.Updater;
 using JalviTo.Updater.FileSystem;
 using JalviTo.Updater.FTP;
+using JalviTo.Updater.UI.ViewModel;
 using Xunit;
 
 namespace Tests
@@ -146,6 +148,28 @@ namespace Tests
                 Assert.Equal("Error occurred.", latest.Version);
                 Assert.Contains("500", latest.ReleaseNotes);
             }
+        }
+
+        [Fact]
+        public void TheWindowOffersDownloadOnlyAfterACheckGaveAVersion()
+        {
+            byte[] notes = Encoding.UTF8.GetBytes(Notes("2.0.0.1", "New tables."));
+            MainWindowViewModel window = new MainWindowViewModel();
+            using (Serve(path => path == "/sl/MetadataVersion.xml" ? notes : null))
+            {
+                Assert.False(window.CanDownload);
+                window.Check();
+                Assert.True(SpinWait.SpinUntil(() => window.Latest != null, 10000));
+                Assert.True(window.CanDownload);
+
+                // The beta folder is not on this server: the check fails.
+                App.Beta = true;
+                LatestMetadata first = window.Latest;
+                window.Check();
+                Assert.True(SpinWait.SpinUntil(() => window.Latest != first, 10000));
+                Assert.False(window.CanDownload);
+            }
+            Assert.False(window.CanInstall);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalviTo.Common.Controls;
@@ -67,6 +68,11 @@ namespace JalviTo.Updater.UI.ViewModel
             }, ex => Information = ex.Message);
         }
 
+        //  A failed check leaves its error text as the version, which is no version to download.
+        public bool CanDownload => Version.TryParse(Latest?.Version, out _);
+
+        public bool CanInstall => Selected != null;
+
         public bool RemoteMode
         {
             get { return m_remoteMode; }
@@ -82,7 +88,7 @@ namespace JalviTo.Updater.UI.ViewModel
         public LatestMetadata Latest
         {
             get { return m_latest; }
-            set { m_latest = value; OnPropertyChanged(() => Latest); }
+            set { m_latest = value; OnPropertyChanged(() => Latest, () => CanDownload); }
         }
 
         public IList<MetaData> BackedUp
@@ -94,7 +100,7 @@ namespace JalviTo.Updater.UI.ViewModel
         public MetaData Selected
         {
             get { return m_selected; }
-            set { m_selected = value; OnPropertyChanged(() => Selected); }
+            set { m_selected = value; OnPropertyChanged(() => Selected, () => CanInstall); }
         }
 
         public long Progress
