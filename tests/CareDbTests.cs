@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using CalreTix.Writebacks;
 using CareDb;
 using md.Schema.Process;
+using Xunit;
 
 namespace Tests
 {
@@ -29,6 +32,29 @@ namespace Tests
             var context = PluginStartTests.Start(m_folder, "DSN-1=Main", "user=admin", "dB=Main");
             Example.Program.Records(context, table, file);
             return context;
+        }
+
+        /// <summary>The records validated by the generic pre-process.</summary>
+        protected Context Validated(string table, params string[] csv)
+        {
+            var context = Writeback(table, csv);
+            Writebacks.OnTableWritebackPreProcess(context);
+            return context;
+        }
+
+        /// <summary>Validated without error, then saved by the generic post-process.</summary>
+        protected Context Saved(string table, params string[] csv)
+        {
+            var context = Validated(table, csv);
+            Assert.Equal("", Errors(context));
+            Writebacks.OnTableWritebackPostProcess(context);
+            return context;
+        }
+
+        /// <summary>The status list, each as "row,column description".</summary>
+        protected static string Errors(Context context)
+        {
+            return string.Join("; ", context.writebackStatusList.Select(x => x.rowIndex + "," + x.colIndex + " " + x.description));
         }
 
         protected object Query(string sql) => PluginStartTests.Query(m_folder, "Main", sql);

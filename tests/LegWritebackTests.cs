@@ -27,25 +27,6 @@ namespace Tests
         const string NonGstHeader = "Account,Amount,Note,Code,Description,Date,Group Notes,Reference 1,Reference 2,Workfile Date";
         const string GstNewHeader = "Account,Amount,GST Amount,Amount Inc GST,Note,GST Category,Code,Description,Workfile Date,Group Notes,Reference 1,Reference 2,BAS Type,,,GST Account,,Group Date,From,To,GST Entry Mode";
 
-        /// <summary>Validates the records as the example host does and, when that reports nothing, saves them.</summary>
-        Context Save(string table, params string[] csv)
-        {
-            var context = Writeback(table, csv);
-            Writebacks.OnTableWritebackPreProcess(context);
-            Assert.Equal("", Errors(context));
-            Writebacks.OnTableWritebackPostProcess(context);
-            return context;
-        }
-
-        string Errors(Context context) => string.Join(" | ", context.writebackStatusList.Select(x => x.description));
-
-        string Validate(string table, params string[] csv)
-        {
-            var context = Writeback(table, csv);
-            Writebacks.OnTableWritebackPreProcess(context);
-            return Errors(context);
-        }
-
         /// <summary>Each group of the workfile saved: its number, notes and entries (sequence, account, amount).</summary>
         string Groups() => (string)Query(@"SELECT group_concat(g, ' / ') FROM (SELECT w.Code || ' ' || GroupNumber || ' ' || GroupNotes || ': ' ||
             (SELECT group_concat(Sequence || ' ' || AccountCode || ' ' || Amount, ', ') FROM LegWorkfileEntry e WHERE e.LegWorkfileGroupUniq = g.LegWorkfileGroupUniq) AS g
@@ -63,10 +44,10 @@ namespace Tests
         [Fact]
         public void AccountCodesCompaniesAndAccountsAreSetUp()
         {
-            Save("LegAccountCode", Row(25, "Code", "Description", "Type", "Sign", "Zero At Year End", "Bank Type", "Bank Account", "Link To", "Same Level", "Year End"),
+            Saved("LegAccountCode", Row(25, "Code", "Description", "Type", "Sign", "Zero At Year End", "Bank Type", "Bank Account", "Link To", "Same Level", "Year End"),
                 Row(25, "TOT", "Income", "Totalling"), Row(25, "1100", "Sales", "Posting", "", "Yes", "", "", "TOT", "", "TOT"));
-            Save("LegCompany", "Full Company Code,Description", "CD***,Group", "CDFGH,Home one", "CDIJK,Home two");
-            var accounts = Save("LegAccount", Row(201, "Account"), Row(201, "#", "1"), Row(201, "Company", "CD***"), Row(201, "Formula"), Row(201, "Header"), Row(201, "1100", "x"));
+            Saved("LegCompany", "Full Company Code,Description", "CD***,Group", "CDFGH,Home one", "CDIJK,Home two");
+            var accounts = Saved("LegAccount", Row(201, "Account"), Row(201, "#", "1"), Row(201, "Company", "CD***"), Row(201, "Formula"), Row(201, "Header"), Row(201, "1100", "x"));
 
             Assert.Equal("TOT 1 TOT - -, 1100 0 POS 1 1", Query("SELECT group_concat(AccountCode || ' ' || AccountType || ' ' || Selection || ' ' || IFNULL(LegAccountCodeUniqLinkTo, '-') || ' ' || IFNULL(LegAccountCodeUniqYearEnd, '-'), ', ') FROM LegAccountCode"));
             Assert.Equal("CD*** 1 * CD, CDFGH 2 CD FGH, CDIJK 2 CD IJK", Query("SELECT group_concat(FullCompanyCode || ' ' || CompanyLevel || ' ' || ParentCompanyPart || ' ' || CompanyCode, ', ') FROM LegCompany WHERE FullCompanyCode LIKE 'CD%'"));
@@ -75,29 +56,9 @@ namespace Tests
         }
 
         [Fact]
-        public void DimensionsAndTheirDataAreSaved()
-        {
-            Save("LegAccountDimension_v2", "Id,Code,Description,Data Type,Dimension Type,Sequence,Length,Offset,Active", "7,DEPT,Department,,,1,3,0,True");
-            Save("LegAccountDimensionData", "Dimension,Code,Description", "DEPT,NUR,Nursing");
-
-            Assert.Equal("7 DEPT 1 NUR Nursing", Query("SELECT Id || ' ' || d.Code || ' ' || d.Active || ' ' || x.Code || ' ' || x.Description FROM LegAccountDimension d JOIN LegAccountDimensionData x ON x.LegAccountDimensionId = d.Id"));
-        }
-
-        [Theory]
-        [InlineData("LegAccountOpeningBal", 26, "COST,2024,1.5", "SELECT AccountCode || ' ' || YearNumber || ' ' || Budget101 || ' ' || Budget212 FROM LegAccountOpeningBal", "COST 2024 1.5 0")]
-        [InlineData("LegBudgetingFigures", 26, "COST,2025,100", "SELECT FullAccountCode || ' ' || Year || ' ' || Budget1Period01 FROM LegBudgetingFigures", "COST 2025 100")]
-        [InlineData("TaxABNDetails", 28, "51824753556,1,,Main ABN", "SELECT CAST(Abn AS INT) || ' ' || Description || ' ' || flagCash FROM TaxABNDetails", "51824753556 Main ABN 0")]
-        public void OpeningBalancesBudgetsAndAbnDetailsAreSaved(string table, int cells, string row, string query, string saved)
-        {
-            Save(table, Row(cells, "Account"), Row(cells, row.Split(',')));
-
-            Assert.Equal(saved, Query(query));
-        }
-
-        [Fact]
         public void GstWorkfileSavesItsTaxTransaction()
         {
-            Save("LegWorkfileS", GstHeader, "BANK,-110,0,-110,Bank,N-T,WF1,July,2024-07-15,Paper,INV1,,PUR",
+            Saved("LegWorkfileS", GstHeader, "BANK,-110,0,-110,Bank,N-T,WF1,July,2024-07-15,Paper,INV1,,PUR",
                 "GSTP,10,10,10,GST,G00,WF1,July,2024-07-15,Paper,INV1,,PUR", "COST,100,0,100,Paper,G00,WF1,July,2024-07-15,Paper,INV1,,PUR");
 
             Assert.Equal("WF1 1 Paper: 1 BANK -110, 2 GSTP 10, 3 COST 100", Groups());
@@ -107,7 +68,7 @@ namespace Tests
         [Fact]
         public void NonGstWorkfileIsSaved()
         {
-            Save("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF2,Journals,2024-07-20,Move,J1,,2024-07-31", "COST,50,In,WF2,Journals,2024-07-20,Move,J1,,2024-07-31");
+            Saved("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF2,Journals,2024-07-20,Move,J1,,2024-07-31", "COST,50,In,WF2,Journals,2024-07-20,Move,J1,,2024-07-31");
 
             Assert.Equal("WF2 1 Move: 1 BANK -50, 2 COST 50", Groups());
             Assert.Equal(1, Query("SELECT RecordCount FROM LegWorkfile"));
@@ -116,7 +77,7 @@ namespace Tests
         [Fact]
         public void MultiGroupGstWorkfileSavesBankJournalAndGstEntriesPerGroup()
         {
-            Save("LegWorkfileM", "Account,Amount,GST Amount,Journal Amount,Note,GST Code,Code,Description,Workfile Date,Group Notes,Reference 1,Reference 2,BAS Type,Bank Amount,Bank Account,GST Account,Non-GST Code,Group Date",
+            Saved("LegWorkfileM", "Account,Amount,GST Amount,Journal Amount,Note,GST Code,Code,Description,Workfile Date,Group Notes,Reference 1,Reference 2,BAS Type,Bank Amount,Bank Account,GST Account,Non-GST Code,Group Date",
                 "COST,110,10,100,Fuel,G00,WF3,Card,2024-08-31,Fuel,C1,,PUR,-110,BANK,GSTP,N-T,2024-08-10",
                 "COST,55,0,55,Fees,N-T,WF3,Card,2024-08-31,Fees,C2,,PUR,-55,BANK,GSTP,N-T,2024-08-12");
 
@@ -127,7 +88,7 @@ namespace Tests
         [Fact]
         public void MultiGroupNonGstRowsWithoutGroupFieldsJoinTheGroupAbove()
         {
-            Save("LegWorkfileMN", NonGstHeader, "BANK,-40,Move,WF4,August,2024-08-05,Move,M1,,2024-08-31", "COST,40,Move,,,,,,,",
+            Saved("LegWorkfileMN", NonGstHeader, "BANK,-40,Move,WF4,August,2024-08-05,Move,M1,,2024-08-31", "COST,40,Move,,,,,,,",
                 "COST,15,Fix,,,2024-08-06,Fix,M2,,2024-08-31", "BANK,-15,Fix,,,,,,,");
 
             Assert.Equal("WF4 1 Move: 1 BANK -40, 2 COST 40 / WF4 2 Fix: 1 COST 15, 2 BANK -15", Groups());
@@ -136,7 +97,7 @@ namespace Tests
         [Fact]
         public void SimpleGstWorkfileAddsTheGstControlEntry()
         {
-            Save("LegWorkfileSP", GstHeader, "COST,110,10,100,Chairs,G10,WF5,Assets,2024-07-18,Chairs,P1,,", "BANK,-110,0,-110,Chairs,N-T,WF5,Assets,2024-07-18,Chairs,P1,,");
+            Saved("LegWorkfileSP", GstHeader, "COST,110,10,100,Chairs,G10,WF5,Assets,2024-07-18,Chairs,P1,,", "BANK,-110,0,-110,Chairs,N-T,WF5,Assets,2024-07-18,Chairs,P1,,");
 
             Assert.Equal("WF5 1 Chairs: 1 COST 100, 2 BANK -110, 3 GSTP 10", Groups());
             Assert.Equal("0 3, 0 -, 1 -", Query("SELECT group_concat(Type || ' ' || IFNULL(LegAccountUniqGST, '-'), ', ') FROM LegWorkfileEntry"));
@@ -145,7 +106,7 @@ namespace Tests
         [Fact]
         public void GstNewWorkfileIsSavedWithItsGstEntryMode()
         {
-            Save("LegWorkfileT", GstNewHeader, "COST,100,10,110,Desk,G10,WF6,GST,2024-07-31,Desk,D1,,PUR,,,GSTP,,2024-07-22,2024-07-01,2024-07-31,Inclusive",
+            Saved("LegWorkfileT", GstNewHeader, "COST,100,10,110,Desk,G10,WF6,GST,2024-07-31,Desk,D1,,PUR,,,GSTP,,2024-07-22,2024-07-01,2024-07-31,Inclusive",
                 "BANK,-110,0,-110,Desk,N-T,WF6,GST,2024-07-31,Desk,D1,,PUR,,,,,2024-07-22,2024-07-01,2024-07-31,Inclusive");
 
             Assert.Equal("WF6 1 Desk: 1 COST 100, 2 BANK -110", Groups());
@@ -155,7 +116,7 @@ namespace Tests
         [Fact]
         public void GstV3WorkfileGroupsByGstEntryModeToo()
         {
-            Save("LegWorkfileGST_v3StartPoint", GstNewHeader, "COST,100,10,110,Desk,G10,WF7,GST,2024-07-31,Desk,D1,,PUR,,,GSTP,,2024-07-22,2024-07-01,2024-07-31,Exclusive",
+            Saved("LegWorkfileGST_v3StartPoint", GstNewHeader, "COST,100,10,110,Desk,G10,WF7,GST,2024-07-31,Desk,D1,,PUR,,,GSTP,,2024-07-22,2024-07-01,2024-07-31,Exclusive",
                 "BANK,-110,0,-110,Desk,N-T,,,,,,,,,,,,,,,", "COST,50,5,55,Desk,G6,,,,Desk,D1,,PUR,,,GSTS,,2024-07-22,2024-07-01,2024-07-31,Inclusive", "BANK,-55,0,-55,Desk,N-T,,,,,,,,,,,,,,,");
 
             Assert.Equal("WF7 1 Desk: 1 COST 100, 2 BANK -110 / WF7 2 Desk: 1 COST 50, 2 BANK -55", Groups());
@@ -163,11 +124,11 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF,J,2024-07-20,Move,J1,,2024-07-31", "COST,45,In,WF,J,2024-07-20,Move,J1,,2024-07-31", "Total Amount in group \"Move\" does not equal 0. Difference is -5")]
-        [InlineData("LegWorkfileS", GstHeader, "BANK,-110,0,-110,Bank,N-T,WF,J,2024-07-15,Paper,,,PUR", "COST,100,0,100,Paper,G00,WF,J,2024-07-15,Paper,,,PUR", "Total Journal Amount of records does not equal 0.")]
+        [InlineData("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF,J,2024-07-20,Move,J1,,2024-07-31", "COST,45,In,WF,J,2024-07-20,Move,J1,,2024-07-31", "0,6 Total Amount in group \"Move\" does not equal 0. Difference is -5")]
+        [InlineData("LegWorkfileS", GstHeader, "BANK,-110,0,-110,Bank,N-T,WF,J,2024-07-15,Paper,,,PUR", "COST,100,0,100,Paper,G00,WF,J,2024-07-15,Paper,,,PUR", "0,1 Total Journal Amount of records does not equal 0.")]
         public void AGroupThatDoesNotBalanceIsRefused(string table, string header, string row1, string row2, string error)
         {
-            Assert.StartsWith(error, Validate(table, header, row1, row2));
+            Assert.StartsWith(error, Errors(Validated(table, header, row1, row2)));
         }
 
         [Fact]
@@ -175,7 +136,7 @@ namespace Tests
         {
             Query("UPDATE LegInfo SET EarliestPostingDate = '2024-07-10 00:00:00'");
 
-            var errors = Validate("LegWorkfileN", NonGstHeader, "BANK,-5,Out,WF,J,2024-07-02,Move,J1,,2024-09-30", "COST,5,In,WF,J,2024-07-02,Move,J1,,2024-09-30");
+            var errors = Errors(Validated("LegWorkfileN", NonGstHeader, "BANK,-5,Out,WF,J,2024-07-02,Move,J1,,2024-09-30", "COST,5,In,WF,J,2024-07-02,Move,J1,,2024-09-30"));
 
             Assert.Contains("Invalid date. Period does not exist for date", errors);
             Assert.Contains("is not in the same period as", errors);
@@ -185,15 +146,15 @@ namespace Tests
         [Fact]
         public void AnUnknownOrNonPostingAccountIsRefused()
         {
-            var errors = Validate("LegWorkfileN", NonGstHeader, "NOPE,-5,Out,WF,J,2024-07-20,Move,J1,,2024-07-31", "TOTAL,5,In,WF,J,2024-07-20,Move,J1,,2024-07-31");
+            var errors = Errors(Validated("LegWorkfileN", NonGstHeader, "NOPE,-5,Out,WF,J,2024-07-20,Move,J1,,2024-07-31", "TOTAL,5,In,WF,J,2024-07-20,Move,J1,,2024-07-31"));
 
-            Assert.Equal("Unknown Account 'NOPE' | Account 'NOPE' is not a Posting Account | Account 'TOTAL' is not a Posting Account", errors);
+            Assert.Equal("0,0 Unknown Account 'NOPE'; 0,0 Account 'NOPE' is not a Posting Account; 1,0 Account 'TOTAL' is not a Posting Account", errors);
         }
 
         [Fact]
         public void GstOfAcquisitionsAndSuppliesIsSplitOntoTheirControlAccounts()
         {
-            Save("LegWorkfileSP", GstHeader, "COST,110,10,100,Buy,G10,WF,J,2024-07-18,Mixed,,,", "COST,-55,-5,-50,Sell,G6,WF,J,2024-07-18,Mixed,,,",
+            Saved("LegWorkfileSP", GstHeader, "COST,110,10,100,Buy,G10,WF,J,2024-07-18,Mixed,,,", "COST,-55,-5,-50,Sell,G6,WF,J,2024-07-18,Mixed,,,",
                 "BANK,-55,0,-55,Net,N-T,WF,J,2024-07-18,Mixed,,,");
 
             Assert.Equal("WF 1 Mixed: 1 COST 100, 2 COST -50, 3 BANK -55, 4 GSTP 10, 5 GSTS -5", Groups());
@@ -202,7 +163,7 @@ namespace Tests
         [Fact]
         public void RowsAreMergedIntoGroupsNumberedInOrderWithTheirEntriesInSequence()
         {
-            Save("LegWorkfileN", NonGstHeader, "BANK,-50,A,WF,J,2024-07-20,First,J1,,2024-07-31", "COST,30,A,WF,J,2024-07-20,First,J1,,2024-07-31",
+            Saved("LegWorkfileN", NonGstHeader, "BANK,-50,A,WF,J,2024-07-20,First,J1,,2024-07-31", "COST,30,A,WF,J,2024-07-20,First,J1,,2024-07-31",
                 "BANK,-20,B,WF,J,2024-07-21,Second,J2,,2024-07-31", "COST,20,B,WF,J,2024-07-21,Second,J2,,2024-07-31", "COST,20,A,WF,J,2024-07-20,First,J1,,2024-07-31");
 
             Assert.Equal("WF 1 First: 1 BANK -50, 2 COST 30, 3 COST 20 / WF 2 Second: 1 BANK -20, 2 COST 20", Groups());

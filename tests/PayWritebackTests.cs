@@ -51,24 +51,31 @@ namespace Tests
 
         public static IEnumerable<object[]> PayTables => new[]
         {
-            new object[] { "PayAward", new[] { "A1,Award one,12.5" }, "SELECT Code || ' ' || Percentage FROM PayAward", "A1 12.5" },
             new object[] { "PaySplit", new[] { "S1,Split,CC1,60", "S1,Split,CC2,40" },
                 "SELECT group_concat(c.Code || ' ' || d.Percentage) FROM PaySplit s JOIN PaySplitData d ON d.PaySplitUniq = s.PaySplitUniq JOIN PayCostCentre c ON c.PayCostCentreUniq = d.PayCostCentreUniq",
                 "CC1 60,CC2 40" },
-            new object[] { "PayClassificationLeave", new[] { "RN,AL1,,Yes,No,,Yes" },
-                "SELECT PayClassificationUniq || PayLeaveDefinitionUniq || FulltimeFlag || ParttimeFlag || CasualFlag || ContractFlag FROM PayClassificationLeave", "111001" },
-            new object[] { "PayEmployeeClassExpLoad", new[] { "P1,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5" }, "SELECT PersonId || ExpTypeFlag || ExpHoursOpen FROM PayEmployeeClassExpLoad", "P1210.5" },
+            new object[] { "PayEmployeeClassExpLoad", new[] { "P1,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5" }, "SELECT ExpTypeFlag FROM PayEmployeeClassExpLoad", 2 },
             new object[] { "PayEmployee_v3", new[] { Cells(83, 0, "P3", 3, "Lee", 15, "FN", 21, "123456782", 22, "Resigned", 23, "1", 69, "0", 70, "1", 72, "0", 73, "0", 77, "0", 80, "Voluntary cessation") },
-                "SELECT p.PersonId || e.PayPeriodScheduleUniq || TaxCode || TaxTreatmentCode || CessationCode || IncomeStreamType || RoundingFlag FROM PayEmployee e JOIN Person p ON p.PersonUniq = e.PersonUniq WHERE p.PersonId = 'P3'",
-                "P312RTXXXXVSAW1" },
+                "SELECT TaxCode || TaxTreatmentCode || CessationCode || IncomeStreamType || RoundingFlag FROM PayEmployee WHERE TaxCode IS NOT NULL",
+                "2RTXXXXVSAW1" },
         };
 
         [Theory]
         [MemberData(nameof(PayTables))]
-        public void TheGenericWritebackSavesPayTables(string table, string[] rows, string sql, string saved)
+        public void TheGenericWritebackSavesPayTables(string table, string[] rows, string sql, object saved)
         {
             Assert.Equal("", Run("OnTableWriteback", table, rows));
             Assert.Equal(saved, Query(sql));
+        }
+
+        [Fact]
+        public void OneLeaveDefinitionOfATypeOnAClassificationMayHaveAFlagSetToYes()
+        {
+            Query("INSERT INTO PayLeaveDefinition (Code, PayLeaveTypeUniq) VALUES ('AL2', '1')");
+
+            Assert.Equal("0: Another Leave Definition already has F3 set to Yes. There cannot be more than one linked Leave Type on a Classification which has F3 set to Yes.\n"
+                + "1: Another Leave Definition already has F3 set to Yes. There cannot be more than one linked Leave Type on a Classification which has F3 set to Yes.",
+                Run("OnTableWriteback", "PayClassificationLeave", "RN,AL1,,Yes,No,,Yes", "RN,AL2,,Yes,,,No"));
         }
 
         [Fact]

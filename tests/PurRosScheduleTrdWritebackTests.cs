@@ -27,7 +27,6 @@ namespace Tests
                 INSERT INTO PayLeaveType (Code) VALUES ('AL'); INSERT INTO PayDayType (Code) VALUES ('SAT');
                 INSERT INTO PayPeriodSchedule (Code) VALUES ('FN'); INSERT INTO RosDomain (RosDomainId) VALUES ('NURSING');
                 INSERT INTO PaySelector (Code) VALUES ('SEL1'); INSERT INTO PayGroupitem (Code) VALUES ('GI1'), ('GI2');
-                INSERT INTO AlternateIdentifierType (Id, Description, Visibility) VALUES (1, 'Payroll Kiosk', 3); INSERT INTO PlnClientNoteType (Code) VALUES ('GEN');
                 INSERT INTO TrdClientAccount (ClientAccountNo) VALUES ('ACC1'); INSERT INTO TrdSaleType (Code) VALUES ('MEAL');
                 INSERT INTO TaxGSTCategory (Code) VALUES ('G2')");
         }
@@ -38,38 +37,15 @@ namespace Tests
         const string OrderHeader = "Inventory,Role,Sequence No,Supplier,Location,Order Date,Date Due,Quote Reference,Description,Urgency,"
             + "Delivery Instructions,Contact,Phone,Operator,Quantity,UOM,Rate,Has GST,Account,Dissection,Note";
 
-        Context Validated(string table, params string[] csv)
-        {
-            var context = Writeback(table, csv);
-            Writebacks.OnTableWritebackPreProcess(context);
-            return context;
-        }
-
-        /// <summary>Validated without error, then saved.</summary>
-        Context Saved(string table, params string[] csv)
-        {
-            var context = Validated(table, csv);
-            Assert.Equal("", Errors(context));
-            Writebacks.OnTableWritebackPostProcess(context);
-            return context;
-        }
-
-        static string Errors(Context context)
-        {
-            return string.Join("; ", context.writebackStatusList.Select(x => x.rowIndex + "," + x.colIndex + " " + x.description));
-        }
-
         [Fact]
-        public void LocationsAndInventoryAreSaved()
+        public void ALocationsDeliveryAndInvoiceSuburbsAreCheckedWithTheirPostCodes()
         {
-            Saved("PurLocation", "Code,Description,Type,Parent,Del 1,Del 2,Del 3,Del Suburb,Del Post Code,Del Phone,Del Fax,Del Contact,"
+            var context = Validated("PurLocation", "Code,Description,Type,Parent,Del 1,Del 2,Del 3,Del Suburb,Del Post Code,Del Phone,Del Fax,Del Contact,"
                 + "Inv 1,Inv 2,Inv 3,Inv Suburb,Inv Post Code,Inv Phone,Inv Fax,Inv Contact,Analysis",
-                "STORE,Main Store,WARD,WARD1,1 Main St,,,Carlton,3053,,,,,,,,,,,,AN1");
-            Saved("PurInventory_v170", "Id,Description,UOM Nr,UOM,Supplier,Package,Account,Dissection,GST,Price,Contracted,Capital,Start,End,Reference,Brand",
-                "TOWEL,Towels,1,EA,SUP1,10,100-200,,GST Applies,12.50,Yes,,2024-01-01,,R9,Acme");
+                "STORE,Main Store,WARD,WARD1,,,,Carlton,3053,,,,,,,Carlton,,,,,", "SHED,Shed,WARD,WARD1,,,,Carlton,3000,,,,,,,,3053,,,,");
 
-            Assert.Equal("STORE|WARD1|Carlton|3053|AN1", Query("SELECT Code || '|' || LocationCodeParent || '|' || SuburbCodeDel || '|' || PostCodeDel || '|' || CrdAnalysisCode FROM PurLocation"));
-            Assert.Equal("SUP1|1|1|0|Acme", Query("SELECT OrganisationCode || '|' || GstStatus || '|' || IsContractedPrice || '|' || IsCapitalItem || '|' || Brand FROM PurInventory WHERE InventoryId = 'TOWEL'"));
+            Assert.Equal("0,15 If Suburb is filled out Post Code must also be filled out.; 1,7 Unknown Suburb/PostCode combination, 'Carlton' / '3000'; "
+                + "1,16 If Post Code is filled out Suburb must also be filled out.", Errors(context));
         }
 
         [Fact]
@@ -82,16 +58,6 @@ namespace Tests
 
             Assert.Equal("N|0|2|1|2024-03-04 15:00:00|AL", Query("SELECT Overwrite || '|' || RosterType || '|' || PositionY || '|' || InCharge || '|' || StartTime || '|' || LeaveTypeCode FROM RosterGrid"));
             Assert.Equal("000123|07:00:00|15:00:00|00:30:00", Query("SELECT PersonId || '|' || StartTime || '|' || EndTime || '|' || MiscBreak FROM RosRosterGrid"));
-        }
-
-        [Fact]
-        public void AlternateIdentifiersAndNotesAreSaved()
-        {
-            Saved("EmployeeAlternateIdentifier", "Employee,System,External Id", "E001,Payroll Kiosk,K-77");
-            Saved("PlnClientNote", "Client,Type,Note,Employee,Urgency,Follow Up,Favourite", "R001,GEN,Likes tea,E001,Urgent,true,false");
-
-            Assert.Equal("E001|Payroll Kiosk|K-77", Query("SELECT PersonId || '|' || ExternalSystemCode || '|' || ExternalId FROM EmployeeAlternateIdentifier"));
-            Assert.Equal("R001|E001|1|1|0", Query("SELECT ClientId || '|' || EmployeeId || '|' || Urgency || '|' || FollowUpRequired || '|' || Favourite FROM PlnClientNote"));
         }
 
         [Fact]

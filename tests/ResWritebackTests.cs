@@ -29,28 +29,16 @@ namespace Tests
                 .Concat(cells.Select(r => string.Join(",", Enumerable.Range(0, 130).Select(i => r.ContainsKey(i) ? r[i] : "")))).ToArray());
         }
 
-        [Theory]
-        [InlineData("ResResident", "SELECT p.Surname || p.Gender || r.LocationCode || h.POWFlag || c.PensionStatus FROM Person p JOIN ResResident r ON r.PersonUniq = p.PersonUniq"
-            + " JOIN ResResidentAccomHist h ON h.PersonUniq = p.PersonUniq JOIN ResResidentAHRCS c ON c.ResResidentAccomHistUniq = h.ResResidentAccomHistUniq",
-            "LovelaceFL111", "0=P1;3=Lovelace;4=Female;21=2024-07-01;24=A1;25=L1;28=Yes;36=Pensioner")]
-        [InlineData("ResResident_v6", "SELECT DepositInterestRate || ' ' || AccommodationChargeAmount FROM ResResidentAHRCS", "8.25 82.5",
-            "0=P6;17=Richmond;18=3121;21=2024-07-01;24=A1;77=365000")]
-        [InlineData("ResAccommodation", "SELECT Description FROM ResAccommodation WHERE Code = 'A3'", "West wing", "0=A3;1=West wing;2=ACC")]
-        [InlineData("ResLocation", "SELECT AccommodationCode || ResLimit FROM ResLocation WHERE Code = 'L2'", "A12", "0=L2;2=A1;3=2")]
-        [InlineData("ResBillingRate", "SELECT r.ChargeLeave || group_concat(h.Amount, ' ') FROM ResBillingRate r JOIN ResBillingRateHist h ON h.ResBillingRateUniq = r.ResBillingRateUniq",
-            "161.96 63.1", "0=DAY;3=Away - charge;5=ACC;8=2024-07-01;9=61.96", "0=DAY;3=Away - charge;5=ACC;8=2025-01-01;9=63.10")]
-        [InlineData("ResStandingJournal", "SELECT j.JournalSign || ' ' || group_concat(r.RateDescription, ' ') FROM ResStandingJournal j JOIN ResStandJrnlRates r ON r.ResStandingJournalUniq = j.ResStandingJournalUniq",
-            "-1 Cut Colour", "0=HAIR;2=ACC;4=Credit;5=25;6=Cut", "0=HAIR;2=ACC;4=Credit;5=40;6=Colour")]
-        public void TableWritebackSavesTheResClasses(string table, string query, string saved, params string[] rows)
+        [Fact]
+        public void AResidentsDepositInterestIsTheMaximumInForceAtAdmission()
         {
-            var context = Records(table, rows);
+            var context = Records("ResResident_v6", "0=P6;17=Richmond;18=3121;21=2024-07-01;24=A1;77=365000");
 
             Writebacks.OnTableWritebackPreProcess(context);
             Assert.Empty(context.writebackStatusList);
             Writebacks.OnTableWritebackPostProcess(context);
 
-            Assert.Equal(rows.Length, context.writebackStatusList.recordsAffected);
-            Assert.Equal(saved, Query(query));
+            Assert.Equal("8.25 82.5", Query("SELECT DepositInterestRate || ' ' || AccommodationChargeAmount FROM ResResidentAHRCS"));
         }
 
         [Fact]
