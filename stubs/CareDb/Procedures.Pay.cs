@@ -1,4 +1,5 @@
 // Stand-in for the care database server: pay procedures.
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
@@ -53,6 +54,54 @@ namespace CareDb
         {
             cmd.Query("DELETE FROM PayCurrentPayitem WHERE PersonId = ?", args[0].Value);
             return cmd.Query("DELETE FROM PayCurrentHeader WHERE PersonId = ?", args[0].Value);
+        }
+
+        /// <summary>The parameters as a row of their table: the one named 'from' goes to the column 'to'.</summary>
+        static Dictionary<string, object> ParamsRow(IDataParameter[] args, string from = null, string to = null)
+        {
+            return args.ToDictionary(p => p.ParameterName.TrimStart('@') == from ? to : p.ParameterName.TrimStart('@'), p => p.Value);
+        }
+
+        /// <summary>An employee's classification, added or updated by the person and its sequence; the person and the
+        /// classification are kept by their keys, which the pay checks read.</summary>
+        static DataTable _PayEmployeeClassInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var row = ParamsRow(Resolve(cmd, Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"), "ClassificationCode", "SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?"));
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "PayEmployeeClass", row, "PersonUniq", "Sequence"));
+        }
+
+        static DataTable _PayEmployeeClass_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => _PayEmployeeClassInsert_WB(cmd, args);
+
+        /// <summary>A leave type of an employee's current classification (person, leave type and classification codes)
+        /// and the date its leave counts from.</summary>
+        static DataTable _PayEmpClassLeaveInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query(@"INSERT INTO PayEmpClassLeave (PayEmployeeClassUniq, PayLeaveTypeUniq, OriginDate)
+                               VALUES ((SELECT PayEmployeeClassUniq FROM PayEmployeeClass WHERE PersonUniq = (SELECT PersonUniq FROM Person WHERE PersonId = ?)
+                                          AND PayClassificationUniq = (SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?) AND EndDate IS NULL),
+                                       (SELECT PayLeaveTypeUniq FROM PayLeaveType WHERE Code = ?), ?)",
+                Value(args, "PersonId"), Value(args, "ClassificationCode"), Value(args, "LeaveTypeCode"), Value(args, "OriginDate"));
+        }
+
+        /// <summary>A leave an employee took: a row of the employee's leave, which the overlap check reads.</summary>
+        static DataTable _PayEmployeeLeaveHistoryInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return Insert(cmd, "PayEmployeeLeave", Resolve(cmd, Resolve(cmd, args, "EmployeeId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"),
+                "LeaveTypeCode", "SELECT PayLeaveTypeUniq FROM PayLeaveType WHERE Code = ?"));
+        }
+
+        /// <summary>A position, added or updated by its code, which the table keeps as its number (PositionNr), the
+        /// column the position checks read.</summary>
+        static DataTable _HrmPositionInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmPosition", ParamsRow(args, "Code", "PositionNr"), "PositionNr"));
+        }
+
+        /// <summary>A qualification, added or updated by its code, which the table keeps as its QualificationId, the column
+        /// the qualification check reads.</summary>
+        static DataTable _HrmQualificationInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmQualification", ParamsRow(args, "Code", "QualificationId"), "QualificationId"));
         }
     }
 }

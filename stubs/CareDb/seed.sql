@@ -28,7 +28,19 @@ CREATE TABLE care.LookupColumnValueChar (LookupColumnUniq INT REFERENCES LookupC
 CREATE TABLE care.PayBank (PayBankUniq INTEGER PRIMARY KEY, BSB VARCHAR(7), BankAbbreviation VARCHAR(10), BankName VARCHAR(60), Branch VARCHAR(60), AllowContra INT, ContraRef VARCHAR(20), BankDDTType VARCHAR(1));
 CREATE TABLE care.PayBankAccount (PayBankAccountUniq INTEGER PRIMARY KEY, Code VARCHAR(10), AccountNr VARCHAR(20), BankBSB VARCHAR(7), AccountName VARCHAR(60), DDTUserIdNumber VARCHAR(10), DDTDefaultReference VARCHAR(20), DDTUserName VARCHAR(30));
 CREATE TABLE care.PayExpenseLink (PayExpenseLinkUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.HrmPosition (HrmPositionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), NrIncumbents INT, Review DATETIME, EffectFrom DATETIME, EffectTo DATETIME, FullPart INT, PermCasual INT, Notes VARCHAR(200), PositionLevelDescCode VARCHAR(10), PositionGroupDescCode VARCHAR(10), StreamDescCode VARCHAR(10), PositionStatusDescCode VARCHAR(10), AscoDescCode VARCHAR(10), PositionReportsToCode VARCHAR(10), AssessProfileCode VARCHAR(10));
+CREATE TABLE care.HrmPosition (HrmPositionUniq INTEGER PRIMARY KEY, PositionNr VARCHAR(10), Description VARCHAR(60), NrIncumbents INT, Review DATETIME, EffectFrom DATETIME, EffectTo DATETIME, FullPart INT, PermCasual INT, Notes VARCHAR(200), PositionLevelDescCode VARCHAR(10), PositionGroupDescCode VARCHAR(10), StreamDescCode VARCHAR(10), PositionStatusDescCode VARCHAR(10), AscoDescCode VARCHAR(10), PositionReportsToCode VARCHAR(10), AssessProfileCode VARCHAR(10));
+CREATE TABLE care.HrmPositionLevelDesc (HrmPositionLevelDescUniq INTEGER PRIMARY KEY, PositionLevelDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmPositionGroupDesc (HrmPositionGroupDescUniq INTEGER PRIMARY KEY, PositionGroupDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmStreamDesc (HrmStreamDescUniq INTEGER PRIMARY KEY, StreamDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmPositionStatusDesc (HrmPositionStatusDescUniq INTEGER PRIMARY KEY, PositionStatusDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmAscoDesc (HrmAscoDescUniq INTEGER PRIMARY KEY, ASCODescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmAssessProfile (HrmAssessProfileUniq INTEGER PRIMARY KEY, AssessProfileId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.HrmPersonPositionLink (HrmPersonPositionLinkUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), PositionCode VARCHAR(10), DateCommence DATETIME, DateEnd DATETIME);
+CREATE TABLE care.HrmCompetency (HrmCompetencyUniq INTEGER PRIMARY KEY, CompetencyId VARCHAR(10), Description VARCHAR(60), LifeInMonths INT, MinElem INT, Notes VARCHAR(200));
+CREATE TABLE care.HrmPersonCompLink (HrmPersonCompLinkUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), CompetencyCode VARCHAR(10), EffectDate DATETIME, ExpiryDate DATETIME);
+CREATE TABLE care.HrmQualification (HrmQualificationUniq INTEGER PRIMARY KEY, QualificationId VARCHAR(10), Description VARCHAR(60), LifeInMonths INT, MinComp INT, Notes VARCHAR(200));
+CREATE TABLE care.HrmPersonQualLink (HrmPersonQualLinkUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), QualificationCode VARCHAR(10), EffectDate DATETIME, ExpiryDate DATETIME);
+CREATE TABLE care.CshTransactionType (CshTransactionTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ReceiptDescription VARCHAR(60), TransactionType INT, BankAccountCode VARCHAR(10), LegAccountCode VARCHAR(30), DissectionCode VARCHAR(10), ResTransTypeCode VARCHAR(10), ResidentAccountType INT, PrintReceipt INT, GSTCategoryCode VARCHAR(10), LegAccountCodeGST VARCHAR(30));
 
 -- Ast, Bnd, Common and Crd: tables of the asset, bond, person, operator and security group, code
 -- update, supplier and dissection writebacks.
@@ -102,19 +114,34 @@ CREATE TABLE care.PayEmploymentType (PayEmploymentTypeUniq INTEGER PRIMARY KEY, 
 CREATE TABLE care.PayTerminationReason (PayTerminationReasonUniq INTEGER PRIMARY KEY, Description VARCHAR(60), AtoCessationCode VARCHAR(1));
 CREATE TABLE care.PayEmployee (PayEmployeeUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayPeriodScheduleUniq VARCHAR(10), TaxCode VARCHAR(10), PeriodScheduleCode VARCHAR(10), StartDate DATETIME, TerminationDate DATETIME, ZoneRebate1 DECIMAL(18,2), ZoneRebate2 DECIMAL(18,2), DependantsRebate INT, TaxFileNumber VARCHAR(11), TerminationReason VARCHAR(60), RoundingFlag INT, ManualTax DECIMAL(18,2), RegisteredDate DATETIME, ULR VARCHAR(20), EmpYear INT, EmploymentGroupCode VARCHAR(10), RegisteredNr VARCHAR(20), Report1FB DECIMAL(18,2), Report1FBType INT, Report1FBSuper INT, Report1FBGross INT, Report1FBUnits INT, Report1FBIgnore INT, Report2FB DECIMAL(18,2), Report2FBType INT, Report2FBSuper INT, Report2FBGross INT, Report2FBUnits INT, Report2FBIgnore INT, Exclude1FB DECIMAL(18,2), Exclude1FBType INT, Exclude1FBSuper INT, Exclude1FBGross INT, Exclude1FBUnits INT, Exclude1FBIgnore INT, Exclude2FB DECIMAL(18,2), Exclude2FBType INT, Exclude2FBSuper INT, Exclude2FBGross INT, Exclude2FBUnits INT, Exclude2FBIgnore INT, ModuleFB DECIMAL(18,2), ModuleFBType INT, ModuleFBSuper INT, ModuleFBGross INT, ModuleFBUnits INT, ModuleFBIgnore INT, StdPay INT, HrmPositionCode VARCHAR(10), IgnoreFlag INT, FBMaxAccrue DECIMAL(18,2), RemitFB DECIMAL(18,2), RemitFBType INT, RemitFBUnits INT, SGCRate DECIMAL(18,2), BasisOfEmployment INT, ResidencyStatus INT, TaxFreeThresholdClaimed INT, STSL INT, IncreaseToCoverMedicare INT, MedicareLevyExemption INT, Spouse INT, BelowIncThreshold INT, NoOfKids INT, SeniorCategory INT, IncomeStreamType VARCHAR(3), TaxTreatmentCode VARCHAR(6), CessationCode VARCHAR(1), ContractorABN VARCHAR(11), CountryCode VARCHAR(10));
 CREATE TABLE care.PayAward (PayAwardUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), Percentage DECIMAL(18,2));
-CREATE TABLE care.PayClassification (PayClassificationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
-CREATE TABLE care.PayEmployeeClass (PayEmployeeClassUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayClassificationUniq VARCHAR(10), StartDate DATETIME, EndDate DATETIME);
+CREATE TABLE care.PayClassification (PayClassificationUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), AwardCode VARCHAR(10), PayitemBase VARCHAR(10), PayitemCasualBase VARCHAR(10), CasualSuperLoading DECIMAL(18,2), MaxExperienceLevel INT, ExpHoursPerLevelFulltime DECIMAL(18,2), ExpHoursPerLevelParttime DECIMAL(18,2), ExpHoursPerLevelCasual DECIMAL(18,2), ExpHoursPerLevelContract DECIMAL(18,2), MaxLeaveInterval INT, MaxExperienceInterval INT, TermPercentageFulltime DECIMAL(18,2), TermPercentageParttime DECIMAL(18,2), TermPercentageCasual DECIMAL(18,2), TermPercentageContract DECIMAL(18,2), CostingRuleFlag INT, SelectorFlag INT, SplitShiftMin DECIMAL(18,2), SplitShiftMax DECIMAL(18,2), InChargeMin DECIMAL(18,2), InChargeMax DECIMAL(18,2));
+CREATE TABLE care.PayEmployeeClass (PayEmployeeClassUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayClassificationUniq VARCHAR(10), StartDate DATETIME, EndDate DATETIME, Sequence INT, CostCentreCode VARCHAR(10), PaySplitCode VARCHAR(10), LocationCode VARCHAR(10), ClassificationLveAcc VARCHAR(10), LeaveAccrualFlag INT, EmpTypeFlag INT, HoursPerWeek DECIMAL(18,2), DaysPerWeek INT, CasualTerm INT, ExpTypeFlag INT, ExpDate DATETIME, ExpLevel INT, ExpHoursOpen DECIMAL(18,2), ExpHoursHere DECIMAL(18,2), ExpHoursExtnl DECIMAL(18,2), CurrYrLoad DECIMAL(18,2), CurrYrBase DECIMAL(18,2), CurrPayLoad DECIMAL(18,2), CurrPayBase DECIMAL(18,2), TermBasisDollars DECIMAL(18,2), WorksOnPublicHoliday INT, HoursPerPeriod DECIMAL(18,2), HoursPerPeriodType INT);
 CREATE TABLE care.PayEmployeeClassExpLoad (PayEmployeeClassExpLoadUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), ExpTypeFlag INT, ExpDate DATETIME, ExpLevel INT, ExpHoursOpen DECIMAL(18,2), ExpHoursHere DECIMAL(18,2), ExpHoursExtnl DECIMAL(18,2), CurrYrLoad DECIMAL(18,2), CurrYrBase DECIMAL(18,2), CurrPayLoad DECIMAL(18,2), CurrPayBase DECIMAL(18,2), TermBasisDollars DECIMAL(18,2));
 CREATE TABLE care.PayLeaveType (PayLeaveTypeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayLeaveDefinition (PayLeaveDefinitionUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), PayLeaveTypeUniq VARCHAR(10));
 CREATE TABLE care.PayGroupitem (PayGroupitemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayClassificationLeave (PayClassificationLeaveUniq INTEGER PRIMARY KEY, PayClassificationUniq VARCHAR(10), PayLeaveDefinitionUniq VARCHAR(10), PayGroupitemUniq VARCHAR(10), FulltimeFlag INT, ParttimeFlag INT, CasualFlag INT, ContractFlag INT);
-CREATE TABLE care.PayCostCentre (PayCostCentreUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayCostCentre (PayCostCentreUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), PayCostCentreGroupCode VARCHAR(10), CrdAnalysisCodeAward VARCHAR(10), CrdAnalysisCodeEmployer VARCHAR(10), CrdAnalysisCodeFB VARCHAR(10), CrdAnalysisCodeGross VARCHAR(10), CrdAnalysisCodeSGC VARCHAR(10), LegAccountCodeHeld VARCHAR(30), LegAccountCodeLiab VARCHAR(30), LegCompanyCodeBS VARCHAR(30), LegCompanyCodePL VARCHAR(30), OrganisationCode VARCHAR(10), OrganisationCodeFB VARCHAR(10), OrganisationCodeNetPay VARCHAR(10), OrganisationCodeTax VARCHAR(10), PayBankAccountCode VARCHAR(10), PayBankAccountCodeFB VARCHAR(10), External VARCHAR(30), LegAccountCode01 VARCHAR(30), LegAccountCode02 VARCHAR(30), LegAccountCode03 VARCHAR(30), LegAccountCode04 VARCHAR(30), LegAccountCode05 VARCHAR(30), LegAccountCode06 VARCHAR(30), LegAccountCode07 VARCHAR(30), LegAccountCode08 VARCHAR(30), LegAccountCode09 VARCHAR(30), LegAccountCode10 VARCHAR(30), LegAccountCode11 VARCHAR(30), LegAccountCode12 VARCHAR(30), LegAccountCode13 VARCHAR(30), LegAccountCode14 VARCHAR(30), LegAccountCode15 VARCHAR(30), LegAccountCode16 VARCHAR(30), LegAccountCode17 VARCHAR(30), LegAccountCode18 VARCHAR(30), LegAccountCode19 VARCHAR(30), LegAccountCode20 VARCHAR(30), LegAccountCode21 VARCHAR(30), LegAccountCode22 VARCHAR(30), LegAccountCode23 VARCHAR(30), LegAccountCode24 VARCHAR(30), LegAccountCode25 VARCHAR(30), LegAccountCode26 VARCHAR(30), LegAccountCode27 VARCHAR(30), LegAccountCode28 VARCHAR(30), LegAccountCode29 VARCHAR(30), LegAccountCode30 VARCHAR(30), LegAccountCode31 VARCHAR(30), LegAccountCode32 VARCHAR(30));
 CREATE TABLE care.PaySplit (PaySplitUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PaySplitData (PaySplitDataUniq INTEGER PRIMARY KEY, PaySplitUniq VARCHAR(10), PayCostCentreUniq VARCHAR(10), Percentage DECIMAL(18,2));
 CREATE TABLE care.PayPayItem (PayPayItemUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE TABLE care.PayCurrentHeader (PayCurrentHeaderUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), RealTotal DECIMAL(18,2));
 CREATE TABLE care.PayCurrentPayitem (PayCurrentPayitemUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), ClassificationCode VARCHAR(10), CostCentreCode VARCHAR(10), PayitemCode VARCHAR(10), Units DECIMAL(18,2), Rate DECIMAL(18,2), Loading DECIMAL(18,2), PeriodScheduleCode VARCHAR(10), PaySplitCode VARCHAR(10));
+CREATE TABLE care.PayAgeExpTable (PayAgeExpTableUniq INTEGER PRIMARY KEY, Code VARCHAR(10), TypeFlag INT, Description VARCHAR(60), EffectiveDate DATETIME, RateDescription VARCHAR(60), ValidFrom INT, Rate DECIMAL(18,2), AgeExpTableLink VARCHAR(10));
+CREATE TABLE care.PayBankAccountTransferSettings (PayBankAccountTransferSettingsUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), PayBankAccountCode VARCHAR(10), DDTUserIdNumber VARCHAR(10), DDTUserName VARCHAR(30), AllowContra INT, BankDDTType VARCHAR(1), ContraRef VARCHAR(20), BankAbbreviation VARCHAR(10), TransferFileName VARCHAR(60), BPayBillerCode VARCHAR(20));
+CREATE TABLE care.PayClearingHouseFund (PayClearingHouseFundUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), CompanyName VARCHAR(60), Website VARCHAR(60), Email VARCHAR(60), Phone VARCHAR(20), Address1 VARCHAR(60), Address2 VARCHAR(60), SuburbCode VARCHAR(40), PostCode VARCHAR(10), IgnoreBeforeDate DATETIME);
+CREATE TABLE care.PaySuperfund (PaySuperfundUniq INTEGER PRIMARY KEY, Code VARCHAR(10), FundName VARCHAR(60), SupplierCode VARCHAR(10), TransferFormat INT, MDIFilename VARCHAR(60), EmployerId VARCHAR(20), LocationId VARCHAR(20), PlanId VARCHAR(20), PayitemSuperSacrificeCode VARCHAR(10), PayitemSuperDeductionCode VARCHAR(10));
+CREATE TABLE care.PayClearingHouseFundSuperLink (PayClearingHouseFundSuperLinkUniq INTEGER PRIMARY KEY, PayClearingHouseFundCode VARCHAR(10), PaySuperFund VARCHAR(10), ClearingHouseID VARCHAR(20));
+CREATE TABLE care.PayCompany (PayCompanyUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60), ABN VARCHAR(11));
+CREATE TABLE care.PayCostCentreGroup (PayCostCentreGroupUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.PayCostCentreCostedLeave (PayCostCentreCostedLeaveUniq INTEGER PRIMARY KEY, CostCentreCode VARCHAR(10), LeaveTypeCode VARCHAR(10), DebitAccountCode VARCHAR(30), CreditAccountCode VARCHAR(30));
+CREATE TABLE care.PayEmpClassLeave (PayEmpClassLeaveUniq INTEGER PRIMARY KEY, PayEmployeeClassUniq VARCHAR(10), PayLeaveTypeUniq VARCHAR(10), OriginDate DATETIME);
+CREATE TABLE care.PayEmpClassPayitem (PayEmpClassPayitemUniq INTEGER PRIMARY KEY, EmployeeId VARCHAR(20), ClassificationCode VARCHAR(10), PayitemCode VARCHAR(10), RateFlag INT, RosFlag INT, EffectiveDate DATETIME, Rate DECIMAL(18,2));
+CREATE TABLE care.PayEmployeeBank (PayEmployeeBankUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), Sequence INT, PaymentTypeFlag INT, PaymentValue DECIMAL(18,2), PaymentUnitFlag INT, PeriodTypeFlag INT, ChequePaidTo VARCHAR(60), BankBSB VARCHAR(7), DDTAccountName VARCHAR(60), DDTAccountNr VARCHAR(20), DDTReference VARCHAR(20), IgnoreFlag INT);
+CREATE TABLE care.PayEmployeeLeave (PayEmployeeLeaveUniq INTEGER PRIMARY KEY, PersonUniq VARCHAR(10), PayLeaveTypeUniq VARCHAR(10), StartDate DATETIME, EndDate DATETIME, HoursOfLeave DECIMAL(18,2));
+CREATE TABLE care.PayEmployeeMsg (PayEmployeeMsgUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), MsgDate DATETIME, Msg VARCHAR(255));
+CREATE TABLE care.PayHistoryLeave (PayHistoryLeaveUniq INTEGER PRIMARY KEY, PersonId VARCHAR(20), LeaveTypeCode VARCHAR(10), PayClassificationCode VARCHAR(10), PayCostCentreId VARCHAR(10), UsedHours DECIMAL(18,2), PrevQual DECIMAL(18,2), PrevHours DECIMAL(18,2), PrevDays DECIMAL(18,2), CurrQual DECIMAL(18,2), CurrHours DECIMAL(18,2), CurrDays DECIMAL(18,2), CurrCounts INT, CurrUncertDays INT);
+CREATE TABLE care.CountryCode (CountryCodeUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
 CREATE VIEW care.v_LookupValues AS
     SELECT n.TableName, c.ColumnName, v.CharValue AS Value, v.Description FROM LookupName n JOIN LookupColumn c ON c.LookupNameUniq = n.LookupNameUniq JOIN LookupColumnValueChar v ON v.LookupColumnUniq = c.LookupColumnUniq
     UNION ALL
@@ -258,6 +285,107 @@ INSERT INTO Lookup VALUES
     ('PayClassificationLeave', 'CasualFlag', 1, NULL, 'Yes', 1),
     ('PayClassificationLeave', 'ContractFlag', 0, NULL, 'No', 0),
     ('PayClassificationLeave', 'ContractFlag', 1, NULL, 'Yes', 1),
+    ('PayEmployee', 'TerminationReason', 1, NULL, 'Voluntary cessation', 1),
+    ('PayEmployee', 'TerminationReason', 2, NULL, 'Ill health', 2),
+    ('PayEmployee', 'TerminationReason', 3, NULL, 'Deceased', 3),
+    ('PayEmployee', 'TerminationReason', 4, NULL, 'Redundancy', 4),
+    ('PayEmployee', 'TerminationReason', 5, NULL, 'Dismissal', 5),
+    ('PayEmployee', 'TerminationReason', 6, NULL, 'Contract cessation', 6),
+    ('PayEmployee', 'TerminationReason', 7, NULL, 'Transfer', 7),
+    ('PayEmployee', 'RoundingFlag', 0, NULL, 'No', 1),
+    ('PayEmployee', 'RoundingFlag', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report1FBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'Report1FBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'Report1FBSuper', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report1FBSuper', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report1FBGross', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report1FBGross', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report1FBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'Report1FBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'Report1FBIgnore', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report1FBIgnore', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report2FBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'Report2FBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'Report2FBSuper', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report2FBSuper', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report2FBGross', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report2FBGross', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Report2FBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'Report2FBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'Report2FBIgnore', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Report2FBIgnore', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude1FBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'Exclude1FBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'Exclude1FBSuper', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude1FBSuper', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude1FBGross', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude1FBGross', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude1FBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'Exclude1FBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'Exclude1FBIgnore', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude1FBIgnore', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude2FBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'Exclude2FBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'Exclude2FBSuper', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude2FBSuper', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude2FBGross', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude2FBGross', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'Exclude2FBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'Exclude2FBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'Exclude2FBIgnore', 0, NULL, 'No', 1),
+    ('PayEmployee', 'Exclude2FBIgnore', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'ModuleFBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'ModuleFBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'ModuleFBSuper', 0, NULL, 'No', 1),
+    ('PayEmployee', 'ModuleFBSuper', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'ModuleFBGross', 0, NULL, 'No', 1),
+    ('PayEmployee', 'ModuleFBGross', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'ModuleFBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'ModuleFBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'ModuleFBIgnore', 0, NULL, 'No', 1),
+    ('PayEmployee', 'ModuleFBIgnore', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'RemitFBType', 0, NULL, 'Amount', 1),
+    ('PayEmployee', 'RemitFBType', 1, NULL, 'Percentage', 2),
+    ('PayEmployee', 'RemitFBUnits', 0, NULL, 'Per Pay', 1),
+    ('PayEmployee', 'RemitFBUnits', 1, NULL, 'Per Year', 2),
+    ('PayEmployee', 'StdPay', 0, NULL, 'No', 1),
+    ('PayEmployee', 'StdPay', 1, NULL, 'Yes', 2),
+    ('PayEmployee', 'IgnoreFlag', 0, NULL, 'No', 1),
+    ('PayEmployee', 'IgnoreFlag', 1, NULL, 'Yes', 2),
+    ('PayEmployeeClass', 'LeaveAccrualFlag', 0, NULL, 'No', 1),
+    ('PayEmployeeClass', 'LeaveAccrualFlag', 1, NULL, 'Yes', 2),
+    ('PayEmployeeClass', 'EmpTypeFlag', 0, NULL, 'Full Time', 1),
+    ('PayEmployeeClass', 'EmpTypeFlag', 1, NULL, 'Part Time', 2),
+    ('PayEmployeeClass', 'EmpTypeFlag', 2, NULL, 'Casual', 3),
+    ('PayEmployeeClass', 'EmpTypeFlag', 3, NULL, 'Contract', 4),
+    ('PayEmployeeClass', 'CasualTerm', 0, NULL, 'No', 1),
+    ('PayEmployeeClass', 'CasualTerm', 1, NULL, 'Yes', 2),
+    ('PayEmployeeBank', 'PaymentTypeFlag', 0, NULL, 'Cheque', 1),
+    ('PayEmployeeBank', 'PaymentTypeFlag', 1, NULL, 'Direct Credit', 2),
+    ('PayEmployeeBank', 'PaymentUnitFlag', 0, NULL, 'Amount', 1),
+    ('PayEmployeeBank', 'PaymentUnitFlag', 1, NULL, 'Percentage', 2),
+    ('PayEmployeeBank', 'PeriodTypeFlag', 0, NULL, 'Every Pay', 1),
+    ('PayEmployeeBank', 'PeriodTypeFlag', 1, NULL, 'Once', 2),
+    ('PayEmployeeBank', 'IgnoreFlag', 0, NULL, 'No', 1),
+    ('PayEmployeeBank', 'IgnoreFlag', 1, NULL, 'Yes', 2),
+    ('PayClassification', 'CostingRuleFlag', 0, NULL, 'Standard', 1),
+    ('PayClassification', 'CostingRuleFlag', 1, NULL, 'Penalty', 2),
+    ('PayClassification', 'SelectorFlag', 0, NULL, 'No', 1),
+    ('PayClassification', 'SelectorFlag', 1, NULL, 'Yes', 2),
+    ('PayEmpClassPayitem', 'RateFlag', 0, NULL, 'No', 1),
+    ('PayEmpClassPayitem', 'RateFlag', 1, NULL, 'Yes', 2),
+    ('PayEmpClassPayitem', 'RosFlag', 0, NULL, 'No', 1),
+    ('PayEmpClassPayitem', 'RosFlag', 1, NULL, 'Yes', 2),
+    ('PaySuperfund', 'TransferFormat', 0, NULL, 'None', 1),
+    ('PaySuperfund', 'TransferFormat', 1, NULL, 'MDI', 2),
+    ('PayAgeExpTable', 'TypeFlag', 0, NULL, 'Age', 1),
+    ('PayAgeExpTable', 'TypeFlag', 1, NULL, 'Experience', 2),
+    ('CshTransactionType', 'TransactionType', 0, NULL, 'Receipt', 1),
+    ('CshTransactionType', 'TransactionType', 1, NULL, 'Payment', 2),
+    ('CshTransactionType', 'ResidentAccountType', 0, NULL, 'No', 1),
+    ('CshTransactionType', 'ResidentAccountType', 1, NULL, 'Yes', 2),
+    ('CshTransactionType', 'PrintReceipt', 0, NULL, 'No', 1),
+    ('CshTransactionType', 'PrintReceipt', 1, NULL, 'Yes', 2),
     ('ResResident', 'TransFromChange', 0, NULL, 'No', 1),
     ('ResResident', 'TransFromChange', 1, NULL, 'Yes', 2),
     ('ResResidentAHEntOxy', 'EnteralOxygen', 1, NULL, 'Enteral feeding', 1),
