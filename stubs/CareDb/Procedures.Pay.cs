@@ -66,7 +66,8 @@ namespace CareDb
         /// classification are kept by their keys, which the pay checks read.</summary>
         static DataTable _PayEmployeeClassInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var row = ParamsRow(Resolve(cmd, Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"), "ClassificationCode", "SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?"));
+            var row = ParamsRow(Resolve(cmd, Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"),
+                "ClassificationCode", "SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?"));
             return cmd.Query("SELECT ? AS Uniq", Save(cmd, "PayEmployeeClass", row, "PersonUniq", "Sequence"));
         }
 
