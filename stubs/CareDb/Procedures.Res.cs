@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace CareDb
@@ -38,6 +39,84 @@ namespace CareDb
             rate["ResStandingJournalUniq"] = Save(cmd, "ResStandingJournal", parts["ResStandingJournal"], "Code");
             Save(cmd, "ResStandJrnlRates", rate, "ResStandingJournalUniq", "Amount");
             return cmd.Query("SELECT ? AS Uniq", rate["ResStandingJournalUniq"]);
+        }
+
+        /// <summary>A care class, added or updated by its code, and its rates from the effect date on.</summary>
+        static DataTable _ResRCSClassInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var hist = parts["ResRCSClassRateHist"];
+            hist["ResRCSClassUniq"] = Save(cmd, "ResRCSClass", parts["ResRCSClass"], "Code");
+            Save(cmd, "ResRCSClassRateHist", hist, "ResRCSClassUniq", "EffectDate");
+            return cmd.Query("SELECT ? AS Uniq", hist["ResRCSClassUniq"]);
+        }
+
+        /// <summary>An accommodation's settings from the effect date on (by code and date), and its leave, fee, respite and subsidy parts.</summary>
+        static DataTable _ResAccommodationHistoryInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var uniq = Save(cmd, "ResAccommodationHistory", parts["ResAccommodationHistory"], "AccommodationCode", "EffectDate");
+            foreach (var part in parts.Where(p => p.Key != "ResAccommodationHistory"))
+            {
+                part.Value["ResAccommodationHistoryUniq"] = uniq;
+                Save(cmd, part.Key, part.Value, "ResAccommodationHistoryUniq");
+            }
+            return cmd.Query("SELECT ? AS Uniq", uniq);
+        }
+
+        /// <summary>A residential type: its code is the ResidentialTypeId that accommodations and locations name.</summary>
+        static DataTable _ResResidentialTypeInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var row = Row(args);
+            row["ResidentialTypeId"] = row["Code"];
+            row.Remove("Code");
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResidentialType", row, "ResidentialTypeId"));
+        }
+
+        /// <summary>A resident's bank account details, on the ResResident row of the person.</summary>
+        static DataTable _ResResident_AccountInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var row = Row(args);
+            row["PersonUniq"] = Key(cmd, "SELECT PersonUniq FROM Person WHERE PersonId = ?", row["PersonId"]);
+            row.Remove("PersonId");
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResident", row, "PersonUniq"));
+        }
+
+        /// <summary>
+        /// An accommodation stay named by person and accommodation code, added or updated by the two and its
+        /// effect date; its dates come as text, and those that read as dates are stored as dates.
+        /// </summary>
+        static DataTable _ResResidentAccomHistInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var stay = Row(args);
+            stay["PersonUniq"] = Key(cmd, "SELECT PersonUniq FROM Person WHERE PersonId = ?", stay["PersonCode"]);
+            stay["ResAccommodationUniq"] = Key(cmd, "SELECT ResAccommodationUniq FROM ResAccommodation WHERE Code = ?", stay["ResAccommodationCode"]);
+            stay.Remove("PersonCode");
+            stay.Remove("ResAccommodationCode");
+            foreach (var date in cmd.Query("SELECT name FROM pragma_table_info('ResResidentAccomHist') WHERE type = 'DATETIME'").Rows.Cast<DataRow>().Select(r => (string)r[0]))
+                if (stay.TryGetValue(date, out var text) && text is string && DateTime.TryParse((string)text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed))
+                    stay[date] = parsed;
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResidentAccomHist", stay, "PersonUniq", "ResAccommodationUniq", "EffectDate"));
+        }
+
+        /// <summary>An RCS entry of the stay that person, accommodation and effect date name, added or updated by its start date.</summary>
+        static DataTable _ResResidentAHRCSInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var rcs = Row(args);
+            rcs["ResResidentAccomHistUniq"] = Stay(cmd, rcs);
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResidentAHRCS", rcs, "ResResidentAccomHistUniq", "StartDate"));
+        }
+
+        /// <summary>The deposit terms of a stay, on its RCS entry; the deposit's dates go on the stay itself.</summary>
+        static DataTable _ResResidentAHRCS_BasicInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var rcs = parts["ResResidentAHRCS"];
+            var stay = parts["ResResidentAccomHist"];
+            stay["ResResidentAccomHistUniq"] = rcs["ResResidentAccomHistUniq"] = Stay(cmd, rcs);
+            if (stay["ResResidentAccomHistUniq"] != null)
+                Save(cmd, "ResResidentAccomHist", stay, "ResResidentAccomHistUniq");
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResidentAHRCS", rcs, "ResResidentAccomHistUniq"));
         }
 
         /// <summary>The ACFI subsidy settings in force on the date: the last ones that took effect on or before it.</summary>
@@ -82,6 +161,33 @@ namespace CareDb
         {
             return args.GroupBy(p => p.ParameterName.TrimStart('@').Split('_')[0], StringComparer.OrdinalIgnoreCase)
                 .ToDictionary(g => g.Key, g => g.ToDictionary(p => p.ParameterName.Substring(p.ParameterName.LastIndexOf('_') + 1), p => p.Value), StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Parameters named @Column, by column.</summary>
+        static Dictionary<string, object> Row(IDataParameter[] args)
+        {
+            return args.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The key that the query finds for the values, or null when it finds none.</summary>
+        static object Key(CareDbCommand cmd, string sql, params object[] values)
+        {
+            var found = cmd.Query(sql, values);
+            return found.Rows.Count > 0 ? Convert.ToString(found.Rows[0][0]) : null;
+        }
+
+        /// <summary>
+        /// The stay that the row names by PersonCode, ResAccommodationCode and EffectDate (taken off the row),
+        /// or null when there is none.
+        /// </summary>
+        static object Stay(CareDbCommand cmd, Dictionary<string, object> row)
+        {
+            var stay = Key(cmd, @"SELECT ResResidentAccomHistUniq FROM ResResidentAccomHist WHERE PersonUniq = (SELECT PersonUniq FROM Person WHERE PersonId = ?)
+                AND ResAccommodationUniq = (SELECT ResAccommodationUniq FROM ResAccommodation WHERE Code = ?) AND EffectDate = ?", row["PersonCode"], row["ResAccommodationCode"], row["EffectDate"]);
+            row.Remove("PersonCode");
+            row.Remove("ResAccommodationCode");
+            row.Remove("EffectDate");
+            return stay;
         }
 
         /// <summary>Updates the row of the table that has the key columns' values, or adds it; gives back its Uniq.</summary>
