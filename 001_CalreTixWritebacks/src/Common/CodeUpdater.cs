@@ -56,13 +56,13 @@ namespace CalreTix.Writebacks.Common
 
         /// <summary>
         /// Allows letters, digits and the characters - . ' space * # _ &amp; /, with at least one
-        /// character. An empty string fails.
+        /// character. An empty or missing value fails.
         /// </summary>
         private bool ValidateValue(Connection conn, Expression<Func<object>> prop, string value)
         {
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^([A-Z]|[a-z]|[0-9]|[-.' *#_&/])+$");
 
-            bool m = regex.IsMatch(value);
+            bool m = regex.IsMatch(value + "");
 
             if (!m)
                 this.AddError(conn, prop, "'" + value + "' contains characters that are not allowed. Only alphanumeric characters are allowed.");
