@@ -64,11 +64,11 @@ namespace CalreTix.Writebacks.Ros
 
         /// <summary>
         /// Person ids are zero-padded on the left to six characters, so "123" becomes "000123".
-        /// Longer values are left unchanged. A null value throws.
+        /// Longer values are left unchanged. A null value is padded as an empty one.
         /// </summary>
         public void SetPersonId(string value, Connection conn)
         {
-            this.PersonId = value.PadLeft(6, '0');
+            this.PersonId = (value + "").PadLeft(6, '0');
         }
         
         /// <summary>
