@@ -74,9 +74,9 @@ namespace CalreTix.Writebacks.Pay
             }
 
             // Incoming rows are applied after the stored ones, under the same code and cost-centre
-            // keys. For example, stored A/CC1 at 60 plus incoming A/CC2 at 40 gives 100 for code
-            // A.
-            Splits.ForEach(x => dict.AddOrUpdate(x.Code, x.PaySplitData.CostCentreCode, x.PaySplitData.Percentage));
+            // keys (an empty cost centre under ''). For example, stored A/CC1 at 60 plus incoming
+            // A/CC2 at 40 gives 100 for code A.
+            Splits.ForEach(x => dict.AddOrUpdate(x.Code, x.PaySplitData.CostCentreCode + "", x.PaySplitData.Percentage));
             // Every code used here was added on the line above, so the lookup cannot miss.
             Splits.ForEach(x => x.ValidateSum(conn, dict[x.Code].Sum(y => y.Value)));
         }
