@@ -46,6 +46,10 @@ namespace CareDb
             return id;
         }
 
+        /// <summary>The later asset type and asset layouts fill the same tables.</summary>
+        static DataTable _AstTypeDesc_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "AstTypeDesc", args);
+        static DataTable _AstAsset_NoValidation_v3Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "AstAsset", args);
+
         static DataTable _OperatorInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
             return cmd.Query("SELECT ? AS OperatorUniq", InsertKeyed(cmd, "Operator", args));

@@ -88,7 +88,7 @@ CREATE TABLE care.CrdStandJournal (CrdStandJournalUniq INTEGER PRIMARY KEY, Code
 CREATE TABLE care.CrdStandJournalEntry (CrdStandJournalEntryUniq INTEGER PRIMARY KEY, CrdStandJournalUniq VARCHAR(10), CrdDissectionCode VARCHAR(10), CrdAnalysisCode VARCHAR(10), LegAccountCode VARCHAR(30), TaxGSTCategoryCode VARCHAR(10), Notes VARCHAR(255), Amount DECIMAL(18,2), Status INT);
 
 -- Tables of other areas that these writebacks' checks read.
-CREATE TABLE care.AstTypeDesc (AstTypeDescUniq INTEGER PRIMARY KEY, TypeDescId VARCHAR(10), Description VARCHAR(60));
+CREATE TABLE care.AstTypeDesc (AstTypeDescUniq INTEGER PRIMARY KEY, TypeDescId VARCHAR(10), Description VARCHAR(60), AccOriginalCost VARCHAR(30), AccAcquistionClearing VARCHAR(30), AccDepreciation VARCHAR(30), AccDisposalDebit VARCHAR(30), AccDisposalCredit VARCHAR(30), AccDisposalClearing VARCHAR(30), AccSubsidyProvision VARCHAR(30), AccDepreciationExpense VARCHAR(30), AccGainOnDisposal VARCHAR(30), AccLossOnDisposal VARCHAR(30), AccSubsidy VARCHAR(30), CrdDissectionUniqDeprExp VARCHAR(10), CrdDissectionUniqGainDisp VARCHAR(10), CrdDissectionUniqLossDisp VARCHAR(10), CrdDissectionUniqSubs VARCHAR(10), AccRevaluationReserve VARCHAR(30), AccRevaluationLoss VARCHAR(30));
 CREATE TABLE care.LegCompany (LegCompanyUniq INTEGER PRIMARY KEY, FullCompanyCode VARCHAR(30), Description VARCHAR(60), CompanyLevel INT, ParentCompanyPart VARCHAR(20), CompanyCode VARCHAR(20), LegAccountUniqGSTSS VARCHAR(10), LegAccountUniqGSTAcq VARCHAR(10), TaxABNDetailsUniq VARCHAR(10), BudgetFlag BIT);
 CREATE TABLE care.LegAccount (LegAccountUniq INTEGER PRIMARY KEY, FullAccountCode VARCHAR(30), AccountType INT, BankAccountType INT, LegCompanyUniq VARCHAR(10), LegAccountCodeUniq VARCHAR(10));
 CREATE TABLE care.TaxGSTCategory (TaxGSTCategoryUniq INTEGER PRIMARY KEY, Code VARCHAR(10), Description VARCHAR(60));
@@ -305,6 +305,12 @@ INSERT INTO Lookup VALUES
     ('LegAccountCode', 'AccountType', 3, NULL, 'Parent', 4),
     ('LegWorkfileGroup', 'GSTEntryMode', 0, NULL, 'Exclusive', 1),
     ('LegWorkfileGroup', 'GSTEntryMode', 1, NULL, 'Inclusive', 2),
+    ('AstAsset_NoValidation', 'FlagManualRate', 0, NULL, 'No', 1),
+    ('AstAsset_NoValidation', 'FlagManualRate', 1, NULL, 'Yes', 2),
+    ('AstAsset_NoValidation', 'Method', NULL, 'P', 'Prime Cost', 1),
+    ('AstAsset_NoValidation', 'Method', NULL, 'D', 'Diminishing Value', 2),
+    ('AstAsset_NoValidation', 'RateType', NULL, 'N', 'Normal', 1),
+    ('AstAsset_NoValidation', 'RateType', NULL, 'A', 'Accelerated', 2),
     ('AstAsset', 'Method', NULL, 'D', 'Diminishing Value', 2),
     ('AstAsset', 'Method', NULL, 'P', 'Prime Cost', 1),
     ('AstAsset', 'RateType', NULL, 'A', 'Accelerated', 2),
