@@ -15,6 +15,8 @@ namespace CareDb
             sql = Regex.Replace(sql, @"\bproperty\s*\(\s*'name'\s*\)", m => Quote("CareDb"), RegexOptions.IgnoreCase);
             sql = OutsideQuotes(sql, @"\bsys\.", m => "");
             sql = KeyJoins(cmd, sql);
+            // a + 'x' + b, the server's string concatenation around a literal, is a || 'x' || b.
+            sql = Regex.Replace(sql, @"\+\s*('(?:[^']|'')*')\s*\+", "|| $1 ||");
             return Limits(sql);
         }
 

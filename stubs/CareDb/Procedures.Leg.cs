@@ -1,5 +1,6 @@
 // Stand-in for the care database server: leg procedures.
 using System.Data;
+using System.Linq;
 
 namespace CareDb
 {
@@ -39,6 +40,38 @@ namespace CareDb
                                WHERE AccountCode = ?", args[1].Value, args[2].Value, args[0].Value);
         }
 
+        /// <summary>The ledger's settings are one row (added when there is none): the account code size, its dot and the company structure update it.</summary>
+        static DataTable _LegInfoInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var row = args.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value);
+            row["LegInfoUniq"] = cmd.Query("SELECT MIN(LegInfoUniq) FROM LegInfo").Rows[0][0];
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "LegInfo", row, "LegInfoUniq"));
+        }
+
+        static DataTable _LegCompany_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Company(cmd, args);
+        static DataTable _LegCompany_v3Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Company(cmd, args);
+        static DataTable _LegCompany_v4Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Company(cmd, args);
+
+        /// <summary>
+        /// The later company layouts update the company of the full code (or add it); the ABN, GST category and GST
+        /// accounts they name go in as the keys of those rows.
+        /// </summary>
+        static DataTable Company(CareDbCommand cmd, IDataParameter[] args)
+        {
+            args = Resolve(cmd, args, "Abn", "SELECT TaxABNDetailsUniq FROM TaxABNDetails WHERE Abn = ?");
+            args = Resolve(cmd, args, "GSTCategory", "SELECT TaxGSTCategoryUniq FROM TaxGSTCategory WHERE Code = ?");
+            args = Resolve(cmd, args, "GSTAcquisitions", "SELECT LegAccountUniq AS LegAccountUniqGSTAcq FROM LegAccount WHERE FullAccountCode = ?");
+            args = Resolve(cmd, args, "GSTSoldSupplies", "SELECT LegAccountUniq AS LegAccountUniqGSTSS FROM LegAccount WHERE FullAccountCode = ?");
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "LegCompany", args.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value), "FullCompanyCode"));
+        }
+
+        /// <summary>The longer ABN layout fills the same table; its GST accounts go in as their keys.</summary>
+        static DataTable _TaxABNDetails_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args)
+        {
+            args = Resolve(cmd, args, "AccountGSTAcq", "SELECT LegAccountUniq AS LegAccountUniqGSTAcq FROM LegAccount WHERE FullAccountCode = ?");
+            return Insert(cmd, "TaxABNDetails", Resolve(cmd, args, "AccountGSTSS", "SELECT LegAccountUniq AS LegAccountUniqGSTSS FROM LegAccount WHERE FullAccountCode = ?"));
+        }
+
         static DataTable _LegAccountDimension_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "LegAccountDimension", args);
 
         /// <summary>The data code goes in under the id of the dimension whose code it names.</summary>
@@ -50,6 +83,9 @@ namespace CareDb
         }
 
         static DataTable _LegAccountDimensionData_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => _LegAccountDimensionDataInsert_WB(cmd, args);
+
+        static DataTable _LegAccountDimensionDataDef_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "LegAccountDimensionDataDef", args);
+        static DataTable _LegAccountDimensionDataDef_v3Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "LegAccountDimensionDataDef", args);
 
         static DataTable _LegAccountOpeningBal_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "LegAccountOpeningBal", args);
 
