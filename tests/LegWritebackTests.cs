@@ -15,7 +15,7 @@ namespace Tests
         // accounts BANK 1, COST 2, GSTP 3, GSTS 4, TOTAL 5 (not a posting account); the July and August periods.
         public LegWritebackTests() : base("Main")
         {
-            Query(@"INSERT INTO LegInfo (EarliestPostingDate, AccountCompanyDepth, AccountCompanySize1, AccountCompanySize2) VALUES ('2024-07-01 00:00:00', 2, 2, 3);
+            Query(@"UPDATE LegInfo SET EarliestPostingDate = '2024-07-01 00:00:00', AccountCompanyDepth = 2, AccountCompanySize1 = 2, AccountCompanySize2 = 3;
                     INSERT INTO LegPeriod (StartDate, EndDate) VALUES ('2024-07-01 00:00:00', '2024-07-31 00:00:00'), ('2024-08-01 00:00:00', '2024-08-31 00:00:00');
                     INSERT INTO LegCompany (FullCompanyCode, CompanyLevel, LegAccountUniqGSTAcq, LegAccountUniqGSTSS, BudgetFlag) VALUES ('ABCDE', 2, '3', '4', 1);
                     INSERT INTO LegAccount (FullAccountCode, LegCompanyUniq, AccountType) VALUES ('BANK', '1', 0), ('COST', '1', 0), ('GSTP', '1', 0), ('GSTS', '1', 0), ('TOTAL', '1', 1);

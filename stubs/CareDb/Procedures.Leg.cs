@@ -43,7 +43,7 @@ namespace CareDb
         /// <summary>The ledger's settings are one row (added when there is none): the account code size, its dot and the company structure update it.</summary>
         static DataTable _LegInfoInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var row = args.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value);
+            var row = Row(args);
             row["LegInfoUniq"] = cmd.Query("SELECT MIN(LegInfoUniq) FROM LegInfo").Rows[0][0];
             return cmd.Query("SELECT ? AS Uniq", Save(cmd, "LegInfo", row, "LegInfoUniq"));
         }
@@ -62,7 +62,7 @@ namespace CareDb
             args = Resolve(cmd, args, "GSTCategory", "SELECT TaxGSTCategoryUniq FROM TaxGSTCategory WHERE Code = ?");
             args = Resolve(cmd, args, "GSTAcquisitions", "SELECT LegAccountUniq AS LegAccountUniqGSTAcq FROM LegAccount WHERE FullAccountCode = ?");
             args = Resolve(cmd, args, "GSTSoldSupplies", "SELECT LegAccountUniq AS LegAccountUniqGSTSS FROM LegAccount WHERE FullAccountCode = ?");
-            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "LegCompany", args.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value), "FullCompanyCode"));
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "LegCompany", Row(args), "FullCompanyCode"));
         }
 
         /// <summary>The longer ABN layout fills the same table; its GST accounts go in as their keys.</summary>

@@ -1,5 +1,4 @@
 // Stand-in for the care database server: pay procedures.
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
@@ -56,17 +55,11 @@ namespace CareDb
             return cmd.Query("DELETE FROM PayCurrentHeader WHERE PersonId = ?", args[0].Value);
         }
 
-        /// <summary>The parameters as a row of their table: the one named 'from' goes to the column 'to'.</summary>
-        static Dictionary<string, object> ParamsRow(IDataParameter[] args, string from = null, string to = null)
-        {
-            return args.ToDictionary(p => p.ParameterName.TrimStart('@') == from ? to : p.ParameterName.TrimStart('@'), p => p.Value);
-        }
-
         /// <summary>An employee's classification, added or updated by the person and its sequence; the person and the
         /// classification are kept by their keys, which the pay checks read.</summary>
         static DataTable _PayEmployeeClassInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var row = ParamsRow(Resolve(cmd, Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"),
+            var row = Row(Resolve(cmd, Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"),
                 "ClassificationCode", "SELECT PayClassificationUniq FROM PayClassification WHERE Code = ?"));
             return cmd.Query("SELECT ? AS Uniq", Save(cmd, "PayEmployeeClass", row, "PersonUniq", "Sequence"));
         }
@@ -95,14 +88,14 @@ namespace CareDb
         /// column the position checks read.</summary>
         static DataTable _HrmPositionInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmPosition", ParamsRow(args, "Code", "PositionNr"), "PositionNr"));
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmPosition", Row(Resolve(cmd, args, "Code", "SELECT ? AS PositionNr")), "PositionNr"));
         }
 
         /// <summary>A qualification, added or updated by its code, which the table keeps as its QualificationId, the column
         /// the qualification check reads.</summary>
         static DataTable _HrmQualificationInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmQualification", ParamsRow(args, "Code", "QualificationId"), "QualificationId"));
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "HrmQualification", Row(Resolve(cmd, args, "Code", "SELECT ? AS QualificationId")), "QualificationId"));
         }
     }
 }

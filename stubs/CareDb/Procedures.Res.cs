@@ -67,18 +67,14 @@ namespace CareDb
         /// <summary>A residential type: its code is the ResidentialTypeId that accommodations and locations name.</summary>
         static DataTable _ResResidentialTypeInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var row = Row(args);
-            row["ResidentialTypeId"] = row["Code"];
-            row.Remove("Code");
+            var row = Row(Resolve(cmd, args, "Code", "SELECT ? AS ResidentialTypeId"));
             return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResidentialType", row, "ResidentialTypeId"));
         }
 
         /// <summary>A resident's bank account details, on the ResResident row of the person.</summary>
         static DataTable _ResResident_AccountInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var row = Row(args);
-            row["PersonUniq"] = Key(cmd, "SELECT PersonUniq FROM Person WHERE PersonId = ?", row["PersonId"]);
-            row.Remove("PersonId");
+            var row = Row(Resolve(cmd, args, "PersonId", "SELECT PersonUniq FROM Person WHERE PersonId = ?"));
             return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResResident", row, "PersonUniq"));
         }
 
@@ -88,11 +84,8 @@ namespace CareDb
         /// </summary>
         static DataTable _ResResidentAccomHistInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
-            var stay = Row(args);
-            stay["PersonUniq"] = Key(cmd, "SELECT PersonUniq FROM Person WHERE PersonId = ?", stay["PersonCode"]);
-            stay["ResAccommodationUniq"] = Key(cmd, "SELECT ResAccommodationUniq FROM ResAccommodation WHERE Code = ?", stay["ResAccommodationCode"]);
-            stay.Remove("PersonCode");
-            stay.Remove("ResAccommodationCode");
+            var stay = Row(Resolve(cmd, Resolve(cmd, args, "PersonCode", "SELECT PersonUniq FROM Person WHERE PersonId = ?"),
+                "ResAccommodationCode", "SELECT ResAccommodationUniq FROM ResAccommodation WHERE Code = ?"));
             foreach (var date in cmd.Query("SELECT name FROM pragma_table_info('ResResidentAccomHist') WHERE type = 'DATETIME'").Rows.Cast<DataRow>().Select(r => (string)r[0]))
                 if (stay.TryGetValue(date, out var text) && text is string && DateTime.TryParse((string)text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed))
                     stay[date] = parsed;
