@@ -66,6 +66,16 @@ namespace Tests
             Assert.Equal("2|2|2026-01-31 00:00:00", Query("SELECT FullPart || '|' || PermCasual || '|' || Review FROM HrmPosition"));
         }
 
+        [Theory]
+        [InlineData("CodeUpdater", "Old Value,New Value,Table,Column", "AB***,,LegCompany,FullCompanyCode", "0,1 '' contains characters that are not allowed. Only alphanumeric characters are allowed.")]
+        [InlineData("RosRosterGrid", "Person,Surname,First Name,Day,Start,End,Classification,Cost Centre,Description,Location,Misc Break,Break 1 Start,Break 1 End,"
+            + "Break 2 Start,Break 2 End,In Charge,Leave Type,Training Start,Training End,Alt Day Type,Pay Items", ",Lee,Ann,2024-07-01,08:00,16:00,,,,,,,,,,0,,,,,", "0,0 Unknown Employee '000000'")]
+        [InlineData("PaySplit", "Code,Description,Cost Centre,Percentage", "S1,Split,,100", "0,2 Unknown Code ''")]
+        public void AnEmptyCellGetsTheMessageOfItsColumn(string table, string header, string row, string error)
+        {
+            Assert.Equal(error, Errors(Validated(table, header, row)));
+        }
+
         [Fact]
         public void ARowThatFailsToSaveRollsTheBatchBack()
         {
