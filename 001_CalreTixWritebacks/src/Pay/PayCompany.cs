@@ -20,8 +20,9 @@ namespace CalreTix.Writebacks.Pay
 
         public void SetABN(string value, Connection conn)
         {
-            // Hyphens are removed on the way in, so "12-345" is stored as "12345".
-            ABN = value.Replace("-", "");
+            // Hyphens are removed on the way in, so "12-345" is stored as "12345"; an empty cell
+            // becomes "", which the ABN check lets through.
+            ABN = (value + "").Replace("-", "");
         }
 
         protected override void OnValidate(Connection conn, Dictionary<System.Reflection.PropertyInfo, DataChecker> dataCheckerCache)
