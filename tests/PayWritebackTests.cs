@@ -79,6 +79,23 @@ namespace Tests
         }
 
         [Fact]
+        public void LeaveThatOverlapsSavedLeaveOfTheEmployeeIsRefused()
+        {
+            Assert.Equal("", Run("OnTableWriteback", "PayEmployeeLeaveHistory", "P1,AL,2024-07-01,2024-07-05,38"));
+
+            Assert.Equal("0: There is already a Leave that overlaps the date range 05/07/2024 to 08/07/2024 for Employee 'P1'.",
+                Run("OnTableWriteback", "PayEmployeeLeaveHistory", "P1,AL,2024-07-05,2024-07-08,15", "P2,AL,2024-07-05,2024-07-08,15"));
+        }
+
+        [Fact]
+        public void ACompanysAbnIsElevenDigitsWhoseWeightedSumDividesBy89()
+        {
+            Assert.Equal("1: Only digits and '-' are allowed.\n2: '51824753557' is not a valid ABN\n"
+                + "3: '5182475355' is not of the required length (11, not including '-').\n3: '5182475355' could not be validated.",
+                Run("OnTableWriteback", "PayCompany", "C1,One,51-824-753-556", "C2,Two,51 824 753 556", "C3,Three,51824753557", "C4,Four,5182475355", "C5,Five,"));
+        }
+
+        [Fact]
         public void PayItemsAreSavedUnderOneHeaderPerPersonAndDeleted()
         {
             Assert.Equal("", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,CC1,ORD,7.5,30.10,,FN", "P1,RN,CC2,ORD,2,,,FN", "P2,RN,,ORD,1,10,,FN"));
