@@ -56,6 +56,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAccountCodesReportCategoryAndSubCategoryAreCheckedAsAPair()
+        {
+            Query(@"INSERT INTO LegAccountCode (AccountCode) VALUES ('1100'); INSERT INTO ReportDefinition (ReportTitle) VALUES ('Balance Sheet');
+                    INSERT INTO LegReportDefinition (ReportDefinitionUniq) VALUES ('1'); INSERT INTO ReportCategory (Code) VALUES ('ASSET'), ('DEBT');
+                    INSERT INTO ReportSubCategory (ReportCategoryId, Code) VALUES (1, 'CASH'), (2, 'LOAN')");
+
+            Assert.Equal("1,2 The combination of category 'ASSET' and sub category 'LOAN' is not valid.", Errors(Validated("LegAccountCodeReportCategories",
+                "Account Code,Report,Category,Sub Category", "1100,Balance Sheet,ASSET,CASH", "1100,Balance Sheet,ASSET,LOAN")));
+        }
+
+        [Fact]
         public void GstWorkfileSavesItsTaxTransaction()
         {
             Saved("LegWorkfileS", GstHeader, "BANK,-110,0,-110,Bank,N-T,WF1,July,2024-07-15,Paper,INV1,,PUR",

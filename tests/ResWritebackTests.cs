@@ -42,6 +42,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AStaysDailyAccommodationChargeComesFromItsDepositUnlessGiven()
+        {
+            var context = Records("ResResidentAHRCS", "0=P1;1=A1;3=2024-07-01;12=2024-07-01;40=365000;42=5", "0=P1;1=A1;3=2024-08-01;9=55.2;12=2024-07-01;40=365000;42=5");
+
+            Writebacks.OnTableWritebackPreProcess(context);
+            Assert.Empty(context.writebackStatusList);
+            Writebacks.OnTableWritebackPostProcess(context);
+
+            Assert.Equal("50,55.2", Query("SELECT group_concat(AccommodationCharge) FROM ResResidentAHRCS"));
+        }
+
+        [Fact]
         public void WorkfileIsSavedWithItsEntries()
         {
             var context = Records("ResWorkfile", "0=P1;1=A1;2=ACC;3=2024-07-31;4=1909.765;5=JUL;8=WF1;9=July fees", "0=P1;2=ACC;3=2024-07-31;4=-100;8=WF1");
