@@ -21,34 +21,19 @@ namespace CareDb
         static DataTable _ResAccommodation_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "ResAccommodation", args);
         static DataTable _ResLocation_v2Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Insert(cmd, "ResLocation", args);
 
-        /// <summary>A billing rate, added or updated by its code, and its rate from the effect date on.</summary>
-        static DataTable _ResBillingRateInsert_WB(CareDbCommand cmd, IDataParameter[] args)
-        {
-            var parts = Parts(args);
-            var hist = parts["ResBillingRateHist"];
-            hist["ResBillingRateUniq"] = Save(cmd, "ResBillingRate", parts["ResBillingRate"], "Code");
-            Save(cmd, "ResBillingRateHist", hist, "ResBillingRateUniq", "EffectDate");
-            return cmd.Query("SELECT ? AS Uniq", hist["ResBillingRateUniq"]);
-        }
+        /// <summary>A billing rate, a standing journal and a care class: each added or updated by its code, with one of its
+        /// rates (by its effect date, or its amount).</summary>
+        static DataTable _ResBillingRateInsert_WB(CareDbCommand cmd, IDataParameter[] args) => WithRate(cmd, args, "ResBillingRate", "ResBillingRateHist", "EffectDate");
+        static DataTable _ResStandingJournalInsert_WB(CareDbCommand cmd, IDataParameter[] args) => WithRate(cmd, args, "ResStandingJournal", "ResStandJrnlRates", "Amount");
+        static DataTable _ResRCSClassInsert_WB(CareDbCommand cmd, IDataParameter[] args) => WithRate(cmd, args, "ResRCSClass", "ResRCSClassRateHist", "EffectDate");
 
-        /// <summary>A standing journal, added or updated by its code, and one of its rates.</summary>
-        static DataTable _ResStandingJournalInsert_WB(CareDbCommand cmd, IDataParameter[] args)
+        static DataTable WithRate(CareDbCommand cmd, IDataParameter[] args, string table, string rates, string rateKey)
         {
             var parts = Parts(args);
-            var rate = parts["ResStandJrnlRates"];
-            rate["ResStandingJournalUniq"] = Save(cmd, "ResStandingJournal", parts["ResStandingJournal"], "Code");
-            Save(cmd, "ResStandJrnlRates", rate, "ResStandingJournalUniq", "Amount");
-            return cmd.Query("SELECT ? AS Uniq", rate["ResStandingJournalUniq"]);
-        }
-
-        /// <summary>A care class, added or updated by its code, and its rates from the effect date on.</summary>
-        static DataTable _ResRCSClassInsert_WB(CareDbCommand cmd, IDataParameter[] args)
-        {
-            var parts = Parts(args);
-            var hist = parts["ResRCSClassRateHist"];
-            hist["ResRCSClassUniq"] = Save(cmd, "ResRCSClass", parts["ResRCSClass"], "Code");
-            Save(cmd, "ResRCSClassRateHist", hist, "ResRCSClassUniq", "EffectDate");
-            return cmd.Query("SELECT ? AS Uniq", hist["ResRCSClassUniq"]);
+            var rate = parts[rates];
+            rate[table + "Uniq"] = Save(cmd, table, parts[table], "Code");
+            Save(cmd, rates, rate, table + "Uniq", rateKey);
+            return cmd.Query("SELECT ? AS Uniq", rate[table + "Uniq"]);
         }
 
         /// <summary>An accommodation's settings from the effect date on (by code and date), and its leave, fee, respite and subsidy parts.</summary>
