@@ -21,22 +21,18 @@ namespace Tests
                 Query(sql);
         }
 
-        /// <summary>The records of the table: header C0..C129, then each row given as "column=value;...".</summary>
-        Context Records(string table, params string[] rows)
+        /// <summary>The CSV of the rows: header C0..C129, then each row given as "column=value;...".</summary>
+        static string[] Csv(params string[] rows)
         {
             var cells = rows.Select(r => r.Split(';').Select(c => c.Split('=')).ToDictionary(c => int.Parse(c[0]), c => c[1]));
-            return Writeback(table, new[] { string.Join(",", Enumerable.Range(0, 130).Select(i => "C" + i)) }
-                .Concat(cells.Select(r => string.Join(",", Enumerable.Range(0, 130).Select(i => r.ContainsKey(i) ? r[i] : "")))).ToArray());
+            return new[] { string.Join(",", Enumerable.Range(0, 130).Select(i => "C" + i)) }
+                .Concat(cells.Select(r => string.Join(",", Enumerable.Range(0, 130).Select(i => r.ContainsKey(i) ? r[i] : "")))).ToArray();
         }
 
         [Fact]
         public void AResidentsDepositInterestIsTheMaximumInForceAtAdmission()
         {
-            var context = Records("ResResident_v6", "0=P6;17=Richmond;18=3121;21=2024-07-01;24=A1;77=365000");
-
-            Writebacks.OnTableWritebackPreProcess(context);
-            Assert.Empty(context.writebackStatusList);
-            Writebacks.OnTableWritebackPostProcess(context);
+            Saved("ResResident_v6", Csv("0=P6;17=Richmond;18=3121;21=2024-07-01;24=A1;77=365000"));
 
             Assert.Equal("8.25 82.5", Query("SELECT DepositInterestRate || ' ' || AccommodationChargeAmount FROM ResResidentAHRCS"));
         }
@@ -44,11 +40,7 @@ namespace Tests
         [Fact]
         public void AStaysDailyAccommodationChargeComesFromItsDepositUnlessGiven()
         {
-            var context = Records("ResResidentAHRCS", "0=P1;1=A1;3=2024-07-01;12=2024-07-01;40=365000;42=5", "0=P1;1=A1;3=2024-08-01;9=55.2;12=2024-07-01;40=365000;42=5");
-
-            Writebacks.OnTableWritebackPreProcess(context);
-            Assert.Empty(context.writebackStatusList);
-            Writebacks.OnTableWritebackPostProcess(context);
+            Saved("ResResidentAHRCS", Csv("0=P1;1=A1;3=2024-07-01;12=2024-07-01;40=365000;42=5", "0=P1;1=A1;3=2024-08-01;9=55.2;12=2024-07-01;40=365000;42=5"));
 
             Assert.Equal("50,55.2", Query("SELECT group_concat(AccommodationCharge) FROM ResResidentAHRCS"));
         }
@@ -56,7 +48,7 @@ namespace Tests
         [Fact]
         public void WorkfileIsSavedWithItsEntries()
         {
-            var context = Records("ResWorkfile", "0=P1;1=A1;2=ACC;3=2024-07-31;4=1909.765;5=JUL;8=WF1;9=July fees", "0=P1;2=ACC;3=2024-07-31;4=-100;8=WF1");
+            var context = Writeback("ResWorkfile", Csv("0=P1;1=A1;2=ACC;3=2024-07-31;4=1909.765;5=JUL;8=WF1;9=July fees", "0=P1;2=ACC;3=2024-07-31;4=-100;8=WF1"));
 
             Writebacks.ResWorkfileWritebackPreProcess(context);
             Assert.Empty(context.writebackStatusList);
@@ -70,9 +62,7 @@ namespace Tests
         [Fact]
         public void InnerObjectsAreValidatedWithTheirParent()
         {
-            var context = Records("ResResident", "0=P2;7=X;24=A9;39=Z;47=2024-07-01");
-
-            Writebacks.OnTableWritebackPreProcess(context);
+            var context = Validated("ResResident", Csv("0=P2;7=X;24=A9;39=Z;47=2024-07-01"));
 
             Assert.Equal(new[] { 48, 7, 24, 39 }, context.writebackStatusList.Select(x => x.colIndex));
         }
@@ -80,9 +70,7 @@ namespace Tests
         [Fact]
         public void AResidentsUnknownLocationOrBankIsReportedAtItsColumn()
         {
-            var context = Records("ResResident", "0=P2;25=L9;56=999999");
-
-            Writebacks.OnTableWritebackPreProcess(context);
+            var context = Validated("ResResident", Csv("0=P2;25=L9;56=999999"));
 
             Assert.Equal(new[] { 25, 56 }, context.writebackStatusList.Select(x => x.colIndex));
             Assert.Equal(new[] { "Unknown C0 'L9'", "Unknown C0 '999-999'" }, context.writebackStatusList.Select(x => x.description));
@@ -91,9 +79,8 @@ namespace Tests
         [Fact]
         public void DisplayValuesAreConvertedToStoredValues()
         {
-            var context = Records("ResAccommodation_v2", "0=A2;3=y;11=Monthly;12=YES", "0=A4;3=Maybe");
+            var context = Validated("ResAccommodation_v2", Csv("0=A2;3=y;11=Monthly;12=YES", "0=A4;3=Maybe"));
 
-            Writebacks.OnTableWritebackPreProcess(context);
             var status = Assert.Single(context.writebackStatusList);
             Assert.Equal(new[] { 1, 3 }, new[] { status.rowIndex, status.colIndex });
             Assert.Equal("C3 can only be one of these options: Yes, Y, No or N", status.description);
@@ -107,7 +94,7 @@ namespace Tests
         public void AWorkfileWhoseEntriesFailLeavesNothingSaved()
         {
             Query("CREATE TRIGGER care.RefuseCredits BEFORE INSERT ON ResWorkfileEntry WHEN NEW.Amount < 0 BEGIN SELECT RAISE(ABORT, 'Credits refused'); END");
-            var context = Records("ResWorkfile", "0=P1;2=ACC;3=2024-07-31;4=10;8=WF1", "0=P1;2=ACC;3=2024-07-31;4=-10;8=WF1");
+            var context = Writeback("ResWorkfile", Csv("0=P1;2=ACC;3=2024-07-31;4=10;8=WF1", "0=P1;2=ACC;3=2024-07-31;4=-10;8=WF1"));
 
             Assert.ThrowsAny<Exception>(() => Writebacks.ResWorkfileWritebackPostProcess(context));
 

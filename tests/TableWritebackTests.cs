@@ -24,11 +24,7 @@ namespace Tests
         [Fact]
         public void AValidBatchIsSaved()
         {
-            var context = Writeback("PayBank", BankHeader, "062000,CBA,Commonwealth,Sydney,Single,C1,Normal", "062 001,CBA,Commonwealth,Perth,None,,Blank");
-
-            Writebacks.OnTableWritebackPreProcess(context);
-            Assert.Empty(context.writebackStatusList);
-            Writebacks.OnTableWritebackPostProcess(context);
+            var context = Saved("PayBank", BankHeader, "062000,CBA,Commonwealth,Sydney,Single,C1,Normal", "062 001,CBA,Commonwealth,Perth,None,,Blank");
 
             Assert.Equal(2, context.writebackStatusList.recordsAffected);
             Assert.Equal("062-000|1|S,062-001|0| ", Query("SELECT group_concat(BSB || '|' || AllowContra || '|' || BankDDTType) FROM PayBank"));
@@ -37,10 +33,8 @@ namespace Tests
         [Fact]
         public void AnUnknownForeignKeyIsReportedAtItsRowAndColumn()
         {
-            var context = Writeback("PayBankAccount", "Code,Account Number,Bank BSB,Account Name,DDT User,DDT Reference,DDT User Name",
+            var context = Validated("PayBankAccount", "Code,Account Number,Bank BSB,Account Name,DDT User,DDT Reference,DDT User Name",
                 "OPS,123,,Operating,,,", "BAD,999,999-999,Bad,,,");
-
-            Writebacks.OnTableWritebackPreProcess(context);
 
             var error = Assert.Single(context.writebackStatusList);
             Assert.Equal(StatusItem.Category.ERROR, error.category);
@@ -52,10 +46,8 @@ namespace Tests
         [Fact]
         public void ALookupDescriptionIsStoredAsItsValue()
         {
-            var context = Writeback("HrmPosition", "Code,Description,Incumbents,Review,From,To,Full or Part Time,Permanent or Casual,Notes,Level,Group,Stream,Status,Asco,Reports To,Profile",
+            var context = Validated("HrmPosition", "Code,Description,Incumbents,Review,From,To,Full or Part Time,Permanent or Casual,Notes,Level,Group,Stream,Status,Asco,Reports To,Profile",
                 "NUR,Nurse,2,2026-01-31,,,part time,Casual,,,,,,,,", "COOK,Cook,1,,,,Fulltime,Casual,,,,,,,,");
-
-            Writebacks.OnTableWritebackPreProcess(context);
 
             var error = Assert.Single(context.writebackStatusList);
             Assert.Equal(new[] { 1, 6 }, new[] { error.rowIndex, error.colIndex });
