@@ -36,6 +36,25 @@ namespace CareDb
             return cmd.Query("SELECT ? AS Uniq", rate[table + "Uniq"]);
         }
 
+        /// <summary>
+        /// The later workfile layouts: each row's workfile (added once by its code; Row Count is no column of it) and its
+        /// entry under that code, numbered in row order.
+        /// </summary>
+        static DataTable _ResWorkfile_v202Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Workfile(cmd, args);
+        static DataTable _ResWorkfile_v9830026Insert_WB(CareDbCommand cmd, IDataParameter[] args) => Workfile(cmd, args);
+
+        static DataTable Workfile(CareDbCommand cmd, IDataParameter[] args)
+        {
+            var parts = Parts(args);
+            var workfile = parts["ResWorkfile"];
+            var entry = parts["ResWorkfileEntry"];
+            workfile.Remove("RowCount");
+            entry["ResWorkfileCode"] = workfile["Code"];
+            entry["SequenceNum"] = cmd.Query("SELECT COUNT(*) FROM ResWorkfileEntry WHERE ResWorkfileCode = ?", workfile["Code"]).Rows[0][0];
+            Save(cmd, "ResWorkfile", workfile, "Code");
+            return cmd.Query("SELECT ? AS Uniq", Save(cmd, "ResWorkfileEntry", entry, "ResWorkfileCode", "SequenceNum"));
+        }
+
         /// <summary>An accommodation's settings from the effect date on (by code and date), and its leave, fee, respite and subsidy parts.</summary>
         static DataTable _ResAccommodationHistoryInsert_WB(CareDbCommand cmd, IDataParameter[] args)
         {
