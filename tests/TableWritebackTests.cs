@@ -63,8 +63,11 @@ namespace Tests
         [InlineData("RosRosterGrid", "Person,Surname,First Name,Day,Start,End,Classification,Cost Centre,Description,Location,Misc Break,Break 1 Start,Break 1 End,"
             + "Break 2 Start,Break 2 End,In Charge,Leave Type,Training Start,Training End,Alt Day Type,Pay Items", ",Lee,Ann,2024-07-01,08:00,16:00,,,,,,,,,,0,,,,,", "0,0 Unknown Employee '000000'")]
         [InlineData("PaySplit", "Code,Description,Cost Centre,Percentage", "S1,Split,,100", "0,2 Unknown Code ''")]
+        [InlineData("BndLedger", "Person Id,Agreement Date,Transaction Type,Amount,Applied Date,Description", "P1,,Interest Due,10,2026-01-01,Interest",
+            "0,0 Person Id and Agreement Date is not a valid Bond Agreement")]
         public void AnEmptyCellGetsTheMessageOfItsColumn(string table, string header, string row, string error)
         {
+            Query("INSERT INTO Person (PersonId) VALUES ('P1'); INSERT INTO ResResident (PersonUniq) VALUES ('1')");
             Assert.Equal(error, Errors(Validated(table, header, row)));
         }
 

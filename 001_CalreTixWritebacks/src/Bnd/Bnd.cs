@@ -262,14 +262,13 @@ namespace CalreTix.Writebacks.Bnd
         /// </summary>
         public static void ValidatePersonAgreement(Connection conn, BasicBase instance, string personId, DateTime? agreementDate, Expression<Func<object>> personProperty)
         {
-            // The agreement date is read with .Value, so a row without an AgreementDate throws
-            // here instead of adding a validation error.
+            // A row without an AgreementDate matches no agreement, so it gets the error too.
             var count = conn.FetchCount(
                 @"SELECT COUNT(*) 
                                            FROM   BndAccomAgreement 
                                            WHERE  PersonUniq    = (SELECT TOP 1 PersonUniq FROM Person WHERE PersonId = ? ORDER BY PersonId)
                                            AND    AgreementDate = ?",
-                cmd => cmd.AddParam("@PersonId", personId).AddParam("@AgreementDate", agreementDate.Value));
+                cmd => cmd.AddParam("@PersonId", personId).AddParam("@AgreementDate", agreementDate));
             if (count <= 0)
                 instance.AddError(conn, personProperty, "Person Id and Agreement Date is not a valid Bond Agreement");
         }
