@@ -64,11 +64,13 @@ namespace Tests
             Assert.Equal("0,3 Location and Accommodation combination is not valid",
                 Errors(Validated("BndAccomAgreement", Header(35), "P1,2025-04-01,NURSING,R1,No,,,0,0,,,0,0,0,,,,,,,,,,,,0,0,0,HOSTEL,,,,,,")));
             Assert.Equal("1,0 Person Id and Agreement Date is not a valid Bond Agreement; 1,7 Card Number must be empty when Payment Method is Cash; "
-                    + "2,10 Cheque Number must be empty when Payment Method is Credit; 2,9 Card Name is required when Payment Method is Credit",
+                    + "2,10 Cheque Number must be empty when Payment Method is Credit; 2,9 Card Name is required when Payment Method is Credit; "
+                    + "3,6 Card Type is required when Payment Method is Credit",
                 Errors(Validated("BndLumpSumPayment", "Person Id,Agreement Date,Payment Method,Date,Description,Amount,Card Type,Card Number,Card Expiry,Card Name,Cheque Number,Drawer,Cheque Date,Bank,BSB Branch",
                     "P1,2025-03-01,Cheque,2025-03-05,First,500,,,,,100234,A Smith,2025-03-04,CBA,Ryde",
                     "P1,2025-04-01,Cash,2025-03-05,Second,100,,4111,,,,,,,",
-                    "P1,2025-03-01,Credit Card,2025-03-05,Third,100,Visa,4111,2027-01-01,,77,,,,")));
+                    "P1,2025-03-01,Credit Card,2025-03-05,Third,100,Visa,4111,2027-01-01,,77,,,,",
+                    "P1,2025-03-01,Credit Card,2025-03-05,Fourth,100,,4111,2027-01-01,J Smith,,,,,")));
         }
 
         [Fact]

@@ -190,9 +190,8 @@ namespace CalreTix.Writebacks.Bnd
                           ? $"<pname> is required when Payment Method is {paymentMethod}"
                           : $"<pname> must be empty when Payment Method is {paymentMethod}";
 
-            // Because && binds tighter than ^, this reads required ^ (HasValue && value != -1), so
             // -1 counts as empty, the same as null.
-            if (required ^ CreditCardTransaction.HasValue && CreditCardTransaction != -1) this.AddError(conn, () => CreditCardTransaction, message);
+            if (required ^ (CreditCardTransaction.HasValue && CreditCardTransaction != -1)) this.AddError(conn, () => CreditCardTransaction, message);
             if (required ^ !string.IsNullOrEmpty(CardNumber)) this.AddError(conn, () => CardNumber, message);
             if (required ^ CardExpiry.HasValue) this.AddError(conn, () => CardExpiry, message);
             if (required ^ !string.IsNullOrEmpty(CardName)) this.AddError(conn, () => CardName, message);
