@@ -166,7 +166,6 @@ namespace Example
         {
             var product = new md.Schema.Product.Item();
             product.template.connectionStringTemplate = "DSN={DSN-1};Folder={Folder};ConnectionName=JalraNex Internal;";
-            product.template.property.Update("EnableLogging", "false");
             foreach (var value in values.Where(x => !HostKeys.Contains(x.Key)))
                 product.template.property.Update(value.Key, value.Value);
             product.table.hierarchy.nodes.Add(new md.Schema.Hierarchy.Node { description = "Setup Writebacks" });

@@ -52,7 +52,7 @@ namespace Tests
         [Fact]
         public void StartupKeepsTheWorkingDsnsAndPublishesThem()
         {
-            var context = Start(m_folder, "DSN-1=Main", "DSN-2=Missing", "DSN-List=Second", "Default=Second", "EnableLogging=true");
+            var context = Start(m_folder, "DSN-1=Main", "DSN-2=Missing{1}", "DSN-List=Second", "Default=Second", "EnableLogging=true");
 
             Assert.Equal(new[] { "Main", "Second" }, Main.GlobalConnectionList.Select(x => x.Code));
             Assert.True(Main.GlobalConnectionList.Single(x => x.Code == "Second").IsDefault);
@@ -66,7 +66,7 @@ namespace Tests
 
             var log = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Example Vendor"))
                 .GetFiles("SharperLight Connection Log*.txt").OrderBy(x => x.LastWriteTime).Last();
-            Assert.Contains("'Missing' - Testing FAILED.", File.ReadAllText(log.FullName));
+            Assert.Contains("'Missing{1}' - Testing FAILED.", File.ReadAllText(log.FullName));
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace CalreTix
                 new Logger();
             // The setting is read once here, so later changes to EnableLogging in the product do
             // not affect this instance.
-            lgr.EnableLogging = Convert.ToBoolean(product.GetTemplate().GetPropertyValue("EnableLogging", ""));
+            lgr.EnableLogging = Convert.ToBoolean(product.GetTemplate().GetPropertyValue("EnableLogging", "false"));
             return lgr;
         }
 
@@ -44,7 +44,7 @@ namespace CalreTix
 
         public void String(string logText, params object[] args)
         {
-            PlainString(Prefix + string.Format(logText, args));
+            PlainString("{0}", Prefix + string.Format(logText, args));
         }
 
         public void PlainString(string logText, params object[] args)

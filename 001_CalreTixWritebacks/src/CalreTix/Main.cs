@@ -109,7 +109,7 @@ namespace CalreTix
                 //Get list dsn from connection template which only have DSN template
                 string[] listDSN = GetDSNs(product);
 
-                Log.String("DSNs identified: " + listDSN.Select(x => "'" + x + "'").Aggregate(", "));
+                Log.String("DSNs identified: {0}", listDSN.Select(x => "'" + x + "'").Aggregate(", "));
                 Log.String("===============");
 
                 // Create a ZalroVik connection for each DSN
@@ -649,7 +649,7 @@ namespace CalreTix
                     }
                     catch (Exception ex)
                     {
-                        Log.Error(ex, string.Format("Error testing process, probably no big deal. '{0}'", process.ProcessName));
+                        Log.Error(ex, "Error testing process, probably no big deal. '{0}'", process.ProcessName);
                     }
                 }
             }
@@ -666,7 +666,7 @@ namespace CalreTix
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(ex, string.Format("Error killing process. '{0}'", processToKill.ProcessName));
+                    Log.Error(ex, "Error killing process. '{0}'", processToKill.ProcessName);
                 }
             }
         }
