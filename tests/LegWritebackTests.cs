@@ -79,10 +79,11 @@ namespace Tests
         [Fact]
         public void NonGstWorkfileIsSaved()
         {
-            Saved("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF2,Journals,2024-07-20,Move,J1,,2024-07-31", "COST,50,In,WF2,Journals,2024-07-20,Move,J1,,2024-07-31");
+            Saved("LegWorkfileN", NonGstHeader, "BANK,-50,Out,WF2,Journals,2024-07-20,Move,J1,,2024-07-31", "COST,50,In,WF2,Journals,2024-07-20,Move,J1,,2024-07-31",
+                "BANK,-30,Out,WF2,Journals,2024-07-20,J1,Move,,2024-07-31", "COST,30,In,WF2,Journals,2024-07-20,J1,Move,,2024-07-31");
 
-            Assert.Equal("WF2 1 Move: 1 BANK -50, 2 COST 50", Groups());
-            Assert.Equal(1, Query("SELECT RecordCount FROM LegWorkfile"));
+            Assert.Equal("WF2 1 Move: 1 BANK -50, 2 COST 50 / WF2 2 J1: 1 BANK -30, 2 COST 30", Groups());
+            Assert.Equal(2, Query("SELECT RecordCount FROM LegWorkfile"));
         }
 
         [Fact]

@@ -75,8 +75,7 @@ namespace CalreTix.Writebacks
 
         Table<TGroup> Aggregate(Table<TGroup> groupTable)
         {
-            // Groups with equal summed hashes merge, so distinct keys whose hashes happen to sum
-            // alike are merged as well.
+            // Groups whose unique field values are all equal merge.
             var groups = groupTable.Rows.GroupBy(GroupKey);
             foreach (var rowList in groups.Where(y => y.Any()))
             {
@@ -90,11 +89,10 @@ namespace CalreTix.Writebacks
         }
 
         IEnumerable<System.Reflection.PropertyInfo> UniqProps => typeof(TGroup).GetProperties().Where(x => x.HasAttribute<UniqAttribute>());
-        long GroupKey(Row<TGroup> x)
+        string GroupKey(Row<TGroup> x)
         {
-            // Null values hash as the empty string, and hashes are widened to long before summing
-            // so the sum cannot overflow int.
-            return UniqProps.Select(y => (long)(y.GetValue(x.Object, null) ?? "").GetHashCode()).Sum();
+            // Null values count as the empty string; the values are kept apart, in field order.
+            return string.Join("\n", UniqProps.Select(y => (y.GetValue(x.Object, null) ?? "").ToString()));
         }
     }
 }
