@@ -69,6 +69,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AnExperienceLoadNeedsExactlyOneLinkOfThePersonToTheClassification()
+        {
+            Query("INSERT INTO PayClassification (Code) VALUES ('EN'); INSERT INTO PayEmployeeClass (PersonUniq, PayClassificationUniq) VALUES ('2', '1')");
+
+            Assert.Equal("0: Person and Classification combination is does not exist.\n1: Person and Classification combination is does not exist.",
+                Run("OnTableWriteback", "PayEmployeeClassExpLoad", "P1,EN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5", "P2,RN,Experience,2024-01-01,2,10.5,20,0,1,2,3,4,5"));
+        }
+
+        [Fact]
         public void OneLeaveDefinitionOfATypeOnAClassificationMayHaveAFlagSetToYes()
         {
             Query("INSERT INTO PayLeaveDefinition (Code, PayLeaveTypeUniq) VALUES ('AL2', '1')");

@@ -46,6 +46,7 @@ namespace CalreTix.Writebacks.Pay
         protected override void OnValidate(Connection conn, Dictionary<System.Reflection.PropertyInfo, DataChecker> dataCheckerCache)
         {
             base.OnValidate(conn, dataCheckerCache);
+            ValidatePersonClassification(conn);
         }
 
         /// <summary>
