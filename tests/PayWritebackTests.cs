@@ -128,9 +128,11 @@ namespace Tests
         }
 
         [Fact]
-        public void APayItemForAnUnknownPersonIsRefused()
+        public void APayItemWhosePersonIsNotAnEmployeeOnItsPeriodIsRefused()
         {
             Assert.Contains("1: Person Id P9 and Period FN is not a valid combination.", Run("PayCurrentPayWriteback", "PayCurrentPayitem", "P1,RN,,ORD,1,,,FN", "P9,RN,,ORD,1,,,FN"));
+            Query("INSERT INTO PayPeriodSchedule (Code) VALUES ('MN')");
+            Assert.Equal("0: Person Id P1 and Period MN is not a valid combination.", Run("PayCurrentPay_v2Writeback", "PayCurrentPayitem_v2", "P1,RN,,ORD,1,,,FN,", "P1,RN,,ORD,1,,,MN,"));
             Assert.Equal(0, Query("SELECT COUNT(*) FROM PayCurrentPayitem"));
         }
 

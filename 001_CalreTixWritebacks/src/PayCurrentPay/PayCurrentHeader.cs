@@ -30,8 +30,7 @@ namespace CalreTix.Writebacks.PayCurrentPay
 
         public PayCurrentHeader(Row<PayCurrentPayitem>[] payItems)
         {
-            // The period code comes from the first row only; the other rows of the group are not
-            // checked against it.
+            // The period code comes from the first row only.
             RecordIndex = payItems[0].Object.RecordIndex;
             PersonId = payItems[0].Object.PersonId;
             PeriodScheduleCode = payItems[0].Object.PeriodScheduleCode;
@@ -51,11 +50,12 @@ namespace CalreTix.Writebacks.PayCurrentPay
 
         protected override void OnValidate(Connection conn, Dictionary<PropertyInfo, DataChecker> dataCheckerCache)
         {
-            ValidatePersonId(conn);
+            foreach (var periodScheduleCode in CurrentPayItems.Rows.Select(x => x.Object.PeriodScheduleCode).Distinct())
+                ValidatePersonId(conn, periodScheduleCode);
             CurrentPayItems.Rows.ForEach(x => x.Object.Validate(conn, dataCheckerCache));
         }
 
-        private void ValidatePersonId(Connection conn)
+        private void ValidatePersonId(Connection conn, string periodScheduleCode)
         {
             
             // The count must be exactly 1. It is zero if the person is not an employee or is on a
@@ -66,10 +66,10 @@ namespace CalreTix.Writebacks.PayCurrentPay
               INNER JOIN PayPeriodSchedule ps  ON emp.PayPeriodScheduleUniq = ps.PayPeriodScheduleUniq
               WHERE p.PersonId = ?
                 AND ps.Code    = ?",
-                cmd => cmd.AddParam("PersonId", PersonId).AddParam("PeriodScheduleCode", PeriodScheduleCode));
+                cmd => cmd.AddParam("PersonId", PersonId).AddParam("PeriodScheduleCode", periodScheduleCode));
             if(result != 1)
                 Writebacks.AddError(conn, this, () => PersonId
-                               , $"Person Id {PersonId} and Period {PeriodScheduleCode} is not a valid combination.");
+                               , $"Person Id {PersonId} and Period {periodScheduleCode} is not a valid combination.");
         }
     }
 }

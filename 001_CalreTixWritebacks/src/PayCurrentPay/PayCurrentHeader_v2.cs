@@ -31,7 +31,6 @@ namespace CalreTix.Writebacks.PayCurrentPay
         public PayCurrentHeader_v2(Row<PayCurrentPayitem_v2>[] payItems)
         {
             // The header takes its record index, person and period from the first row only.
-            // Differing period codes on later rows of the same person are not compared.
             RecordIndex = payItems[0].Object.RecordIndex;
             PersonId = payItems[0].Object.PersonId;
             PeriodScheduleCode = payItems[0].Object.PeriodScheduleCode;
@@ -53,11 +52,12 @@ namespace CalreTix.Writebacks.PayCurrentPay
 
         protected override void OnValidate(Connection conn, Dictionary<PropertyInfo, DataChecker> dataCheckerCache)
         {
-            ValidatePersonId(conn);
+            foreach (var periodScheduleCode in CurrentPayItems.Rows.Select(x => x.Object.PeriodScheduleCode).Distinct())
+                ValidatePersonId(conn, periodScheduleCode);
             CurrentPayItems.Rows.ForEach(x => x.Object.Validate(conn, dataCheckerCache));
         }
 
-        private void ValidatePersonId(Connection conn)
+        private void ValidatePersonId(Connection conn, string periodScheduleCode)
         {
             
             // Exactly one match is required. The person must be an employee whose pay period
@@ -68,10 +68,10 @@ namespace CalreTix.Writebacks.PayCurrentPay
               INNER JOIN PayPeriodSchedule ps  ON emp.PayPeriodScheduleUniq = ps.PayPeriodScheduleUniq
               WHERE p.PersonId = ?
                 AND ps.Code    = ?",
-                cmd => cmd.AddParam("PersonId", PersonId).AddParam("PeriodScheduleCode", PeriodScheduleCode));
+                cmd => cmd.AddParam("PersonId", PersonId).AddParam("PeriodScheduleCode", periodScheduleCode));
             if(result != 1)
                 Writebacks.AddError(conn, this, () => PersonId
-                               , $"Person Id {PersonId} and Period {PeriodScheduleCode} is not a valid combination.");
+                               , $"Person Id {PersonId} and Period {periodScheduleCode} is not a valid combination.");
         }
     }
 }
