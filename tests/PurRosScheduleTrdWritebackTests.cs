@@ -131,5 +131,14 @@ namespace Tests
             Assert.Equal("0,8 This group with Code 'SAT' and Classification 'Def. Class' and Time '00:00' has duplicate Groupitems. Duplicates are not allowed.; "
                 + "4,0 This Code is not grouped. Codes must be grouped together and ordered in the desired Time / Classification Code / Groupitem.", Errors(context));
         }
+
+        [Fact]
+        public void AnExternalIdThatIsActiveForItsSystemIsRefused()
+        {
+            Query("INSERT INTO AlternateIdentifierType (Id, Description, Visibility) VALUES (7, 'Payroll', 3); INSERT INTO AlternateIdentifier (TypeId, AlternateId, Active) VALUES (7, 'X100', 1)");
+
+            Assert.Equal("0,2 External Id 'X100' already exists for system 'Payroll.'",
+                Errors(Validated("EmployeeAlternateIdentifier", "Person,System,External Id", "E001,Payroll,X100", "E001,Payroll,X200")));
+        }
     }
 }

@@ -30,9 +30,8 @@ namespace CalreTix.Writebacks.Schedule
         {
             const string c_sql = "SELECT TOP 1 1 FROM AlternateIdentifier WHERE Active = 1 AND AlternateId = ? AND TypeId = (SELECT TOP 1 Id FROM AlternateIdentifierType WHERE Description = ? AND Visibility IN (3,4) ORDER BY Id)";
             var result = conn.ExecuteScalar(c_sql, cm => cm.AddParam("@ExternalId", ExternalId).AddParam("@ExternalSystemDescription", ExternalSystemCode));
-            // The row error is added only when the scalar comes back as Int16, so a result of any
-            // other numeric type is not treated as a duplicate.
-            if (result is Int16 && ((Int16)result) >= 1)
+            // No row gives a null scalar; the found row's 1 may come back as any integer type.
+            if (result != null && result != DBNull.Value && Convert.ToInt32(result) >= 1)
                 Writebacks.AddError(conn, this, () => ExternalId, "External Id '" + ExternalId + "' already exists for system '" + ExternalSystemCode + ".'");
         }
     }
