@@ -78,6 +78,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ANonDigitTaxFileNumberIsInvalidAndBlankSeniorAndMedicareSettingsCountAsNone()
+        {
+            Query("INSERT INTO PayTaxTable (Code) VALUES ('4')");
+
+            Assert.Equal("", Run("OnTableWriteback", "PayEmployee_v3", Cells(83, 0, "P3", 3, "Lee", 15, "FN", 21, "12345678X", 23, "1", 69, "0", 70, "1"),
+                Cells(83, 0, "P4", 3, "Kim", 15, "FN", 21, "123456782", 23, "1", 69, "0", 70, "1")));
+            Assert.Equal("4 NAXXXX,2 RTXXXX", Query("SELECT group_concat(TaxCode || ' ' || TaxTreatmentCode) FROM PayEmployee WHERE TaxCode IS NOT NULL"));
+        }
+
+        [Fact]
         public void OneLeaveDefinitionOfATypeOnAClassificationMayHaveAFlagSetToYes()
         {
             Query("INSERT INTO PayLeaveDefinition (Code, PayLeaveTypeUniq) VALUES ('AL2', '1')");

@@ -302,12 +302,11 @@ namespace CalreTix.Writebacks.Pay
         /// </summary>
         private string _CalculateTaxTreatmentCode()
         {
-            // Missing values become -1, which matches no switch case, so that part of the code is
-            // left out and the result is shorter than six characters.
+            // A missing senior category or medicare value counts as none, as in the tax table.
             int ResidencyStatus = this.ResidencyStatus ?? -1;
-            int SeniorCategory = this.SeniorCategory ?? -1;
-            int IncreaseToCoverMedicare = this.IncreaseToCoverMedicare ?? -1;
-            int MedicareLevyExemption = this.MedicareLevyExemption ?? -1;
+            int SeniorCategory = this.SeniorCategory ?? SENIOR_NO;
+            int IncreaseToCoverMedicare = this.IncreaseToCoverMedicare ?? MC_NO_INCREASE;
+            int MedicareLevyExemption = this.MedicareLevyExemption ?? MC_NOT_EXEMPT;
 
             string taxTreatmentCode = "";
             bool TaxFreeThresholdClaimed = this.TaxFreeThresholdClaimed.GetValueOrDefault() != 0;
@@ -463,12 +462,12 @@ namespace CalreTix.Writebacks.Pay
 
         /// <summary>
         /// Weighted checksum over nine digits with weights 1,4,3,7,5,8,6,9,10; the total must be
-        /// divisible by 11. For example, 123456782 totals 253, which is 11 × 23. A non-digit
-        /// character makes Convert.ToInt32 throw.
+        /// divisible by 11. For example, 123456782 totals 253, which is 11 × 23. A number with a
+        /// non-digit character is not valid.
         /// </summary>
         private bool IsTaxFileNumberValid(string tfn)
         {
-            if (tfn == null || tfn.Length != 9 || tfn == "000000000")
+            if (tfn == null || tfn.Length != 9 || tfn == "000000000" || tfn.Any(x => x < '0' || x > '9'))
             {
                 return false;
             }
