@@ -184,7 +184,7 @@ namespace CalreTix {
             // already disposed.
             Timer.Stop();
             InCon.Dispose();
-
+            IsDisposed = true;
         }
         Timer Timer {
             get {
@@ -655,18 +655,24 @@ namespace CalreTix {
         }
 
         /// <summary>
-        /// Requires BeginTransaction to have run first; the field is cleared so another transaction
-        /// can begin.
+        /// Requires BeginTransaction to have run first; the transaction and its connection are
+        /// disposed and the field is cleared so another transaction can begin.
         /// </summary>
         public void Rollback()
         {
+            var connection = m_transaction.Connection;
             m_transaction.Rollback();
+            m_transaction.Dispose();
+            connection.Dispose();
             m_transaction = null;
         }
 
         public void Commit()
         {
+            var connection = m_transaction.Connection;
             m_transaction.Commit();
+            m_transaction.Dispose();
+            connection.Dispose();
             m_transaction = null;
         }
 
