@@ -208,7 +208,7 @@ namespace CalreTix.Writebacks
         {
             get
             {
-                return (s_enums.FirstOrDefault(x => x.TableName.Trim().ToLower().Equals(TableName.Trim().ToLower()) && x.ColumnName.Trim().ToLower().Equals(ColumnName.Trim().ToLower())) ?? new Lookup { Values = new LookupValue[0]}).Values;
+                lock (s_enums) return (s_enums.FirstOrDefault(x => x.TableName.Trim().ToLower().Equals(TableName.Trim().ToLower()) && x.ColumnName.Trim().ToLower().Equals(ColumnName.Trim().ToLower())) ?? new Lookup { Values = new LookupValue[0]}).Values;
             }
         }
 
@@ -233,7 +233,7 @@ namespace CalreTix.Writebacks
             // found".
             if (rows.Length == 0)
                 return;
-            s_enums.Add(new Lookup { TableName = TableName, ColumnName = ColumnName, Values = !IsChar ? !IsStr ? (LookupValue[])rows.Select(x => new LookupValuesInt { Value = (int)x[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() : rows.Select(x => new LookupValuesStr { Value = (string)x[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() : rows.Select(x => new LookupValuesChar { Value = ((string)x[0])[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() });
+            lock (s_enums) s_enums.Add(new Lookup { TableName = TableName, ColumnName = ColumnName, Values = !IsChar ? !IsStr ? (LookupValue[])rows.Select(x => new LookupValuesInt { Value = (int)x[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() : rows.Select(x => new LookupValuesStr { Value = (string)x[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() : rows.Select(x => new LookupValuesChar { Value = ((string)x[0])[0], Description = (string)x[1], SortOrder = (int)x[2] }).ToArray() });
         }
 
         /// <summary>

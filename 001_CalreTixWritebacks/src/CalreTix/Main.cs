@@ -30,7 +30,8 @@ namespace CalreTix
             try
             {
                 // Bring up test connection window
-                new ConnectionTest(conn).ShowDialog();
+                using (var window = new ConnectionTest(conn))
+                    window.ShowDialog();
             }
             catch (Exception ex)
             {

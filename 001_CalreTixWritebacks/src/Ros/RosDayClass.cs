@@ -58,7 +58,7 @@ namespace CalreTix.Writebacks.Ros
                 // The pattern needs exactly two digits each side, so "9:30" is rejected while
                 // "09:30" passes. TryParseExact with "HH:mm" then rejects out-of-range values such
                 // as "25:00".
-                if (!DateTime.TryParseExact(value, "HH:mm", CultureInfo.CurrentCulture.DateTimeFormat, DateTimeStyles.None, out time))
+                if (!DateTime.TryParseExact(value, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
                     Writebacks.AddError(conn, this, () => Time, "The given value cannot be converted to a time. Format should be in the form HH:mm in 24hr format.");
             
                 // If parsing failed, time is default(DateTime), so Time becomes 00:00 alongside
