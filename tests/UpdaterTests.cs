@@ -179,17 +179,27 @@ namespace Tests
             WriteMeta(zip, "2.0.0.1");
             byte[] content = File.ReadAllBytes(zip);
             File.Delete(zip);
-            byte[] notes = Encoding.UTF8.GetBytes(Notes("2.0.0.1", "New tables."));
-            using (Serve(path => path == "/sl/MetadataVersion.xml" ? notes : path == "/sl/1234/ZalroVik.zip" ? content : null))
+            byte[] notes = Encoding.UTF8.GetBytes(Notes("2.0.0.1", "Tables & <views>."));
+            bool served = false;
+            using (Serve(path => path == "/sl/MetadataVersion.xml" ? notes : path == "/sl/1234/ZalroVik.zip" && served ? content : null))
             {
                 LatestMetadata latest = new LatestMetadata();
                 latest.DownloadInformation();
+
+                // A failed download leaves no file behind and gives no version.
+                TaskCompletionSource<MetaData> failed = new TaskCompletionSource<MetaData>();
+                new Downloader().DownloadAsync(latest, (received, total) => { }, failed.SetResult);
+                Assert.Same(failed.Task, await Task.WhenAny(failed.Task, Task.Delay(10000)));
+                Assert.Null(failed.Task.Result);
+                Assert.Empty(MetaData.OpenBackedUp());
+
+                served = true;
                 TaskCompletionSource<MetaData> done = new TaskCompletionSource<MetaData>();
                 new Downloader().DownloadAsync(latest, (received, total) => { }, done.SetResult);
                 MetaData downloaded = await done.Task;
 
                 Assert.Equal("2.0.0.1", downloaded.Version);
-                Assert.Equal("New tables.", downloaded.ReleaseNotes);
+                Assert.Equal("Tables & <views>.", downloaded.ReleaseNotes);
                 Assert.Equal(content, File.ReadAllBytes(downloaded.FilePath));
             }
         }

@@ -20,6 +20,7 @@ namespace JalviTo.Updater.FTP
             string metaDataFolder = MetaData.GetMetaDataFolder();
             var sourceUri = new Uri(Server.JalviTo_ResolvedStorage.CombineWeb(Version, "ZalroVik.zip"));
             var backupLocation = MetaData.GetBackupFolder().Combine(NewMetadataVersion.Version + "-zalrovik.Meta");
+            this.BackupLocation = backupLocation;
 
             WebClient client = new WebClient();
 
@@ -34,6 +35,7 @@ namespace JalviTo.Updater.FTP
         private System.Action<long, long> GUIUpdate { get; set; }
         private System.Action<MetaData> DownloadCompleted { get; set; }
         private IReleaseNotes NewMetadataVersion { get; set; }
+        private string BackupLocation { get; set; }
 
         private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
@@ -43,6 +45,10 @@ namespace JalviTo.Updater.FTP
 
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
+            //  A failed or cancelled download is removed, so it is not opened and gives no version.
+            if (e.Error != null || e.Cancelled)
+                File.Delete(BackupLocation);
             //  Check if it was downloaded, and then open it.
             if (DownloadCompleted != null)
             {

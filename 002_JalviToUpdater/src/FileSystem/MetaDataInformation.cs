@@ -10,10 +10,10 @@ namespace JalviTo.Updater.FileSystem
             StringBuilder fileContents = new StringBuilder(); 
             fileContents.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
             fileContents.AppendLine("<MetadataVersion>");
-            fileContents.Append("<Version>"); fileContents.Append(instance.Version); fileContents.AppendLine("</Version>");
+            fileContents.Append("<Version>"); fileContents.Append(System.Security.SecurityElement.Escape(instance.Version)); fileContents.AppendLine("</Version>");
             fileContents.Append("<Revision>"); fileContents.Append(instance.Revision.ToString()); fileContents.AppendLine("</Revision>");
             fileContents.Append("<ReleaseDate>"); fileContents.Append(instance.ReleaseDate.ToString("yyyy-MM-dd HH:mm:ss")); fileContents.AppendLine("</ReleaseDate>");
-            fileContents.Append("<ReleaseNotes>"); fileContents.Append(instance.ReleaseNotes); fileContents.AppendLine("</ReleaseNotes>");
+            fileContents.Append("<ReleaseNotes>"); fileContents.Append(System.Security.SecurityElement.Escape(instance.ReleaseNotes)); fileContents.AppendLine("</ReleaseNotes>");
             fileContents.AppendLine("</MetadataVersion>");
             return fileContents.ToString();
         }
