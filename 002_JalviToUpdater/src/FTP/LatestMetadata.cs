@@ -27,21 +27,22 @@ namespace JalviTo.Updater.FTP
         {
             try
             {
-                WebClient client = new WebClient();
-                Stream stream = client.OpenRead(Server.JalviTo_ResolvedStorage + "/" + METADATAVERSION);
-                XmlReader reader = XmlReader.Create(stream);
-
-                var nodes = XmlNode.Parse(reader);
-                if (nodes.Count() == 1)
+                using (WebClient client = new WebClient())
+                using (Stream stream = client.OpenRead(Server.JalviTo_ResolvedStorage + "/" + METADATAVERSION))
+                using (XmlReader reader = XmlReader.Create(stream))
                 {
-                    XmlNode mainGroup = nodes.FirstOrDefault();
-                    Version = mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "Version")).Value;
-                    ReleaseNotes = mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "ReleaseNotes")).Value;
-                    DateTime releaseDate;
-                    if (DateTime.TryParse(mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "ReleaseDate")).Value, out releaseDate))
-                        ReleaseDate = releaseDate;
-                    else
-                        ReleaseDate = new DateTime(2000, 1, 1);
+                    var nodes = XmlNode.Parse(reader);
+                    if (nodes.Count() == 1)
+                    {
+                        XmlNode mainGroup = nodes.FirstOrDefault();
+                        Version = mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "Version")).Value;
+                        ReleaseNotes = mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "ReleaseNotes")).Value;
+                        DateTime releaseDate;
+                        if (DateTime.TryParse(mainGroup.ChildrenNodes.FirstOrDefault(x => string.Equals(x.Name, "ReleaseDate")).Value, out releaseDate))
+                            ReleaseDate = releaseDate;
+                        else
+                            ReleaseDate = new DateTime(2000, 1, 1);
+                    }
                 }
             }
             catch(Exception ex)

@@ -72,9 +72,9 @@ namespace JalviTo.Updater.FileSystem
             }
 
             //  Now open the info file
-            FileStream stream = File.OpenRead(notePath);
-            IList<XmlNode> nodes = XmlNode.Parse(XmlReader.Create(stream));
-            stream.Close();
+            IList<XmlNode> nodes;
+            using (FileStream stream = File.OpenRead(notePath))
+                nodes = XmlNode.Parse(XmlReader.Create(stream));
             result.ReleaseNotes = GetReleaseNotes(nodes);
             result.Revision = GetRevision(nodes);
             result.ReleaseDate = GetReleaseDate(nodes);

@@ -11,17 +11,21 @@ namespace JalviTo.Updater.FileSystem
     {
         public static void Stop()
         {
-            ServiceController controller = new ServiceController("SharperLight Service");
-            if(controller.Status != ServiceControllerStatus.Stopped && controller.Status != ServiceControllerStatus.StopPending)
-                controller.Stop();
-            controller.WaitForStatus(ServiceControllerStatus.Stopped);
+            using (ServiceController controller = new ServiceController("SharperLight Service"))
+            {
+                if(controller.Status != ServiceControllerStatus.Stopped && controller.Status != ServiceControllerStatus.StopPending)
+                    controller.Stop();
+                controller.WaitForStatus(ServiceControllerStatus.Stopped);
+            }
         }
 
         public static void Start()
         {
-            ServiceController controller = new ServiceController("SharperLight Service");
-            controller.Start();
-            controller.WaitForStatus(ServiceControllerStatus.Running);
+            using (ServiceController controller = new ServiceController("SharperLight Service"))
+            {
+                controller.Start();
+                controller.WaitForStatus(ServiceControllerStatus.Running);
+            }
         }
     }
 
@@ -36,11 +40,17 @@ namespace JalviTo.Updater.FileSystem
             CheckActiveProcesses();
             if (needsRestart)
                 Service.Stop();
-            MetaData current = MetaData.OpenInstalled();
-            if (current != null) current.Backup();
-            meta.Install();
-            if (needsRestart)
-                Service.Start();
+            try
+            {
+                MetaData current = MetaData.OpenInstalled();
+                if (current != null) current.Backup();
+                meta.Install();
+            }
+            finally
+            {
+                if (needsRestart)
+                    Service.Start();
+            }
         }
 
         private static void CheckActiveProcesses()
