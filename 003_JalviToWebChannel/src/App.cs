@@ -11,11 +11,11 @@ namespace JalviTo.WebChannel
     {
         public void Start()
         {
-            bool isLegacy;
-            IList<RemoteServer> services = RemoteServer.OpenFile(out isLegacy);
-            // The warning is shown both when the settings report non-legacy mode and when no
+            bool remoteMode;
+            IList<RemoteServer> services = RemoteServer.OpenFile(out remoteMode);
+            // The warning is shown both when the settings report local mode and when no
             // server is enabled, which also covers an empty list.
-            if (!isLegacy || services.All(x => !x.Enabled))
+            if (!remoteMode || services.All(x => !x.Enabled))
             {
                 MessageBox.Show("You are running in Local Mode or your settings are not correct.\r\nThe Web Channel is not available in Local Mode.",
                     "ZalroVik JalviTo Web Channel", MessageBoxButton.OK, MessageBoxImage.Warning);
