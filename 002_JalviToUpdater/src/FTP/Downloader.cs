@@ -16,9 +16,9 @@ namespace JalviTo.Updater.FTP
             this.GUIUpdate = guiUpdate;
             this.DownloadCompleted = downloadCompleted;
             this.NewMetadataVersion = newMetadataVersion;
-            string Version = Common.SharperLight.Product.GetInstalledVersion().StripStops();
+            string version = Common.SharperLight.Product.GetInstalledVersion().StripStops();
             string metaDataFolder = MetaData.GetMetaDataFolder();
-            var sourceUri = new Uri(Server.JalviTo_ResolvedStorage.CombineWeb(Version, "ZalroVik.zip"));
+            var sourceUri = new Uri(Server.JalviTo_ResolvedStorage.CombineWeb(version, "ZalroVik.zip"));
             var backupLocation = MetaData.GetBackupFolder().Combine(NewMetadataVersion.Version + "-zalrovik.Meta");
             this.BackupLocation = backupLocation;
 

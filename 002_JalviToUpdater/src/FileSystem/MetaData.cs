@@ -78,7 +78,7 @@ namespace JalviTo.Updater.FileSystem
             result.ReleaseNotes = GetReleaseNotes(nodes);
             result.Revision = GetRevision(nodes);
             result.ReleaseDate = GetReleaseDate(nodes);
-            result.Version2 = GetVersion2(nodes);
+            result.NotesVersion = GetNotesVersion(nodes);
             result.FilePath = path;
 
             return result;
@@ -96,7 +96,7 @@ namespace JalviTo.Updater.FileSystem
             }
         }
 
-        private static string GetVersion2(IList<XmlNode> node)
+        private static string GetNotesVersion(IList<XmlNode> node)
         {
             return GetChild(node, "Version");
         }
@@ -129,7 +129,7 @@ namespace JalviTo.Updater.FileSystem
         }
 
         public string Version { get; private set; }
-        public string Version2 { get; private set; }
+        public string NotesVersion { get; private set; }
         public string FilePath { get; private set; }
         public string FileInfoPath
         {

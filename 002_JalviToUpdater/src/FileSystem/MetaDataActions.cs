@@ -33,9 +33,9 @@ namespace JalviTo.Updater.FileSystem
     {
         public static void SetAct(MetaData meta)
         {
-            bool thrownError;
-            IList<RemoteServer> servers = RemoteServer.OpenFile(out thrownError);
-            bool needsRestart = thrownError && servers.Any(x=>x.Enabled);
+            bool remoteMode;
+            IList<RemoteServer> servers = RemoteServer.OpenFile(out remoteMode);
+            bool needsRestart = remoteMode && servers.Any(x=>x.Enabled);
 
             CheckActiveProcesses();
             if (needsRestart)

@@ -4,7 +4,7 @@ using JalviTo.Updater.UI.ViewModel;
 namespace JalviTo.Updater.UI.View
 {
     /// <summary>
-    ///     Interaction logic for ScnRestart.xaml
+    ///     Interaction logic for ScnRestartView.xaml
     /// </summary>
     public partial class ScnRestartView : UserControl
     {
