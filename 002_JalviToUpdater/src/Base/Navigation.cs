@@ -13,9 +13,8 @@ namespace JalviTo.Updater.Base
         public Navigation()
         {
             //  Get the names of all the classes that have this custom attribute set
-            var types = Assembly.GetExecutingAssembly().GetTypes().Where(
+            m_screenTypes = Assembly.GetExecutingAssembly().GetTypes().Where(
                 x => x.GetCustomAttributes(true).Any(y => y.GetType() == typeof(ViewModelAttribute)));
-            m_screenTypes = types;
         }
 
         public void OpenWindow(ViewModelBase viewModel)

@@ -17,7 +17,6 @@ namespace JalviTo.Updater.FTP
             this.DownloadCompleted = downloadCompleted;
             this.NewMetadataVersion = newMetadataVersion;
             string version = Common.SharperLight.Product.GetInstalledVersion().StripStops();
-            string metaDataFolder = MetaData.GetMetaDataFolder();
             var sourceUri = new Uri(Server.JalviTo_ResolvedStorage.CombineWeb(version, "ZalroVik.zip"));
             var backupLocation = MetaData.GetBackupFolder().Combine(NewMetadataVersion.Version + "-zalrovik.Meta");
             this.BackupLocation = backupLocation;

@@ -54,10 +54,7 @@ namespace JalviTo.Updater.FileSystem
                     MemoryStream ms = new MemoryStream();        
                     productXML.Extract(ms);
                     ms.Position = 0;
-                    MemoryStream ms1 = new MemoryStream();
-                    ms.CopyTo(ms1);
-                    ms1.Position = 0;
-                    IList <XmlNode> xmls = XmlNode.Parse(XmlReader.Create(ms1));
+                    IList <XmlNode> xmls = XmlNode.Parse(XmlReader.Create(ms));
                     result.Version = GetVersion(xmls);
                 }
             }
