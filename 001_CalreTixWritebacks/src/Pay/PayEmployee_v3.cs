@@ -13,8 +13,7 @@ namespace CalreTix.Writebacks.Pay
     public class PayEmployee_v3 : BasicBase
     {
         /// <summary>
-        /// These values must match the numbers stored in ResidencyStatus; _CalculateTaxTable uses
-        /// the same numbers as literals, so both places must change together.
+        /// These values must match the numbers stored in ResidencyStatus.
         /// </summary>
         private const int RESIDENCY_AUST = 0;
         private const int RESIDENCY_FOREIGN = 1;
@@ -510,7 +509,7 @@ namespace CalreTix.Writebacks.Pay
             // settings are.
             if (isTaxFileNumberValid == false)
             {
-                if (ResidencyStatus == 1)
+                if (ResidencyStatus == RESIDENCY_FOREIGN)
                 {
                     return "4N";
                 }
@@ -522,27 +521,27 @@ namespace CalreTix.Writebacks.Pay
             // free threshold; the first match decides the table.
             switch (ResidencyStatus)
             {
-            case 1:
+            case RESIDENCY_FOREIGN:
                 return STSL ? "3S" : "3";
-            case 2:
+            case RESIDENCY_WHM:
                 return "WHM";
             }
 
             switch (SeniorCategory)
             {
-            case 1:
+            case SENIOR_SINGLE:
                 return "S1";
-            case 2:
+            case SENIOR_ILLNESS:
                 return "S2";
-            case 3:
+            case SENIOR_COUPLE:
                 return "S3";
             }
 
             switch (MedicareLevyExemption)
             {
-            case 1:
+            case MC_HALF:
                 return STSL ? "6S" : "6";
-            case 2:
+            case MC_FULL:
                 return STSL ? "5S" : "5";
             }
 
