@@ -41,17 +41,14 @@ namespace CalreTix.Writebacks.Crd
             records.MakeObjects(
                 x =>
                 {
-                    string DissectionUniq = (string)x[0].GetDbValue();
-                    string DissectionCode = (string)x[1].GetDbValue();
-                    string DissectionDescription = (string)x[2].GetDbValue();
-                    string DissectionEntryUniq = (string)x[3].GetDbValue();
+                    string dissectionCode = (string)x[1].GetDbValue();
                     string companyCode = (string)x[4].GetDbValue();
                     string accountCode = (string)x[5].GetDbValue();
                     decimal percentage = (decimal)x[6].GetDbValue();
 
                     // The company code is used when present, otherwise the account code, so the
                     // two share one key space within a dissection.
-                    dissEntryCache.AddOrUpdate(DissectionCode, Extensions.Coalesce(companyCode, accountCode), percentage);
+                    dissEntryCache.AddOrUpdate(dissectionCode, Extensions.Coalesce(companyCode, accountCode), percentage);
                 }
             );
 

@@ -49,7 +49,7 @@ namespace CalreTix.Writebacks.Pay
         {
             // Reads every stored split row so that totals cover the whole code, not just the rows
             // in this batch.
-            object[][] a =
+            object[][] rows =
                 conn.ExecuteReader(
                     "SELECT PaySplit.PaySplitUniq, PaySplit.Code, PaySplitData.PayCostCentreUniq, PaySplitData.Percentage, PayCostCentre.Code " +
                     "FROM PaySplit " +
@@ -58,15 +58,13 @@ namespace CalreTix.Writebacks.Pay
 
             var dict = new Dictionary<string, Dictionary<string, decimal>>();
 
-            if (a != null && a.GetLength(0) > 0)
+            if (rows != null && rows.GetLength(0) > 0)
             {
-                for (int i = 0; i < a.GetLength(0); i++)
+                for (int i = 0; i < rows.GetLength(0); i++)
                 {
-                    var splitUniq = a[i][0];
-                    var code = (string)a[i][1];
-                    var costCentreUniq = a[i][2];
-                    var pct = (decimal)a[i][3];
-                    var costCentreCode = (string)a[i][4];
+                    var code = (string)rows[i][1];
+                    var pct = (decimal)rows[i][3];
+                    var costCentreCode = (string)rows[i][4];
 
                     // Keyed by split code, then by cost-centre code.
                     dict.AddOrUpdate(code, costCentreCode, pct);

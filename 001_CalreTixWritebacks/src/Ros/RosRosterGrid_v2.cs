@@ -149,7 +149,7 @@ namespace CalreTix.Writebacks.Ros
 
             // Runs after base validation so foreign key errors are reported before the existing
             // shift lookup.
-            ValidateOverwite(conn);
+            ValidateOverwrite(conn);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace CalreTix.Writebacks.Ros
         /// <summary>
         /// Checks whether the shift already exists, and if so adds an error
         /// </summary>
-        private void ValidateOverwite(Connection conn)
+        private void ValidateOverwrite(Connection conn)
         {
             if (Overwrite == "Y") return;
 

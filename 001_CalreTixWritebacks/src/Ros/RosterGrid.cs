@@ -127,7 +127,7 @@ namespace CalreTix.Writebacks.Ros
             // Base validation runs before the existing shift lookup.
             base.OnValidate(conn, dataCheckerCache);
 
-            ValidateOverwite(conn);
+            ValidateOverwrite(conn);
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace CalreTix.Writebacks.Ros
         /// <summary>
         /// Checks whether the shift already exists, and if so adds an error
         /// </summary>
-        private void ValidateOverwite(Connection conn)
+        private void ValidateOverwrite(Connection conn)
         {
             if (Overwrite == "Y") return;
 

@@ -128,7 +128,7 @@ namespace CalreTix.Writebacks.Ros
             // Base validation first, then the existing shift check.
             base.OnValidate(conn, dataCheckerCache);
 
-            ValidateOverwite(conn);
+            ValidateOverwrite(conn);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace CalreTix.Writebacks.Ros
         /// <summary>
         /// Checks whether the shift already exists, and if so adds an error
         /// </summary>
-        private void ValidateOverwite(Connection conn)
+        private void ValidateOverwrite(Connection conn)
         {
             // Overwrite set to "Y" skips the clash check entirely.
             if (Overwrite == "Y") return;
