@@ -61,18 +61,18 @@ namespace CalreTix.Writebacks.Leg
 			// A link code that is not in the sheet has already been reported by the common check,
 			// so only links to known rows get the type rules. Whatever the linking account's type,
 			// the target must be Totalling. A type outside 0 to 2, or null, is not checked.
-			var linkToLegAccountCode = Parent.Codes.FirstOrDefault(x => x.AccountCode == LinkToLegAccountCode);
-			if (linkToLegAccountCode != null)
+			var linkedAccount = Parent.Codes.FirstOrDefault(x => x.AccountCode == LinkToLegAccountCode);
+			if (linkedAccount != null)
 			{
-				if (AccountType == /*Posting*/0 && linkToLegAccountCode.AccountType != /*Totalling*/1)
+				if (AccountType == /*Posting*/0 && linkedAccount.AccountType != /*Totalling*/1)
 				{
 					Writebacks.AddError(conn, this, () => AccountType, $"A Posting account '{AccountCode}' must only link to a Totalling Account. It is linking to '{LinkToLegAccountCode}' which is not a Totalling Account.");
 				}
-				if (AccountType == /*Totalling*/1 && linkToLegAccountCode.AccountType != /*Totalling*/1)
+				if (AccountType == /*Totalling*/1 && linkedAccount.AccountType != /*Totalling*/1)
 				{
 					Writebacks.AddError(conn, this, () => AccountType, $"A Totalling account '{AccountCode}' must only link to another Totalling Account. It is linking to '{LinkToLegAccountCode}' which is not a Totalling Account.");
 				}
-				if (AccountType == /*Heading*/2 && linkToLegAccountCode.AccountType != /*Totalling*/1)
+				if (AccountType == /*Heading*/2 && linkedAccount.AccountType != /*Totalling*/1)
 				{
 					Writebacks.AddError(conn, this, () => AccountType, $"A Heading account '{AccountCode}' must only link to a Totalling Account. It is linking to '{LinkToLegAccountCode}' which is not a Totalling Account.");
 				}

@@ -63,8 +63,7 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST
         /// </summary>
         public override string Insert(Connection conn, string legWorkfileUniq, string legWorkfileGroupUniq, string taxBASTransactionUniq, Action<IDbCommand> addParams = null)
         {
-            string workfileEntryUniq = base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq);
-            return workfileEntryUniq;
+            return base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq);
         }
 
         protected override void OnValidate(Connection conn, Dictionary<System.Reflection.PropertyInfo, DataChecker> dataCheckerCache)

@@ -140,20 +140,19 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GSTNew
                         // company row goes unreported here.
                         if (result != null && result.Length >= 1 && result[0].Length >= 1)
                         {
-                            object firstField = result[0][0];
                             // If there is an account we need to check that the GST account for the source account correlates to the tax code in the record.
-                            string expectedRecordGSTCode = firstField as string;
+                            string expectedGSTAccountCode = result[0][0] as string;
                             // COALESCE tries the company's own GST account first and then the one
                             // on its TaxABNDetails; empty means neither is set.
-                            if (string.IsNullOrEmpty(expectedRecordGSTCode))
+                            if (string.IsNullOrEmpty(expectedGSTAccountCode))
                             {
                                 // Shouldn't happen, there should always be an account there, but its a valid failure case
                                 Writebacks.AddError(conn, this, () => AccountCode, "The correct GST Account to use with the source Account cannot be determined. This might indicate an incorrect or incomplete database setup.");
                             }
-                            else if (expectedRecordGSTCode != GSTAccountCode)
+                            else if (expectedGSTAccountCode != GSTAccountCode)
                             {
                                 // Failed to match the expected GST account.
-                                Writebacks.AddError(conn, this, () => AccountCode, $"The correct GST Account to use with the source Account '{AccountCode}' and GST code '{TaxGSTCategoryCode}' is '{expectedRecordGSTCode}'.");
+                                Writebacks.AddError(conn, this, () => AccountCode, $"The correct GST Account to use with the source Account '{AccountCode}' and GST code '{TaxGSTCategoryCode}' is '{expectedGSTAccountCode}'.");
                             }
                         }
                     }
@@ -169,12 +168,11 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GSTNew
 
         public override string Insert(Connection conn, string legWorkfileUniq, string legWorkfileGroupUniq, string taxBASTransactionUniq, Action<IDbCommand> addParams = null)
         {
-            string workfileEntryUniq = base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq,
+            return base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq,
                                                cmd => cmd.AddParam("@GSTAmount", GSTAmount)
                                                          .AddParam("@AmountIncGST", AmountIncGST)
                                                          .AddParam("@TaxGSTCategoryCode", TaxGSTCategoryCode)
                                                          .AddParam("@GSTAccountCode", GSTAccountCode));
-            return workfileEntryUniq;
         }
     }
 }

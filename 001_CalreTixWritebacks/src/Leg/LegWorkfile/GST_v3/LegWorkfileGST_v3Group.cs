@@ -55,7 +55,7 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST_v3
         {
             // A group passes only if its entries' AmountIncGST values sum to exactly 0, for
             // example 110.00 and -110.00.
-            if (Items.Cast<LegWorkfileGST_v3Entry>().Sum(x => x.AmountIncGST) != 0)
+            if (Items.Sum(x => x.AmountIncGST) != 0)
                 Writebacks.AddError(conn, "Total Amount of records does not equal 0.", RecordIndex, 1);
 
         }

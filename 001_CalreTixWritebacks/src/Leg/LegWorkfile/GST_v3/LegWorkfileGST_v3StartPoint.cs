@@ -17,8 +17,8 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST_v3
         public override DateTime WorkfileDate { get; set; }
 
         /// <summary>
-        /// These fields repeat the entry columns on the root object. The shown code only maps them
-        /// and never reads them.
+        /// These fields repeat the entry columns on the root object. This class only maps them and
+        /// never reads them.
         /// </summary>
         [From(0), FK(typeof(Leg.LegAccount), true)]
         public string AccountCode { get; set; }

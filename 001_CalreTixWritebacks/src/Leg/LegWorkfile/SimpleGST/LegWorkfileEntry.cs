@@ -58,15 +58,13 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
             ProcName = "_LegWorkfileEntrySimpleInsert_WB";
 
 			// Amount is sent as @AmountIncGST, next to GSTAmount and the resolved GST account.
-			var legWorkfileEntryUniq = base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq, cmd => cmd
+			return base.Insert(conn, legWorkfileUniq, legWorkfileGroupUniq, taxBASTransactionUniq, cmd => cmd
 				.AddParam("@Type", Type)
 				.AddParam("@LegAccountUniq", LegAccountUniq)
 				.AddParam("@LegAccountUniqGST", LegAccountUniqGST)
 				.AddParam("@TaxGSTCode", TaxGSTCode)
 				.AddParam("@GSTAmount", GSTAmount)
 				.AddParam("@AmountIncGST", Amount));
-
-			return legWorkfileEntryUniq;
 		}
 
 		protected override void OnValidate(Connection conn, Dictionary<PropertyInfo, DataChecker> dataCheckerCache)

@@ -57,13 +57,12 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 				var accFullAccountCode = rows[0][1];
 				var legCompanyUniq = rows[0][2];
 
-				var acc = new Account
+				return new Account
 				{
 					LegAccountUniq = GetString(legAccountUniq),
 					FullAccountCode = GetString(accFullAccountCode),
 					LegCompanyUniq = GetString(legCompanyUniq)
 				};
-				return acc;
 			}
 		}
 
@@ -90,7 +89,7 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 				var legAccountUniqGSTAcq = rows[0][3];
 				var taxABNDetailsUniq = rows[0][4];
 
-				var acc = new Company
+				return new Company
 				{
 					LegCompanyUniq = GetString(legCompanyUniqUniq),
 					CompanyCode = GetString(companyCode),
@@ -98,7 +97,6 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 					LegAccountUniqGSTAcq = GetString(legAccountUniqGSTAcq),
 					TaxABNDetailsUniq = GetString(taxABNDetailsUniq),
 				};
-				return acc;
 			}
 		}
 
@@ -123,14 +121,13 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.SimpleGST
 				var legAccountUniqGSTSS = rows[0][2];
 				var legAccountUniqGSTAcq = rows[0][3];
 
-				var acc = new ABNDetails
+				return new ABNDetails
 				{
 					TaxABNDetailsUniq = GetString(taxABNDetailsUniqUniq),
 					Abn = GetString(abn),
 					LegAccountUniqGSTSS = GetString(legAccountUniqGSTSS),
 					LegAccountUniqGSTAcq = GetString(legAccountUniqGSTAcq),
 				};
-				return acc;
 			}
 		}
 
