@@ -44,7 +44,7 @@ namespace CalreTix.Writebacks.Res
         {
             // If the person id or the accommodation code is unknown, the subquery returns null,
             // the equality never matches, and the count is 0.
-            int personCount = conn.FetchCount($@"SELECT COUNT(*) 
+            int stayCount = conn.FetchCount($@"SELECT COUNT(*) 
                                           FROM   ResResidentAccomHist
                                           WHERE  PersonUniq           = (SELECT TOP 1 PersonUniq           FROM Person           WHERE PersonId = ? ORDER BY PersonId) 
                                           AND    ResAccommodationUniq = (SELECT TOP 1 ResAccommodationUniq FROM ResAccommodation WHERE Code     = ? ORDER BY Code)
@@ -60,7 +60,7 @@ namespace CalreTix.Writebacks.Res
                                           });
             // The stay must match on effect date exactly. A date that merely falls inside the stay
             // is not enough.
-            if (personCount <= 0)
+            if (stayCount <= 0)
                 Writebacks.AddError(conn, this, () => PersonCode, $"{this.GetFriendlyName(conn, () => PersonCode)} '{PersonCode}',  {this.GetFriendlyName(conn, () => AccommodationCode)} '{AccommodationCode}' and {this.GetFriendlyName(conn, () => EffectDate)} '{EffectDate.ToShortDateString()}' is not validation combination for a resident's accommodation stay.");
         }
     }

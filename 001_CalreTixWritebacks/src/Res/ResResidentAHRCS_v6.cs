@@ -225,7 +225,7 @@ namespace CalreTix.Writebacks.Res
 		{
 			base.PostConstructionProcess (conn, source);
 			CheckAndFetchInterestRate (conn, source);
-			CalulateDailyAccommodationPayment ();
+			CalculateDailyAccommodationPayment ();
 		}
 
 		#region Fetch Daily Accommodation Payment Information
@@ -253,8 +253,7 @@ namespace CalreTix.Writebacks.Res
 				if (rows.Length == 0) return;
 				
 				// Only the first row returned is used.
-				decimal interestRate = (decimal)rows[0][0];
-				DepositInterestRate = interestRate;
+				DepositInterestRate = (decimal)rows[0][0];
 			}
 		}
 
@@ -262,7 +261,7 @@ namespace CalreTix.Writebacks.Res
 		/// A supplied non-zero accommodation charge is kept. Null or zero is replaced by the value
 		/// derived from the deposit.
 		/// </summary>
-		private void CalulateDailyAccommodationPayment ()
+		private void CalculateDailyAccommodationPayment ()
 		{
 			if (AccommodationChargeAmount != null && AccommodationChargeAmount != 0M) return;
 

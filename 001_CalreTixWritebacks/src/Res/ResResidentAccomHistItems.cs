@@ -159,14 +159,14 @@ namespace CalreTix.Writebacks.Res
         public override void PostConstructionProcess(Connection conn, DataRecordItem source)
         {
             base.PostConstructionProcess(conn, source);
-            CalulateDailyAccommodationPayment();
+            CalculateDailyAccommodationPayment();
         }
 
         /// <summary>
         /// Only fills the charge when the import left it at zero, so an explicit daily charge from
         /// the source always wins over the derived one.
         /// </summary>
-        private void CalulateDailyAccommodationPayment()
+        private void CalculateDailyAccommodationPayment()
         {
             if (AccommodationCharge != 0M)
                 return;
