@@ -36,7 +36,7 @@ namespace CalreTix.Writebacks.Leg
         /// <summary>
         /// Hides the base FK so a reference to this row is checked against LegCompany.
         /// </summary>
-        public static new DataChecker FK
+        public static DataChecker FK
         {
             get
             {

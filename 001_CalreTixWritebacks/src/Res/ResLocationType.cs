@@ -14,6 +14,6 @@ namespace CalreTix.Writebacks.Res
         /// <summary>
         /// Used by location and deposit rate records to check the type code.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker<ResLocationType>("Unknown <fname> '<value>'"); } }
+        public static DataChecker FK { get { return new DataChecker<ResLocationType>("Unknown <fname> '<value>'"); } }
     }
 }

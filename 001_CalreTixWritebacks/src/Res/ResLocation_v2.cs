@@ -26,6 +26,6 @@ namespace CalreTix.Writebacks.Res
         /// Lets other records check location codes by name, with the field name and value placed in
         /// the message.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker<ResLocation>("Unknown <fname> '<value>'"); } }
+        public static DataChecker FK { get { return new DataChecker<ResLocation>("Unknown <fname> '<value>'"); } }
     }
 }

@@ -22,6 +22,6 @@ namespace CalreTix.Writebacks.Res
         /// Lets other records check class codes, with the field name and value placed in the
         /// message.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker<ResRCSClass>("Unknown <fname> '<value>'"); } }
+        public static DataChecker FK { get { return new DataChecker<ResRCSClass>("Unknown <fname> '<value>'"); } }
     }
 }

@@ -103,6 +103,6 @@ namespace CalreTix.Writebacks.Res
 		/// <summary>
 		/// Only a person who also has a resident row counts as a known resident.
 		/// </summary>
-		public static new DataChecker FK { get { return new DataChecker("Person p INNER JOIN ResResident r ON p.PersonUniq = r.PersonUniq", "p.PersonId", "Unknown Resident '<value>'", ""); } }
+		public static DataChecker FK { get { return new DataChecker("Person p INNER JOIN ResResident r ON p.PersonUniq = r.PersonUniq", "p.PersonId", "Unknown Resident '<value>'", ""); } }
 	}
 }

@@ -115,7 +115,7 @@ namespace CalreTix.Writebacks.Res
 		/// A resident reference only resolves to a person who also has a ResResident row, so a
 		/// plain Person id with no resident row is reported as unknown.
 		/// </summary>
-		public static new DataChecker FK { get { return new DataChecker("Person p INNER JOIN ResResident r ON p.PersonUniq = r.PersonUniq", "p.PersonId", "Unknown Resident '<value>'", ""); } }
+		public static DataChecker FK { get { return new DataChecker("Person p INNER JOIN ResResident r ON p.PersonUniq = r.PersonUniq", "p.PersonId", "Unknown Resident '<value>'", ""); } }
 	}
 
 	/// <summary>

@@ -14,6 +14,6 @@ namespace CalreTix.Writebacks.Res
         /// <summary>
         /// Reports unknown codes with the field name and value in the message.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker<ResResidentialType>("Unknown <fname> '<value>'"); } }
+        public static DataChecker FK { get { return new DataChecker<ResResidentialType>("Unknown <fname> '<value>'"); } }
     }
 }

@@ -193,7 +193,7 @@ namespace CalreTix.Writebacks.Trd
         /// Accounts are referenced by ClientAccountNo, so invoice FK checks resolve against that
         /// column.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker("TrdClientAccount", "ClientAccountNo", "Unknown <pname> '<value>'", ""); } }
+        public static DataChecker FK { get { return new DataChecker("TrdClientAccount", "ClientAccountNo", "Unknown <pname> '<value>'", ""); } }
     }
 
     public class TxGroupDtInvoice : BasicBase
@@ -283,7 +283,7 @@ namespace CalreTix.Writebacks.Trd
         [From(12)]
         public string DepositJournalDescription { get; set; }
 
-        public static new DataChecker FK { get { return new DataChecker<TrdProfitCentre>("Unknown <fname> '<value>'");  } }
+        public static DataChecker FK { get { return new DataChecker<TrdProfitCentre>("Unknown <fname> '<value>'");  } }
     }
 
     public class TrdSaleType_v2 : BasicBase
@@ -328,6 +328,6 @@ namespace CalreTix.Writebacks.Trd
         /// Error text uses the label "Sale Item" because this checker validates the SaleItem column
         /// on invoices.
         /// </summary>
-        public static new DataChecker FK { get { return new DataChecker<TrdSaleType>(@"Unknown Sale Item '<value>'"); } }
+        public static DataChecker FK { get { return new DataChecker<TrdSaleType>(@"Unknown Sale Item '<value>'"); } }
     }
 }
