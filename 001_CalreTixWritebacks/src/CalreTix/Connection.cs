@@ -317,7 +317,7 @@ namespace CalreTix {
     public class Database {
         public Database(ZalroVikConnectionItem template, Guid sessionId) {
             Template = template;
-            SessionIdentifer = sessionId;
+            SessionIdentifier = sessionId;
             DbConnection = template.ConnDetails.CreateInstance();
         }
 
@@ -353,7 +353,7 @@ namespace CalreTix {
 
         public string JalviToUsername { get; private set; }
         public string OperatorUniq { get; private set; }
-        public Guid SessionIdentifer { get; private set; }
+        public Guid SessionIdentifier { get; private set; }
         public string LogonUniq { get; private set; }
 
         public ZalroVikConnectionItem Template {
@@ -367,8 +367,8 @@ namespace CalreTix {
         }
 
         void WrapConnection() {
-            var def = DbConnection.idbConnection as ZalroVikDbConnection;
-            if (def == null) {
+            var wrapper = DbConnection.idbConnection as ZalroVikDbConnection;
+            if (wrapper == null) {
                 DbConnection.idbConnection = new ZalroVikDbConnection(DbConnection.idbConnection, InternalLogoffFromDatabase);
             }
         }
@@ -385,15 +385,15 @@ namespace CalreTix {
         }
 
         public ItemInstance GetConnectionInstance() {
-            var def = DbConnection.idbConnection as ZalroVikDbConnection;
+            var wrapper = DbConnection.idbConnection as ZalroVikDbConnection;
             // Once the idle timer has disposed the wrapper, a new instance is built, and the
             // closed state below then triggers a reconnect with the kept LogonUniq, or a fresh
             // logon after a logoff.
-            if (def != null && def.IsDisposed)
+            if (wrapper != null && wrapper.IsDisposed)
                 DbConnection = Template.ConnDetails.CreateInstance();
 
-            var i = DbConnection.idbConnection;
-            if (i == null || i.State == ConnectionState.Closed)
+            var connection = DbConnection.idbConnection;
+            if (connection == null || connection.State == ConnectionState.Closed)
                 PerformLogon(DbConnection);
 
             WrapConnection();
@@ -405,9 +405,9 @@ namespace CalreTix {
         /// off by the idle timer and does not share the session's connection.
         /// </summary>
         public ItemInstance GetIsolatedConnectionInstance() {
-            ItemInstance cb = Template.ConnDetails.CreateInstance();
-            PerformLogon(cb);
-            return cb;
+            ItemInstance instance = Template.ConnDetails.CreateInstance();
+            PerformLogon(instance);
+            return instance;
         }
 
         public IDbCommand GetCommand(Action<IDbCommand> addParams, IDbTransaction transaction) {
@@ -439,8 +439,8 @@ namespace CalreTix {
         }
 
         public object[][] ExecuteReader(string sqlCmd, Action<IDbCommand> addParams, IDbTransaction transaction) {
-            var ret = new List<object[]>();
-            object[] retrow;
+            var rows = new List<object[]>();
+            object[] row;
 
             using (var cmd = GetCommand(addParams, transaction)) {
                 using (var dr = Access.DataReaderOpen(cmd, sqlCmd)) {
@@ -448,14 +448,13 @@ namespace CalreTix {
                         if (dr.FieldCount < 1)
                             break;
 
-                        retrow = Enumerable.Range(0, dr.FieldCount).Select(i => dr[i]).ToArray();
-                        ret.Add(retrow);
+                        row = Enumerable.Range(0, dr.FieldCount).Select(i => dr[i]).ToArray();
+                        rows.Add(row);
                     }
                 }
             }
             
-            var ret2 = ret.ToArray();
-            return ret2;
+            return rows.ToArray();
         }
 
         public int FetchCount(string sqlCmd, Action<IDbCommand> addParams, IDbTransaction transaction) {
@@ -489,12 +488,12 @@ namespace CalreTix {
         // replaces the {0} in cmd with question mark placeholders and reports whether cmd has a return value parameter.
         bool AddParameterQs(IDbCommand cmd)
         {
-            var prams = cmd.Parameters.Cast<IDataParameter>();
+            var parameters = cmd.Parameters.Cast<IDataParameter>();
 
             // The {0} is filled with one "?" per parameter that is not the return value; with
             // none, the parentheses stay empty.
-            cmd.CommandText = string.Format(cmd.CommandText, prams.Where(p => p.Direction != ParameterDirection.ReturnValue).Select(p => "?").Aggregate(","));
-            return prams.Any(x => x.Direction == ParameterDirection.ReturnValue);
+            cmd.CommandText = string.Format(cmd.CommandText, parameters.Where(p => p.Direction != ParameterDirection.ReturnValue).Select(p => "?").Aggregate(","));
+            return parameters.Any(x => x.Direction == ParameterDirection.ReturnValue);
         }
 
         public void LogoffFromDatabase() {
@@ -541,20 +540,20 @@ namespace CalreTix {
                 return;
 
             var sessionId = context.userSessionID.ToString();
-            var findCode = item.itemColumn.FirstOrDefault(x => string.Equals(x.subCode, sessionId));
+            var sessionColumn = item.itemColumn.FirstOrDefault(x => string.Equals(x.subCode, sessionId));
             // Values are kept per user session under the session id, so sessions sharing one state
             // item do not see each other's keys.
-            var myvals = findCode == null ? new List() : findCode.value as List;
+            var sessionValues = sessionColumn == null ? new List() : sessionColumn.value as List;
 
-            if (myvals.FindCode(key, out object foundItem)) {
-                myvals.Update(new StateItem(key, value));
+            if (sessionValues.FindCode(key, out _)) {
+                sessionValues.Update(new StateItem(key, value));
             } else {
-                myvals.Add(new StateItem(key, value));
+                sessionValues.Add(new StateItem(key, value));
             }
 
             // The list is written back under the session id so that a newly created list is stored
             // too.
-            item.itemColumn.AddOrUpdate(sessionId, myvals);
+            item.itemColumn.AddOrUpdate(sessionId, sessionValues);
         }
 
         public static object GetUserStateValue(this Context context, string database, string key) {
@@ -563,12 +562,12 @@ namespace CalreTix {
                 return null;
 
             var sessionId = context.userSessionID.ToString();
-            var findCode = item.itemColumn.FirstOrDefault(x => string.Equals(x.subCode, sessionId));
-            if (findCode == null)
+            var sessionColumn = item.itemColumn.FirstOrDefault(x => string.Equals(x.subCode, sessionId));
+            if (sessionColumn == null)
                 return null;
 
-            List myvals = (List)findCode.value;
-            if (myvals.FindCode(key, out object foundItem))
+            List sessionValues = (List)sessionColumn.value;
+            if (sessionValues.FindCode(key, out object foundItem))
                 return foundItem;
 
             return null;
@@ -605,7 +604,7 @@ namespace CalreTix {
 
         Database FindDatabase(ZalroVikConnectionItem connItem) {
             var sessionId = Context.userSessionID;
-            return DatabaseList.FirstOrDefault(x => x.Template.Code.EqualsIgnoreCase(connItem.Code) && x.SessionIdentifer == sessionId);
+            return DatabaseList.FirstOrDefault(x => x.Template.Code.EqualsIgnoreCase(connItem.Code) && x.SessionIdentifier == sessionId);
         }
 
         Database GetDatabase() {
@@ -613,7 +612,7 @@ namespace CalreTix {
 
             // The cached Database is reused only while both the database code and the session
             // still match; otherwise it is found again or created.
-            if (m_cachedDatabase == null || m_cachedDatabase.Template.Code.EqualsIgnoreCase(connCode) == false || m_cachedDatabase.SessionIdentifer != Context.userSessionID)
+            if (m_cachedDatabase == null || m_cachedDatabase.Template.Code.EqualsIgnoreCase(connCode) == false || m_cachedDatabase.SessionIdentifier != Context.userSessionID)
                 m_cachedDatabase = GetDatabase(GetConnectionItem(connCode));
 
             return m_cachedDatabase;

@@ -17,13 +17,13 @@ namespace CalreTix
         {
             // UseConsole is read only when a logger is created, so changing it later does not
             // switch existing loggers between file and console output.
-            Logger lgr = UseConsole ?
+            Logger logger = UseConsole ?
                 new ConsoleLogger() :
                 new Logger();
             // The setting is read once here, so later changes to EnableLogging in the product do
             // not affect this instance.
-            lgr.EnableLogging = Convert.ToBoolean(product.GetTemplate().GetPropertyValue("EnableLogging", "false"));
-            return lgr;
+            logger.EnableLogging = Convert.ToBoolean(product.GetTemplate().GetPropertyValue("EnableLogging", "false"));
+            return logger;
         }
 
         private string m_logFileName;

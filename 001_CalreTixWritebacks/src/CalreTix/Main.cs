@@ -190,9 +190,9 @@ namespace CalreTix
         #region Startup Helper Functions
         public static string GetDefaultDSN(md.Schema.Product.Item product)
         {
-            md.Connection.Template.Item conn = product.GetTemplate();
+            md.Connection.Template.Item connectionTemplate = product.GetTemplate();
             var dsns = GetDSNs(product);
-            var defaultDSN = conn.GetPropertyValue("Default");
+            var defaultDSN = connectionTemplate.GetPropertyValue("Default");
 
             if (string.IsNullOrEmpty(defaultDSN))
                 defaultDSN = dsns.First(x => !string.IsNullOrEmpty(x));
@@ -238,7 +238,7 @@ namespace CalreTix
                 Access.Check(connInstance);
 
                 //Populate new connection
-                string type = "";
+                string typeDesc = "";
                 int typeId = -1;
 
                 const string GET_TYPE_SQL = @"SELECT TOP 1 dbType FROM care.care_db_type ORDER BY dbType";
@@ -250,7 +250,7 @@ namespace CalreTix
                         typeId = Convert.ToInt32(reader.GetValue(0));
                         // Both 0 and out-of-range values are labelled unknown; 0 is lowercase and
                         // the rest capitalised. Only 1 and 3 get a details query below.
-                        type = typeId == 0 ? "unknown" :
+                        typeDesc = typeId == 0 ? "unknown" :
                             typeId == 1 ? "Sybase" :
                             typeId == 2 ? "Oracle" :
                             typeId == 3 ? "SQL Server" : "Unknown";
@@ -289,7 +289,7 @@ namespace CalreTix
                         newCon.Computer     = reader.GetValue(2).ToString().Trim();
                         newCon.Version      = reader.GetValue(3).ToString().Trim();
                         newCon.Type         = typeId;
-                        newCon.TypeDesc     = type;
+                        newCon.TypeDesc     = typeDesc;
 
                         // Always blank here, so the InitialCatalog column in the state item is an
                         // empty string for every DSN.
@@ -336,9 +336,9 @@ namespace CalreTix
             }
         }
 
-        public static void DoUpgrade(md.Connection.ItemInstance conn, bool doLog, out string failedscript)
+        public static void DoUpgrade(md.Connection.ItemInstance conn, bool doLog, out string failedScript)
         {
-            failedscript = null;
+            failedScript = null;
 
 	        ScriptManager scriptManager = new ScriptManager();
             Version dbVersion = scriptManager.GetDatabaseVersion(conn);
@@ -361,7 +361,7 @@ namespace CalreTix
 	                catch (Exception)
 	                {
 						//Record script when failed so we can log it later
-	                    failedscript = command;
+	                    failedScript = command;
 	                    
 	                    //Log the script that failed.
 	                    if (doLog) 
@@ -395,7 +395,7 @@ namespace CalreTix
             return Assembly.GetExecutingAssembly().GetName().Version > dbVersion;
         }
 		
-        // This iteration creates get up to 20 fields
+        // Reads the 20 scratchpad fields of each kind
         private static void SetupResidentScratchpad(string dsnValue, md.Connection.ItemInstance conn, md.Schema.State.Item stateItem)
         {
             // Builds 120 names in i, then type, then suffix order, e.g. TextField01Desc,
@@ -549,7 +549,7 @@ namespace CalreTix
 
         public static string[] GetDSNs(md.Connection.Template.Item connectionTemplate)
         {
-            // Reads keys DSN-1 to DSN-19 (assuming UpTo is inclusive). Union removes duplicates
+            // Reads keys DSN-1 to DSN-19. Union removes duplicates
             // but keeps first-seen order, so individual keys come before DSN-List entries. Values
             // are not trimmed, so "A" and " A" count as different.
             var individualDSNs = 1.UpTo(19).Select(i => "DSN-" + i)
@@ -622,12 +622,12 @@ namespace CalreTix
             {
                 using (FileStream outStream = new FileStream(Path.Combine(ToolsFolder, fileName), FileMode.Create))
                 {
-                    int intBufferLength;
+                    int bytesRead;
                     do
                     {
-                        intBufferLength = inStream.Read(buffer, 0, BufferSize);
-                        if (intBufferLength > 0) outStream.Write(buffer, 0, intBufferLength);
-                    } while (intBufferLength > 0);
+                        bytesRead = inStream.Read(buffer, 0, BufferSize);
+                        if (bytesRead > 0) outStream.Write(buffer, 0, bytesRead);
+                    } while (bytesRead > 0);
                 }
             }
         }
@@ -638,8 +638,8 @@ namespace CalreTix
             try
             {
                 var toolExes = Directory.GetFiles(ToolsFolder, "*.exe");
-                var proceseses = Process.GetProcesses();
-                foreach (var process in proceseses)
+                var processes = Process.GetProcesses();
+                foreach (var process in processes)
                 {
                     try
                     {
