@@ -19,14 +19,14 @@ namespace CalreTix.Writebacks
         public Table<TGroup> Groups { get; set; }
         public Table<TType> Items { get; set; }
 
-        public Grouping(Connection conn, bool trimRows) : this(conn, new Table<TType>(conn), trimRows) { }
+        public Grouping(Connection conn, bool aggregate) : this(conn, new Table<TType>(conn), aggregate) { }
 
         private Grouping(Connection conn, Table<TType> items, bool aggregate)
         {
             Items = items;
             // Groups must be built before aggregation, since aggregation concatenates each group's
             // already-sliced item array.
-            Groups = strip_group_blanks(conn);
+            Groups = StripGroupBlanks(conn);
             if (aggregate) Groups = Aggregate(Groups);
 
             // Sequence restarts at 1 inside each group and is assigned after merging, so merged
@@ -39,7 +39,7 @@ namespace CalreTix.Writebacks
             }
         }
 
-        Table<TGroup> strip_group_blanks(Connection conn)
+        Table<TGroup> StripGroupBlanks(Connection conn)
         {
             // A row counts as a group start if any unique property holds a real value: not null,
             // not an empty or "<null>" string, and not DateTime.MinValue.

@@ -27,8 +27,8 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GSTNew
 
         public override Row<LegWorkfileGroupGSTNew>[] CreateGroups(Connection conn)
         {
-            // trimRows is true here, while the v3 importer passes false.
-            var groups = new Grouping<LegWorkfileGroupGSTNew, LegWorkfileEntryGSTNew>(conn, trimRows: true);
+            // Groups that share a key are merged here, while the v3 importer keeps them apart.
+            var groups = new Grouping<LegWorkfileGroupGSTNew, LegWorkfileEntryGSTNew>(conn, aggregate: true);
             return groups.Groups.Rows;
         }
     }

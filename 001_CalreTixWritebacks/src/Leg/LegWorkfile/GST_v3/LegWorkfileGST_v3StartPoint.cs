@@ -69,8 +69,8 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST_v3
 
         public override Row<LegWorkfileGST_v3Group>[] CreateGroups(Connection conn)
         {
-            // trimRows is false here, unlike the GSTNew importer.
-            var groups = new Grouping<LegWorkfileGST_v3Group, LegWorkfileGST_v3Entry>(conn, trimRows: false);
+            // Groups that share a key are not merged here, unlike the GSTNew importer.
+            var groups = new Grouping<LegWorkfileGST_v3Group, LegWorkfileGST_v3Entry>(conn, aggregate: false);
             return groups.Groups.Rows;
         }
     }
