@@ -126,15 +126,15 @@ namespace CalreTix.Writebacks
             OnValidate( conn, dataCheckerCache);
 
             //Check Inners
-            var theInners = from x in GetType().GetProperties()
+            var innerProperties = from x in GetType().GetProperties()
                             where x.HasAttribute<InnerAttribute>()
                             select x;
-            foreach (PropertyInfo prop in theInners)
+            foreach (PropertyInfo prop in innerProperties)
             {
-                BasicBase bb = (BasicBase)prop.GetValue(this, null);
+                BasicBase inner = (BasicBase)prop.GetValue(this, null);
                 // An inner property left null throws here; inners share the connection and cache
                 // of the parent.
-                bb.Validate(conn, dataCheckerCache);
+                inner.Validate(conn, dataCheckerCache);
             }
         }
 
@@ -167,8 +167,7 @@ namespace CalreTix.Writebacks
 
             // The column index from From or the static "<name>Index" field doubles as the position
             // in the field hierarchy.
-            var theItem = table.field.hierarchy.nodes[index].field.item;
-            return theItem.description.xntext;
+            return table.field.hierarchy.nodes[index].field.item.description.xntext;
         }
 
         public int GetIndex<T>(Expression<Func<T>> property)
@@ -225,8 +224,7 @@ namespace CalreTix.Writebacks
                 return null;
             DateTime dt;
             // Parsing follows the current culture of the process.
-            bool success = DateTime.TryParse(value, out dt);
-            if (success)
+            if (DateTime.TryParse(value, out dt))
                 return dt;
             conn.AddError(instance, func, string.Format("'{0}' could not be converted to a valid Date Time", value));
             return null;

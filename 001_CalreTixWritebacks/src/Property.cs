@@ -25,10 +25,10 @@ namespace CalreTix.Writebacks
                 var attrib = Info.GetAttribute<FromAttribute>();
                 if (attrib != null) return attrib;
 
-                var prop = Object.GetType().GetFields().FirstOrDefault(x => string.Equals(x.Name, Info.Name + "Index"));
-                if (prop != null)
+                var indexField = Object.GetType().GetFields().FirstOrDefault(x => string.Equals(x.Name, Info.Name + "Index"));
+                if (indexField != null)
                 {
-                    object index = prop.GetValue(Object);
+                    object index = indexField.GetValue(Object);
                     if (index != null && index is int && (int)index >= 0) return new FromAttribute((int)index);
                 }
 
@@ -41,32 +41,32 @@ namespace CalreTix.Writebacks
             get { return Info.GetAttribute<ParamAttribute>(); }
         }
 
-        public void SetValue(object obj, Connection conn)
+        public void SetValue(object value, Connection conn)
         {
             // The raw value is stored in an optional "m_source" field before any lookup or
             // conversion, so the original input stays available.
-            var property = Object.GetType().GetField("m_source" + Info.Name, BindingFlags.Public | BindingFlags.Instance);
-            if (property != null) property.SetValue(Object, obj);
+            var sourceField = Object.GetType().GetField("m_source" + Info.Name, BindingFlags.Public | BindingFlags.Instance);
+            if (sourceField != null) sourceField.SetValue(Object, value);
 
-            var column = Info.GetAttribute<DbEnumAttribute>();
+            var dbEnum = Info.GetAttribute<DbEnumAttribute>();
             // A NotInDb value has no lookup rows, so the number given is kept as it is.
-            if (column != null && column.CheckType == DbEnumCheckType.NotInDb)
-                obj = obj == null ? null : (object)Convert.ToInt32(obj);
-            else if (column != null)
+            if (dbEnum != null && dbEnum.CheckType == DbEnumCheckType.NotInDb)
+                value = value == null ? null : (object)Convert.ToInt32(value);
+            else if (dbEnum != null)
             {
                 // An unknown or missing lookup value falls back to the attribute's default of the
                 // matching kind (char, string or other).
-                obj = new LookupChecker(Object, conn, Info.Name, null, column.IsChar, column.IsStr).Check((string)obj, (string)null, false)
-                    ?? (column.IsChar ? (object)column.DefaultCharValue : column.IsStr ? column.DefaultStrValue : column.DefaultValue);
+                value = new LookupChecker(Object, conn, Info.Name, null, dbEnum.IsChar, dbEnum.IsStr).Check((string)value, (string)null, false)
+                    ?? (dbEnum.IsChar ? (object)dbEnum.DefaultCharValue : dbEnum.IsStr ? dbEnum.DefaultStrValue : dbEnum.DefaultValue);
 
-                obj = obj == null ? null : column.IsChar ? Convert.ToChar(obj) : column.IsStr ? Convert.ToString(obj) : obj;
+                value = value == null ? null : dbEnum.IsChar ? Convert.ToChar(value) : dbEnum.IsStr ? Convert.ToString(value) : value;
             }
 
             // A "Set" method taking the value and connection, when present, replaces the plain
             // property setter.
             var setter = Object.GetType().GetMethod("Set" + Info.Name);
-            if (setter != null) setter.Invoke(Object, new object[] { obj, conn });
-            else Info.SetValue(Object, obj, null);
+            if (setter != null) setter.Invoke(Object, new object[] { value, conn });
+            else Info.SetValue(Object, value, null);
         }
 
         public object GetValue()

@@ -22,8 +22,7 @@ namespace CalreTix.Writebacks {
         /// </summary>
         /// <param name="recordIndex"></param>
         public Row(int recordIndex) {
-            var temp = new T {RecordIndex = recordIndex};
-            Object = temp;
+            Object = new T {RecordIndex = recordIndex};
             // Creates the inner objects before any field is set, so that the Properties list can
             // reach their members.
             RecursiveCreateInners(Object, recordIndex);

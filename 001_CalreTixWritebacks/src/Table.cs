@@ -89,11 +89,10 @@ namespace CalreTix.Writebacks
                     
                     for (int rowIndex = 0; rowIndex < Rows.Length; ++rowIndex)
                     {
-                        var r = Rows[rowIndex];
                         // A failing row reports its own index and zero affected rows, then rethrows.
                         try
                         {
-                            SaveInternal(conn, r);
+                            SaveInternal(conn, Rows[rowIndex]);
                         }
                         catch (Exception e)
                         {                            

@@ -258,9 +258,9 @@ namespace CalreTix.Writebacks
                 throw new InvalidOperationException(string.Format("No values found for {0}.{1}", TableName, ColumnName));
             // The description is always accepted. The stored code, for example "3", is accepted
             // only when allowCodeValues is set. The first match in list order wins.
-            var value2 = Values.FirstOrDefault(x => EqualsIgnoreCase(x.Description, value) ||
+            var match = Values.FirstOrDefault(x => EqualsIgnoreCase(x.Description, value) ||
                                                     allowCodeValues && EqualsIgnoreCase(x.GetValueAsString(), value));
-            if (value2 != null) return IsChar ? (object)((LookupValuesChar)value2).Value : (IsStr ? ((LookupValuesStr)value2).Value : (object)((LookupValuesInt)value2).Value);
+            if (match != null) return IsChar ? (object)((LookupValuesChar)match).Value : (IsStr ? ((LookupValuesStr)match).Value : (object)((LookupValuesInt)match).Value);
             Writebacks.AddError(Connection, GetError(allowCodeValues), Object.RecordIndex, Object.GetIndex(propertyName));
             return null;
         }
@@ -282,7 +282,7 @@ namespace CalreTix.Writebacks
 
         private static bool EqualsIgnoreCase(string value1, string value2)
         {
-            return string.Equals(TrimLower(ConvertNewLineCharsToDotNet(value1)), TrimLower(ConvertNewLineCharsToDotNet(value2)));
+            return string.Equals(TrimLower(ReplaceNonBreakingSpaces(value1)), TrimLower(ReplaceNonBreakingSpaces(value2)));
         }
 
         private static string TrimLower(string value)
@@ -294,7 +294,7 @@ namespace CalreTix.Writebacks
         /// Only non-breaking spaces are changed to ordinary spaces; newline characters are left as
         /// they are.
         /// </summary>
-        private static string ConvertNewLineCharsToDotNet(string value)
+        private static string ReplaceNonBreakingSpaces(string value)
         {
             return value.Replace('\xA0', ' ');
         }

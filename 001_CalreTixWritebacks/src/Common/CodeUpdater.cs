@@ -62,12 +62,12 @@ namespace CalreTix.Writebacks.Common
         {
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^([A-Z]|[a-z]|[0-9]|[-.' *#_&/])+$");
 
-            bool m = regex.IsMatch(value + "");
+            bool isMatch = regex.IsMatch(value + "");
 
-            if (!m)
+            if (!isMatch)
                 this.AddError(conn, prop, "'" + value + "' contains characters that are not allowed. Only alphanumeric characters are allowed.");
 
-            return m;
+            return isMatch;
         }
 
         private bool ValidateTableName(Connection conn, Expression<Func<object>> prop)
