@@ -81,7 +81,7 @@ namespace Tests
             Assert.Equal(new[] { "DotNetZip.dll", "JalviTo.Common.dll", "JalviTo.Writebacks.exe", "Updater.exe", "WebChannel.exe" },
                 Directory.GetFiles(tools).Select(Path.GetFileName).OrderBy(x => x));
             var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            foreach (var built in new[] { "JalviTo.Common/bin/{0}/net48/JalviTo.Common.dll", "JalviTo.Updater/bin/{0}/net48/Updater.exe", "003_JalviToWebChannel/bin/{0}/net48/WebChannel.exe" })
+            foreach (var built in new[] { "JalviTo.Common/bin/{0}/net48/JalviTo.Common.dll", "JalviTo.Updater/bin/{0}/net48/Updater.exe", "JalviTo.WebChannel/bin/{0}/net48/WebChannel.exe" })
                 Assert.Equal(File.ReadAllBytes(Path.Combine(output.FullName, "../../../..", string.Format(built, output.Parent.Name))),
                     File.ReadAllBytes(Path.Combine(tools, Path.GetFileName(built))));
         }
