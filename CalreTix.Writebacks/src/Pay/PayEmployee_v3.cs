@@ -285,11 +285,11 @@ namespace CalreTix.Writebacks.Pay
 
             // The table code is calculated before the treatment code because the treatment
             // calculation reads TaxCode, for example WHM2 for working holiday makers.
-            CalculatedTaxTableCode = _CalculateTaxTable();
+            CalculatedTaxTableCode = CalculateTaxTable();
             if (string.IsNullOrEmpty(TaxCode))
                 TaxCode = CalculatedTaxTableCode;
 
-            CalculatedTaxTreatmentCode = _CalculateTaxTreatmentCode();
+            CalculatedTaxTreatmentCode = CalculateTaxTreatmentCode();
             if (string.IsNullOrEmpty(TaxTreatmentCode))
                 TaxTreatmentCode = CalculatedTaxTreatmentCode;
         }
@@ -299,45 +299,45 @@ namespace CalreTix.Writebacks.Pay
         /// senior, claims the threshold, has no STSL, no medicare increase or exemption, no spouse
         /// and 2 kids gets RTXXX2.
         /// </summary>
-        private string _CalculateTaxTreatmentCode()
+        private string CalculateTaxTreatmentCode()
         {
             // A missing senior category or medicare value counts as none, as in the tax table.
-            int ResidencyStatus = this.ResidencyStatus ?? -1;
-            int SeniorCategory = this.SeniorCategory ?? SENIOR_NO;
-            int IncreaseToCoverMedicare = this.IncreaseToCoverMedicare ?? MC_NO_INCREASE;
-            int MedicareLevyExemption = this.MedicareLevyExemption ?? MC_NOT_EXEMPT;
+            int residencyStatus = this.ResidencyStatus ?? -1;
+            int seniorCategory = this.SeniorCategory ?? SENIOR_NO;
+            int increaseToCoverMedicare = this.IncreaseToCoverMedicare ?? MC_NO_INCREASE;
+            int medicareLevyExemption = this.MedicareLevyExemption ?? MC_NOT_EXEMPT;
 
             string taxTreatmentCode = "";
-            bool TaxFreeThresholdClaimed = this.TaxFreeThresholdClaimed.GetValueOrDefault() != 0;
-            string IncomeStreamType = this.IncomeStreamType;
-            string TaxFileNumber = this.TaxFileNumber;
+            bool taxFreeThresholdClaimed = this.TaxFreeThresholdClaimed.GetValueOrDefault() != 0;
+            string incomeStreamType = this.IncomeStreamType;
+            string taxFileNumber = this.TaxFileNumber;
             bool isTaxFileNumberValid = IsTaxFileNumberValid(this.TaxFileNumber);
-            bool STSL = this.STSL.GetValueOrDefault() != 0;
-            string TaxCode = this.TaxCode;
-            bool Spouse = this.Spouse.GetValueOrDefault() != 0;
-            int NoOfKids = this.NoOfKids.GetValueOrDefault();
+            bool stsl = this.STSL.GetValueOrDefault() != 0;
+            string taxCode = this.TaxCode;
+            bool spouse = this.Spouse.GetValueOrDefault() != 0;
+            int noOfKids = this.NoOfKids.GetValueOrDefault();
 
             // These fixed numbers are treated as valid even when their checksum fails.
-            if (TaxFileNumber == "111111111")
+            if (taxFileNumber == "111111111")
                 isTaxFileNumberValid = true;
-            if (TaxFileNumber == "333333333")
+            if (taxFileNumber == "333333333")
                 isTaxFileNumberValid = true;
-            if (TaxFileNumber == "444444444")
+            if (taxFileNumber == "444444444")
                 isTaxFileNumberValid = true;
 
             // Branch order matters: a missing or invalid TFN is checked before residency, and
             // working holiday before the SWP and VOL income stream types.
             if (isTaxFileNumberValid == false)
             {
-                if (ResidencyStatus == RESIDENCY_WHM)
+                if (residencyStatus == RESIDENCY_WHM)
                 {
                     return "HFXXXX";
                 }
-                else if (IncomeStreamType == "VOL")
+                else if (incomeStreamType == "VOL")
                 {
                     return "VOXXXX";
                 }
-                else if (ResidencyStatus == RESIDENCY_AUST)
+                else if (residencyStatus == RESIDENCY_AUST)
                 {
                     return "NAXXXX";
                 }
@@ -347,11 +347,11 @@ namespace CalreTix.Writebacks.Pay
                 }
             }
 
-            else if (ResidencyStatus == RESIDENCY_WHM)
+            else if (residencyStatus == RESIDENCY_WHM)
             {
                 // Uses TaxCode after it may already hold the calculated table code, which is never
                 // WHM2, so HU comes only from a supplied WHM2.
-                if (TaxCode == "WHM2")
+                if (taxCode == "WHM2")
                 {
                     return "HUXXXX";
                 }
@@ -361,19 +361,19 @@ namespace CalreTix.Writebacks.Pay
                 }
             }
 
-            else if (IncomeStreamType == "SWP")
+            else if (incomeStreamType == "SWP")
             {
                 return "WPXXXX";
             }
-            else if (ResidencyStatus == RESIDENCY_FOREIGN)
+            else if (residencyStatus == RESIDENCY_FOREIGN)
             {
-                if (STSL == true)
+                if (stsl == true)
                 {
                     return "FFSXXX";
                 }
                 return "FFXXXX";
             }
-            else if (IncomeStreamType == "VOL")
+            else if (incomeStreamType == "VOL")
             {
                 return "VCXXXX";
             }
@@ -382,10 +382,10 @@ namespace CalreTix.Writebacks.Pay
 
             else
             {
-                switch (SeniorCategory)
+                switch (seniorCategory)
                 {
                 case SENIOR_NO:
-                    taxTreatmentCode = TaxFreeThresholdClaimed ? "RT" : "RN";
+                    taxTreatmentCode = taxFreeThresholdClaimed ? "RT" : "RN";
                     break;
                 case SENIOR_SINGLE:
                     taxTreatmentCode = "SS";
@@ -398,7 +398,7 @@ namespace CalreTix.Writebacks.Pay
                     break;
                 }
 
-                if (STSL == true)
+                if (stsl == true)
                 {
                     taxTreatmentCode = taxTreatmentCode + "S";
                 }
@@ -407,7 +407,7 @@ namespace CalreTix.Writebacks.Pay
                     taxTreatmentCode = taxTreatmentCode + "X";
                 }
 
-                switch (IncreaseToCoverMedicare)
+                switch (increaseToCoverMedicare)
                 {
 
                 case MC_NO_INCREASE:
@@ -423,7 +423,7 @@ namespace CalreTix.Writebacks.Pay
                     taxTreatmentCode = taxTreatmentCode + "3";
                     break;
                 }
-                switch (MedicareLevyExemption)
+                switch (medicareLevyExemption)
                 {
                 case MC_NOT_EXEMPT:
                     taxTreatmentCode = taxTreatmentCode + "X";
@@ -438,21 +438,21 @@ namespace CalreTix.Writebacks.Pay
 
                 // A spouse is shown only when there are no kids. Ten or more kids give A, keeping
                 // the code to one character.
-                if (Spouse && NoOfKids <= 0)
+                if (spouse && noOfKids <= 0)
                 {
                     taxTreatmentCode += "0";
                 }
-                else if (NoOfKids <= 0)
+                else if (noOfKids <= 0)
                 {
                     taxTreatmentCode += "X";
                 }
-                else if (NoOfKids >= 10)
+                else if (noOfKids >= 10)
                 {
                     taxTreatmentCode += "A";
                 }
                 else
                 {
-                    taxTreatmentCode += NoOfKids.ToString();
+                    taxTreatmentCode += noOfKids.ToString();
                 }
 
                 return taxTreatmentCode;
@@ -486,30 +486,30 @@ namespace CalreTix.Writebacks.Pay
             }
         }
 
-        private string _CalculateTaxTable()
+        private string CalculateTaxTable()
         {
-            bool STSL = (this.STSL ?? 0) != 0;
-            int? ResidencyStatus = this.ResidencyStatus;
-            int? SeniorCategory = this.SeniorCategory;
-            int? MedicareLevyExemption = this.MedicareLevyExemption;
-            bool TaxFreeThresholdClaimed = (this.TaxFreeThresholdClaimed ?? 0) != 0;
-            string TaxFileNumber = this.TaxFileNumber;
-            bool isTaxFileNumberValid = IsTaxFileNumberValid(TaxFileNumber);
+            bool stsl = (this.STSL ?? 0) != 0;
+            int? residencyStatus = this.ResidencyStatus;
+            int? seniorCategory = this.SeniorCategory;
+            int? medicareLevyExemption = this.MedicareLevyExemption;
+            bool taxFreeThresholdClaimed = (this.TaxFreeThresholdClaimed ?? 0) != 0;
+            string taxFileNumber = this.TaxFileNumber;
+            bool isTaxFileNumberValid = IsTaxFileNumberValid(taxFileNumber);
 
-            if (TaxFileNumber == "111111111")
+            if (taxFileNumber == "111111111")
                 isTaxFileNumberValid = true;
 
-            if (TaxFileNumber == "333333333")
+            if (taxFileNumber == "333333333")
                 isTaxFileNumberValid = true;
 
-            if (TaxFileNumber == "444444444")
+            if (taxFileNumber == "444444444")
                 isTaxFileNumberValid = true;
 
             // An invalid TFN gives table 4, or 4N for foreign residents, whatever the other
             // settings are.
             if (isTaxFileNumberValid == false)
             {
-                if (ResidencyStatus == RESIDENCY_FOREIGN)
+                if (residencyStatus == RESIDENCY_FOREIGN)
                 {
                     return "4N";
                 }
@@ -519,15 +519,15 @@ namespace CalreTix.Writebacks.Pay
 
             // Precedence is residency, then senior category, then medicare exemption, then tax
             // free threshold; the first match decides the table.
-            switch (ResidencyStatus)
+            switch (residencyStatus)
             {
             case RESIDENCY_FOREIGN:
-                return STSL ? "3S" : "3";
+                return stsl ? "3S" : "3";
             case RESIDENCY_WHM:
                 return "WHM";
             }
 
-            switch (SeniorCategory)
+            switch (seniorCategory)
             {
             case SENIOR_SINGLE:
                 return "S1";
@@ -537,20 +537,20 @@ namespace CalreTix.Writebacks.Pay
                 return "S3";
             }
 
-            switch (MedicareLevyExemption)
+            switch (medicareLevyExemption)
             {
             case MC_HALF:
-                return STSL ? "6S" : "6";
+                return stsl ? "6S" : "6";
             case MC_FULL:
-                return STSL ? "5S" : "5";
+                return stsl ? "5S" : "5";
             }
 
-            if (TaxFreeThresholdClaimed)
+            if (taxFreeThresholdClaimed)
             {
-                return STSL ? "2S" : "2";
+                return stsl ? "2S" : "2";
             }
 
-            return STSL ? "1S" : "1";
+            return stsl ? "1S" : "1";
         }
     }
 }

@@ -102,9 +102,9 @@ namespace CalreTix.Writebacks.Trd
         /// </summary>
         public void SetGender(object value, Connection conn)
         {
-            var v = SetGenderBase((string)value, conn);
+            var gender = SetGenderBase((string)value, conn);
             // Convert.ToChar accepts a char or a one-character string; anything longer throws.
-            if (v != null) Gender = Convert.ToChar(v);
+            if (gender != null) Gender = Convert.ToChar(gender);
             else Gender = null;
         }
 
