@@ -62,10 +62,10 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST
                 doReverse = s_cachedReverseBools[taxBasTransactionType.ToLower()];
             else
             {
-                var reader = conn.ExecuteReader("SELECT GSTProcessId FROM TaxBASTransactionType WHERE Code = ?", cmd => cmd.AddParam("@TaxBasTransactionTypeCode", taxBasTransactionType));
-                if (reader.GetLength(0) > 0)
+                var rows = conn.ExecuteReader("SELECT GSTProcessId FROM TaxBASTransactionType WHERE Code = ?", cmd => cmd.AddParam("@TaxBasTransactionTypeCode", taxBasTransactionType));
+                if (rows.GetLength(0) > 0)
                 {
-                    if (reader[0][0] is int gstProcessId)
+                    if (rows[0][0] is int gstProcessId)
                     {
                         doReverse = gstProcessId == 0;
                         s_cachedReverseBools.Add(taxBasTransactionType.ToLower(), doReverse);

@@ -40,25 +40,25 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.GST
 
             // If the type has no linked account, or the account code is not a string, the code
             // stays null and is passed as null.
-            var reader = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqBank FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
-            if (reader.GetLength(0) > 0)
+            var rows = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqBank FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
+            if (rows.GetLength(0) > 0)
             {
-                if (reader[0][0] is string)
-                    legAccountCodeBank = (string)reader[0][0]!;
+                if (rows[0][0] is string)
+                    legAccountCodeBank = (string)rows[0][0]!;
             }
 
-            reader = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqGst FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
-            if (reader.GetLength(0) > 0)
+            rows = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqGst FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
+            if (rows.GetLength(0) > 0)
             {
-                if (reader[0][0] is string)
-                    legAccountCodeGst = (string)reader[0][0]!;
+                if (rows[0][0] is string)
+                    legAccountCodeGst = (string)rows[0][0]!;
             }
 
-            reader = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqIncExp FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
-            if (reader.GetLength(0) > 0)
+            rows = conn.ExecuteReader("SELECT TOP 1 FullAccountCode FROM LegAccount WHERE LegAccountUniq = (SELECT legaccountuniqIncExp FROM TaxBasTransactionType WHERE Code = ?)", cmd => cmd.AddParam("@TaxBasTransationTypeCode", TaxBasTransactionTypeCode));
+            if (rows.GetLength(0) > 0)
             {
-                if (reader[0][0] is string)
-                    legAccountCodeIncExp = (string)reader[0][0]!;
+                if (rows[0][0] is string)
+                    legAccountCodeIncExp = (string)rows[0][0]!;
             }
 
             var result = conn.ExecuteScalarProc(this.GetStandardProcName(), cmd => cmd.AddParam("@TaxBasTransactionUniq", TaxBasTransactionUniq)

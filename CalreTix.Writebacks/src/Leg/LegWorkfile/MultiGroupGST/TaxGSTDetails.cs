@@ -56,11 +56,11 @@ namespace CalreTix.Writebacks.Leg.LegWorkfile.MultiGroupGST
         public void Insert(Connection conn, string taxBasTransactionEntryUniq)
         {
             var amount = TaxBASTransaction.GetReverseValue(conn, TaxBasTransactionTypeCode, JournalAmount + GSTAmount);
-            var gstamount = TaxBASTransaction.GetReverseValue(conn, TaxBasTransactionTypeCode, GSTAmount);
+            var gstAmount = TaxBASTransaction.GetReverseValue(conn, TaxBasTransactionTypeCode, GSTAmount);
 
             conn.ExecuteScalarProc("_TaxGSTDetailsInsert_WB", cmd => cmd.AddParam("SourceUniq", taxBasTransactionEntryUniq)
                                                                         .AddParam("Amount", amount)
-                                                                        .AddParam("GSTAmount", gstamount)
+                                                                        .AddParam("GSTAmount", gstAmount)
                                                                         .AddParam("PostedDate", PostedDate)
                                                                         .AddParam("TaxGSTCode", TaxGSTCode)
                                                                         .AddParam("AccountCode", AccountCode)
