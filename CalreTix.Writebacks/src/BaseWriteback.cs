@@ -191,8 +191,8 @@ namespace CalreTix.Writebacks
             if (from != null) return from.ColNo;
 
             // Used when the property has no From attribute; throws if neither is present.
-            var fieldIndex = type.GetField(propertyName + "Index", BindingFlags.Static | BindingFlags.Public);
-            return (int)fieldIndex.GetValue(null);
+            var indexField = type.GetField(propertyName + "Index", BindingFlags.Static | BindingFlags.Public);
+            return (int)indexField.GetValue(null);
         }
 
         public DisplayValueConverter<T> CreateConversion<T>(Connection conn, Expression<Func<T>> property, Action<T> setter = null)

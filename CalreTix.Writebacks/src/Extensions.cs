@@ -92,16 +92,14 @@ namespace CalreTix.Writebacks
             }
         }
 
-        public static void MakeObjects(this object[][] dr, Action<object[]> makeObjFunc)
+        public static void MakeObjects(this object[][] rows, Action<object[]> makeObjFunc)
         {
             // A null or empty array is a no-op, so callers need not guard before calling.
-            if (dr !=null && dr.GetLength(0) > 0)
+            if (rows !=null && rows.GetLength(0) > 0)
             {
-                for (int i = 0; i < dr.GetLength(0); i++)
+                for (int i = 0; i < rows.GetLength(0); i++)
                 {
-                    object[] row = dr[i];
-
-                    makeObjFunc(row);
+                    makeObjFunc(rows[i]);
                 }
             }
         }

@@ -83,8 +83,8 @@ namespace CalreTix.Writebacks
         {
             get
             {
-                var getter = Object.GetType().GetMethod("Convert" + Info.Name);
-                var t = getter == null ? Info.PropertyType : getter.ReturnType;
+                var convert = Object.GetType().GetMethod("Convert" + Info.Name);
+                var t = convert == null ? Info.PropertyType : convert.ReturnType;
 
                 // Char maps to String because DbType has no single-character type; any unlisted
                 // type falls back to Object.
