@@ -231,7 +231,7 @@ namespace CalreTix.Writebacks.Res
 		#region Fetch Daily Accommodation Payment Information
 		/// <summary>
 		/// Only a rate of exactly zero counts as not given. The admission date is read from column
-		/// 21, the same column that ResResident_v5 binds to AdmittedDate.
+		/// 21, the same column that ResResident_v6 binds to AdmittedDate.
 		/// </summary>
 		private void CheckAndFetchInterestRate (Connection conn, DataRecordItem source)
 		{

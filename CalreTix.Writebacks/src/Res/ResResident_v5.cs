@@ -47,10 +47,6 @@ namespace CalreTix.Writebacks.Res
 		[FK("ResBillingType")]
 		public string BillingType { get; set; }
 		
-		/// <summary>
-		/// Column 21 is also read directly by ResResidentAHRCS_v6 to find the interest rate at
-		/// admission.
-		/// </summary>
 		[From (21)]
 		public DateTime? AdmittedDate { get; set; }
 		

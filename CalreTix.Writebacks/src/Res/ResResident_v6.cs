@@ -34,6 +34,10 @@ namespace CalreTix.Writebacks.Res
         public string CareRecipientId { get; set; }
         [From(20), FK("ResBillingType", true)]
         public string BillingType { get; set; }
+        /// <summary>
+        /// Column 21 is also read directly by ResResidentAHRCS_v6 to find the interest rate at
+        /// admission.
+        /// </summary>
         [From(21)]
         public DateTime? AdmittedDate { get; set; }
         [From(22)]

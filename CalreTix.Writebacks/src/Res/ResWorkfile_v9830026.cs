@@ -59,9 +59,9 @@ namespace CalreTix.Writebacks.Res
                 RateAmount = decimal.Round(amount, 2);
             }
 
-            public void SetUnits(decimal amount, Connection conn)
+            public void SetUnits(decimal units, Connection conn)
             {
-                Units = decimal.Round(amount, 2);
+                Units = decimal.Round(units, 2);
             }
         }
 
