@@ -21,7 +21,7 @@ namespace CalreTix.Writebacks.Leg
         public string Abn { get; set; }
 
         /// <summary>
-        /// Hides the base FK so a reference to this row is checked against LegCompany.
+        /// A reference to this row is checked against LegCompany.
         /// </summary>
         public static DataChecker FK
         {

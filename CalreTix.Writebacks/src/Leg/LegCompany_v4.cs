@@ -24,7 +24,7 @@ namespace CalreTix.Writebacks.Leg
         public string GSTSoldSupplies { get; set; }
 
         /// <summary>
-        /// Hides the base FK so a reference to this row is checked against LegCompany.
+        /// A reference to this row is checked against LegCompany.
         /// </summary>
         public static DataChecker FK
         {
